@@ -1,0 +1,54 @@
+using Android.OS;
+using Android.Views;
+using Android.Widget;
+using XrayCore.ViewModels.Tabs.ListViewModel;
+using Xray.Droid.UI.Dialogs.Bindings;
+using XrayCore.ViewModels.Element;
+using XrayCore.Core.Domain.Jira;
+
+namespace Xray.Droid.UI.Dialogs.BottomSheet.Filter
+{
+    /// <summary>
+    /// Filter sheet for test executions; only the assigned-to-me switch is used.
+    /// </summary>
+    public class TestExecsFilterDialog : BaseGenericListFilterDialog<ExecutionTabViewModel, JiraIssue, TestExecutionElementViewModel, TestExecutionFilterSetting>
+    {
+        protected override bool ShowAssigneeFilter { get { return true; } }
+        protected override bool ShowIssueStatusFilter { get { return false; } }
+        public TestExecsFilterDialog(ExecutionTabViewModel viewModel) : base(viewModel)
+        {
+        }
+
+        public override void BindFilterSettings()
+        {
+            AssigneeFilterTitle.Text = CurrentSettings.AssigneToMeSetting.ShortTitle;
+            AssigneeFilterSwitch.Checked = CurrentSettings.AssigneToMeSetting.IsToggled;
+            // Hides the shared issue status row, which this tab does not filter on.
+            IssueStatusFilterContainer.Visibility = ViewStates.Gone;
+        }
+
+        protected override void SetBindings()
+        {
+            base.SetBindings();
+            AssigneeFilterSwitch.CheckedChange += OnAssigneeFilterChange;
+        }
+
+        protected override void CleanupBindings()
+        {
+            base.CleanupBindings();
+            AssigneeFilterSwitch.CheckedChange -= OnAssigneeFilterChange;
+        }
+
+        private void OnAssigneeFilterChange(object sender, CompoundButton.CheckedChangeEventArgs checkedArgs)
+        {
+            bool toggleValue = checkedArgs.IsChecked;
+            // Skips the event raised when BindFilterSettings sets Checked to the stored value, so
+            // filters are only reapplied on a real change.
+            if (toggleValue != CurrentSettings.AssigneToMeSetting.IsToggled)
+            {
+                CurrentSettings.AssigneToMeSetting.IsToggled = toggleValue;
+                ApplyFilterSettings();
+            }
+        }
+    }
+}
