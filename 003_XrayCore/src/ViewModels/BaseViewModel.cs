@@ -74,6 +74,31 @@ namespace XrayCore.ViewModels
             } );
         }
 
+        /// <summary>
+        /// Stores the value and raises PropertyChanged for the calling property when it changed.
+        /// </summary>
+        protected bool Set<T>( ref T field, T value, [CallerMemberName] string propertyName = null )
+        {
+            if ( EqualityComparer<T>.Default.Equals( field, value ) )
+                return false;
+
+            field = value;
+            RaisePropertyChanged( propertyName );
+            return true;
+        }
+
+        protected bool Set( ref string field, string value, StringComparison comparison, [CallerMemberName] string propertyName = null )
+        {
+            if ( string.Equals( field, value, comparison ) )
+                return false;
+
+            field = value;
+            RaisePropertyChanged( propertyName );
+            return true;
+        }
+
+        protected bool UpdateValue<T>( ref T field, T value, [CallerMemberName] string propertyName = null ) => Set( ref field, value, propertyName );
+
         public virtual void Creating()
         {
             foreach ( var handler in CommandHandlers.Values )
@@ -107,7 +132,7 @@ namespace XrayCore.ViewModels
         /// null tag. Handlers bind at once only if the screen has already appeared; otherwise
         /// Creating binds them.
         /// </summary>
-        public void RegisterCommand(BaseCommand command, EventHandler<BaseCommand.BaseCommandResult> onCommandExecuted, bool cancelOnUnbind = true )
+        public void RegisterCommand(BaseCommand command, EventHandler<BaseCommand.BaseCommandResult> onCommandExecuted = null, bool cancelOnUnbind = true )
         {
             var commandHandler = new CommandHandler( command, onCommandExecuted, cancelOnUnbind );
 

@@ -69,7 +69,7 @@ namespace XrayCore.Core.Domain
         public static ProjectVersion FromDTO(Services.Implementations.Web.Response.DTO.ProjectVersionReferenceDTO dto)
         {
             var versionId = dto.Id;
-            return new ProjectVersion(dto.Name, dto.Id.ToString(), versionId, dto.Description, -1);
+            return new ProjectVersion(dto.Name, dto.Id.ToString(), versionId, dto.Desecription, -1);
         }
 
         /// <summary>

@@ -1,9 +1,9 @@
 using System;
 using Autofac;
 using Xamarin.Essentials;
-using XrayCore.Core.Command.BaseCommand;
+using XrayCore.Core.Command;
+using static XrayCore.Core.Command.BaseCommand;
 using XrayCore.Core.Services.Implementations.Localization;
-using XrayCore.Core.Services.Implementations.Web.Exceptions;
 using XrayCore.Core.Services.Interface.Web.Exceptions;
 using XrayCore.Services.Interfaces.Localization;
 

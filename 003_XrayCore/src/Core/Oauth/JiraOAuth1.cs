@@ -158,16 +158,15 @@ namespace XrayCore.Core.Oauth
 
                 X509Certificate2 certIn = new X509Certificate2(bytes, password);
 
-                RSACryptoServiceProvider c2 = certIn.PrivateKey as RSACryptoServiceProvider;
+                RSA c2 = certIn.GetRSAPrivateKey();
 
                 sha1 = new SHA1Managed();
                 // ASCII is sufficient because every part of the base string is already
                 // percent-encoded.
                 var _data_bytes = Encoding.ASCII.GetBytes(baseString);
                 var _hash_bytes = sha1.ComputeHash(_data_bytes);
-                // Signs the SHA-1 digest with PKCS#1 v1.5 padding; the OID tells the provider
-                // which digest was used.
-                var s2 = c2.SignHash(_hash_bytes, CryptoConfig.MapNameToOID("SHA1"));
+                // Signs the SHA-1 digest with PKCS#1 v1.5 padding.
+                var s2 = c2.SignHash(_hash_bytes, HashAlgorithmName.SHA1, RSASignaturePadding.Pkcs1);
                 var s3 = Convert.ToBase64String(s2);
                 return s3;
 

@@ -2,11 +2,8 @@ using System;
 using Autofac;
 using XrayCore.Core.Services.Interface.Business.User;
 using Microsoft.AppCenter.Crashes;
-using XrayCore.Core.Services.Interface.Business.User.Exception;
 using XrayCore.Core.Services.Implementations.Localization;
-using XrayCore.Core.Services.Interface.Business.User.Account;
 using XrayCore.ViewModels.Element.TestRunDetails;
-using XrayCore.ViewModels.Element.TestRunDetails.JsonEvidence;
 
 namespace XrayCore.ViewModels.Element
 {

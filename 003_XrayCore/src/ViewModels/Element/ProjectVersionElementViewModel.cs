@@ -28,6 +28,8 @@ namespace XrayCore.ViewModels.Element
 
         #region Public Properties
 
+        private GroupType versionElementType;
+
         public GroupType VersionElementType
         {
             get => versionElementType;

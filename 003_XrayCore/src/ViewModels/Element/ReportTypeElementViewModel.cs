@@ -6,7 +6,7 @@ namespace XrayCore.ViewModels.Element
     /// </summary>
     public class Report
     {
-        public enum ReportType { Coverage, Test, Traceability }
+        public enum ReportType { Coverage, Test, Traceability, Overall = Coverage, Execution = Test, ByVersion = Coverage }
 
         public Report(ReportType type, String name, String description)
         {

@@ -104,10 +104,10 @@ namespace XrayCore.ViewModels.Element
 			{
 				var testStatus = planStatus.TestStatus;
 				return new StatusInfo(
-				title: testStatus.Name,
-				colorHex: testStatus.ColorHexCode,
+				name: testStatus.Name,
+				colorHexCode: testStatus.ColorHexCode,
 				rank: testStatus.Rank,
-				count: planStatus.Count,
+				amount: planStatus.Count,
 				percentage: planStatus.Percentage,
 				isFinal: testStatus.IsFinal
 			);

@@ -3,7 +3,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Autofac;
 using XrayCore.Core.Command;
-using XrayCore.Core.Command.BaseCommand;
+using static XrayCore.Core.Command.BaseCommand;
 using XrayCore.Core.Services.Implementations.Localization;
 using XrayCore.Core.Services.Interface.Business.Authentication;
 using XrayCore.Core.Services.Interface.Business.Authentication.Environment;
@@ -219,7 +219,7 @@ namespace XrayCore.ViewModels.Login
 			SignInText = _localizationService.GetTextFor(LC.Login_SignInText);
 			LogoTitle = _localizationService.GetTextFor(LC.Login_LogoTitle);
 
-			ServerEndpoint = storageService.Load<string>(LAST_USED_INSTANCE, null); 
+			ServerEndpoint = storageService.Load(LAST_USED_INSTANCE, null); 
 		}
 
 		public override void Appearing()
@@ -349,7 +349,7 @@ namespace XrayCore.ViewModels.Login
 			switch (result.Status)
 			{
 				case BaseCommandResult.ResultStatus.Success:
-					storageService.Save(key: LAST_USED_INSTANCE, value: ServerEndpoint, force: true); 
+					storageService.Save(key: LAST_USED_INSTANCE, value: ServerEndpoint, presistent: true); 
 					SyncUserInformationCommand.Execute(false);
 					break;
 				case BaseCommandResult.ResultStatus.Cancelled:

@@ -1,6 +1,5 @@
 using System;
 using XrayCore.Core.Domain.Jira;
-using XrayCore.ViewModels.Interfaces;
 
 namespace XrayCore.ViewModels.Element.Jira
 {

@@ -4,7 +4,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using Autofac;
 using XrayCore.Core.Command;
-using XrayCore.Core.Command.Prompt;
 using XrayCore.Core.Domain;
 using XrayCore.Core.Domain.TestRunModels;
 using XrayCore.Core.Services.Implementations.Localization;

@@ -4,11 +4,8 @@ using Autofac;
 using XrayCore.Core.Services.Implementations.Localization;
 
 using XrayCore.Extensions;
-using XrayCore.Core.Messages;
 using XrayCore.Core.Services.Interface;
 using XrayCore.Core.Navigation;
-using XrayCore.Core.Services.Interface.ApiRequests;
-using XrayCore.Core.AppApplication;
 using XrayCore.ViewModels.Tabs.ListViewModel;
 using XrayCore.ViewModels.Tabs.TabEntry;
 using XrayCore.ViewModels.Tabs.TabEntry.SubHolder;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using XrayCore.Core.Command;
 using System.Threading.Tasks;
 using System;
-using XrayCore.Core.Network;
 using XrayCore.Core.Error;
 using XrayCore.Core.Services.Interface.Business.User;
 using System.Collections.ObjectModel;
@@ -11,9 +10,7 @@ using Xamarin.Essentials;
 using XrayCore.ViewModels.Element;
 using System.Threading;
 using Autofac;
-using XrayCore.Resources.Strings;
 using XrayCore.Core.Services.Interface.Business.Authentication;
-using XrayCore.Core.Tracking;
 using XrayCore.Core.Services.Interface.Tracking;
 
 namespace XrayCore.ViewModels.Tabs.ListViewModel

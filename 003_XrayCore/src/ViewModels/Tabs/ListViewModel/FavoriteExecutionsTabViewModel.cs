@@ -8,21 +8,15 @@ using XrayCore.Core.Domain.Jira;
 using XrayCore.Core.Navigation;
 using XrayCore.Core.Services.Interface.Repository;
 using XrayCore.Core.Services.Interface.Repository.Base;
-using XrayCore.Core.Services.Interface.Repository.DataSource;
 using XrayCore.Extensions;
 using XrayCore.ViewModels.Element;
 using XrayCore.ViewModels.Element.Jira;
 using XrayCore.Core.Services.Implementations.Localization;
-using XrayCore.Core.Domain.Settings;
-using XrayCore.Core.Services.Interface.Settings;
 using XrayCore.Core.Services.Interface.Tracking;
 using XrayCore.Core.Domain;
 using Microsoft.AppCenter.Crashes;
 using XrayCore.Core.Error;
-using XrayCore.Core.Command.Implementations.Execution;
 using XrayCore.Core.Command;
-using XrayCore.Core.Errors;
-using XrayCore.ExceptionTableToText;
 using Microsoft.AppCenter.Analytics;
 using static XrayCore.Core.Command.BaseCommand;
 namespace XrayCore.ViewModels.Tabs.ListViewModel
@@ -63,7 +57,7 @@ namespace XrayCore.ViewModels.Tabs.ListViewModel
         /// </summary>
         private void FavoritesRepoExecutionsChanged(object sender, EventArgs e)
         {
-            SyncContentsCommand.Execute(forceRemote: true, showSyncProgress: false);
+            SyncContentsCommand.Execute(true, false);
         }
 
         /// <summary>
@@ -100,7 +94,7 @@ namespace XrayCore.ViewModels.Tabs.ListViewModel
         {
             if(item.Content is TestExecution execution)
             {
-                TestRunNavigation navigation = new TestRunNavigation(testExecution: execution);
+                TestRunNavigation navigation = new TestRunNavigation(null, null, null, execution, false);
                 ShowTestRuns?.Invoke(this, navigation);
             }
         }

@@ -8,11 +8,9 @@ using XrayCore.ViewModels.Element;
 using XrayCore.Core.Command;
 using XrayCore.Core.Services.Interface.Repository;
 using XrayCore.Core.Navigation;
-using XrayCore.ViewModels.Tabs.SideMenu;
 using XrayCore.Core.Services.Interface.Tracking;
 using XrayCore.Core.Domain;
 using XrayCore.Core.Domain.Jira;
-using XrayCore.Core.Services.Interface.Settings;
 using XrayCore.ViewModels.Tabs.TabEntry;
 using XrayCore.Core.Services.Implementations.Localization;
 namespace XrayCore.ViewModels.Tabs.ListViewModel
@@ -127,7 +125,7 @@ namespace XrayCore.ViewModels.Tabs.ListViewModel
 
         private void FavoritesRepoReportsChanged(object sender, EventArgs e)
         {
-            SyncContentsCommand.Execute(forceRemote: true, showSyncProgress: false);
+            SyncContentsCommand.Execute(true, false);
         }
 
         private bool CanToogleFavorite(ReportDataElementViewModel element)

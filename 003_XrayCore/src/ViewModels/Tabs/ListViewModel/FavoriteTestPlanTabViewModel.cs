@@ -8,21 +8,15 @@ using XrayCore.Core.Domain.Jira;
 using XrayCore.Core.Navigation;
 using XrayCore.Core.Services.Interface.Repository;
 using XrayCore.Core.Services.Interface.Repository.Base;
-using XrayCore.Core.Services.Interface.Repository.DataSource;
 using XrayCore.Extensions;
 using XrayCore.ViewModels.Element;
 using XrayCore.ViewModels.Element.Jira;
 using XrayCore.Core.Services.Implementations.Localization;
-using XrayCore.Core.Domain.Settings;
-using XrayCore.Core.Services.Interface.Settings;
 using XrayCore.Core.Services.Interface.Tracking;
 using XrayCore.Core.Domain;
 using Microsoft.AppCenter.Crashes;
 using XrayCore.Core.Error;
-using XrayCore.Core.Command.Implementations.Execution;
 using XrayCore.Core.Command;
-using XrayCore.Core.Errors;
-using XrayCore.ExceptionTableToText;
 using Microsoft.AppCenter.Analytics;
 using static XrayCore.Core.Command.BaseCommand;
 namespace XrayCore.ViewModels.Tabs.ListViewModel
@@ -62,7 +56,7 @@ namespace XrayCore.ViewModels.Tabs.ListViewModel
         /// </summary>
         private void FavoritesRepoPlansChanged(object sender, EventArgs e)
         {
-            SyncContentsCommand.Execute(forceRemote: true, showSyncProgress: false);
+            SyncContentsCommand.Execute(true, false);
         }
 
         /// <summary>
@@ -98,7 +92,7 @@ namespace XrayCore.ViewModels.Tabs.ListViewModel
         {
             if(item.Content is TestPlan plan)
             {
-                TestExecutionNavigation navigation = new TestExecutionNavigation(testPlan: plan);
+                TestExecutionNavigation navigation = new TestExecutionNavigation(null, null, plan, false);
                 ShowTestExecutions?.Invoke(this, navigation);
             }
         }

@@ -3,7 +3,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using Autofac;
 using XrayCore.Core.Domain;
-using XrayCore.Core.Log;
 using XrayCore.Core.Services.Interface.Storage;
 using XrayCore.ViewModels.Element;
 using XrayCore.ViewModels.Element.Jira;

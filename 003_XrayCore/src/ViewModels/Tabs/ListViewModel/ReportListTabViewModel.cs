@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using XrayCore.Core.Domain;
 using XrayCore.Core.Navigation;
 using XrayCore.Core.Services.Implementations.Localization;
-using XrayCore.Core.Services.Interface.Localization;
 using XrayCore.Core.Services.Interface.Repository;
 using XrayCore.ViewModels.Element;
 using XrayCore.ViewModels.Tabs.TabEntry;

@@ -6,7 +6,6 @@ using Autofac;
 using XrayCore.Core.Domain;
 using XrayCore.Core.Services.Interface.Storage;
 using XrayCore.Core.Services.Interface.Repository.Base;
-using XrayCore.ViewModels.Extensions;
 using XrayCore.ViewModels.Element;
 using XrayCore.ViewModels.Tabs.ListViewModel.FilterSettings;
 

@@ -6,7 +6,6 @@ using XrayCore.Core.Domain;
 using XrayCore.Core.Services.Interface.Repository.Base;
 using XrayCore.Core.Services.Interface.Storage;
 using XrayCore.ViewModels.Element;
-using XrayCore.ViewModels.Extensions;
 using XrayCore.ViewModels.Tabs.ListViewModel.FilterSettings;
 
 namespace XrayCore.ViewModels.Tabs.ListViewModel

@@ -109,7 +109,7 @@ namespace XrayCore.ViewModels.Tabs.ListViewModel
 
             // Paging here advances by one page number per request, unlike the plan list, which
             // advances by the number of items received.
-            PagingStatus.UpdatePagination(result, PagingStatus.NextPageToRequest + 1);
+            PagingStatus.UpdatePagination(result, PagingStatus.NextPageToRequest + 1, 50);
 
             
             List<TestRun> all = result.OrderBy(run => run.TestKey).ToList();

@@ -8,9 +8,8 @@ namespace XrayCore.ViewModels.Tabs.TabEntry
     using Autofac;
     using ViewModels.Element;
     using Core.Command;
-    using Core.Domain.TestStatus;
+    using static Core.Domain.TestStatus;
     using Core.Error;
-    using Core.Events;
     using Core.Navigation;
     using Core.Services.Implementations.Localization;
     using Core.Services.Interface.Repository;
@@ -278,7 +277,7 @@ namespace XrayCore.ViewModels.Tabs.TabEntry
             }
 
             // The priorities result is not used further in this method.
-            var priorities = await priorityRepo.GetAll(cancellationToken: ct);
+            var priorities = await priorityRepo.GetAll(ct: ct);
             if (ct.IsCancellationRequested)
             {
                 return CompletionStatus.Cancelled;
@@ -302,7 +301,7 @@ namespace XrayCore.ViewModels.Tabs.TabEntry
                 return CompletionStatus.Cancelled;
             }
 
-            var detailsResponse = await repo.GetAll(query, cancellationToken: ct);
+            var detailsResponse = await repo.GetAll(query, ct: ct);
             if (ct.IsCancellationRequested)
             {
                 return CompletionStatus.Cancelled;

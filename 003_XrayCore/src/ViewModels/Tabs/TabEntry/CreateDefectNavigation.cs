@@ -17,7 +17,10 @@ namespace XrayCore.ViewModels.Tabs.TabEntry
         public enum DefectType
         {
             Defect,
-            SubTask
+            SubTask,
+            // A defect raised outside any project context: the create screen offers no project
+            // choice for it.
+            Global
         }
 
         public CreateDefectNavigation(DefectType typeOfDefect,

@@ -9,7 +9,6 @@ using XrayCore.Core.Services.Interface.Repository;
 using XrayCore.Core.Services.Interface.Repository.Base;
 using XrayCore.Core.Services.Interface.Tracking;
 using XrayCore.ViewModels.Element;
-using XrayCore.ViewModels.Navigation;
 using Autofac;
 using System.Linq;
 using System.Collections.Generic;
@@ -638,7 +637,7 @@ namespace XrayCore.ViewModels.Tabs.TabEntry
 			}
 
 			// Any defect type other than Defect is tracked as a sub-task event.
-			var eventType = Context?.TypeOfDefect == CreateDefectNavigation.DefectType.Defect ? DefectEventType.NormalDefect : DefectEventType.NormalSubtask;
+			var eventType = Context?.TypeOfDefect == CreateDefectNavigation.DefectType.Defect ? DefectEventType.CreateDefect : DefectEventType.CreateSubTask;
 			// Tracking happens only after a successful create, and is attributed to the step when
 			// there is one, otherwise to the run.
 			if (success)

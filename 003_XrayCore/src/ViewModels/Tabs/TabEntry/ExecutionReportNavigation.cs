@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using XrayCore.Core.Domain;
 using XrayCore.Core.Navigation;
 using XrayCore.Core.Services.Interface.Repository;
-using XrayCore.ViewModels.Element.Report;
+using static XrayCore.ViewModels.Element.Report;
 
 namespace XrayCore.ViewModels.Tabs.TabEntry
 {

@@ -1,23 +1,20 @@
 using Autofac;
 using Xamarin.Essentials;
-using XrayCore.Core.Domain.Base;
-using XrayCore.Core.Services.Implementations.Filter.Parameter;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using XrayCore.Core.Command;
-using XrayCore.Core.Command.BaseCommand;
+using static XrayCore.Core.Command.BaseCommand;
 using XrayCore.Core.Domain;
 using XrayCore.Core.Domain.Jira;
 using XrayCore.Core.Error;
 using XrayCore.Core.Navigation;
 using XrayCore.Core.Services.Implementations.Localization;
-using XrayCore.Core.Services.Interface.Filter;
 using XrayCore.Core.Services.Interface.Repository;
 using XrayCore.Extensions;
 using XrayCore.ViewModels.Element;
-using XrayCore.ViewModels.Element.Report;
+using static XrayCore.ViewModels.Element.Report;
 using XrayCore.ViewModels.Tabs.ListViewModel.SelectionList;
 
 namespace XrayCore.ViewModels.Tabs.TabEntry

@@ -16,7 +16,7 @@ namespace XrayCore.ViewModels.Tabs.TabEntry {
     using XrayCore.Core.Services.Implementations.Localization;
     using XrayCore.Extensions;
     using XrayCore.ViewModels.Element;
-    using XrayCore.ViewModels.Element.Report;
+    using static XrayCore.ViewModels.Element.Report;
     using XrayCore.ViewModels.Tabs.ListViewModel.SelectionList;
 
     /// <summary>

@@ -1,12 +1,9 @@
 using System.Collections.Generic;
 using XrayCore.Core.Domain;
-using XrayCore.Core.Helpers.UserDialogs.Interface;
 using XrayCore.Core.Navigation;
 using XrayCore.Core.Services.Interface;
 using XrayCore.Core.Services.Interface.Repository;
-using XrayCore.Exceptions;
-using XrayCore.Resource.Text;
-using XrayCore.ViewModels.Element.Report;
+using static XrayCore.ViewModels.Element.Report;
 
 namespace XrayCore.ViewModels.Tabs.TabEntry {
     public class TraceabilityReportNavigation

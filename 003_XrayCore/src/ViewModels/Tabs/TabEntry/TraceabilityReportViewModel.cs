@@ -245,7 +245,7 @@ namespace XrayCore.ViewModels.Tabs.TabEntry
                 // The favourite state is read before the list reloads so the mark matches the new
                 // context; with no context, a null report is passed.
                 IsFavorite = favoritesRepo.IsFavorite(Context?.ConvertToReportData());
-                SyncContentsCommand.Execute(allowRequestMore: true);
+                SyncContentsCommand.Execute(true);
             }
         }
 

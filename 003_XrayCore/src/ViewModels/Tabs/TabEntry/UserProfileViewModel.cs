@@ -10,7 +10,6 @@ using XrayCore.Core.Services.Interface.Business.Authentication;
 using XrayCore.Core.Services.Interface.Business.Authentication.Environment;
 using XrayCore.Core.Services.Interface.Business.User;
 using Xamarin.Essentials;
-using XrayCore.Core.Utils;
 using XrayCore.Core.Services.Interface.Storage;
 using XrayCore.Core.Services.Interface.Tracking;
 using XrayCore.Core.Services.Interface.Business.EnvironmentData;

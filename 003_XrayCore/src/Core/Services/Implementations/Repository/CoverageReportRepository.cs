@@ -1,7 +1,7 @@
 namespace XrayCore.Core.Services.Implementations.Repository
 {
   using Base;
-  using Domain.TestStatus;
+  using static Domain.TestStatus;
   using Newtonsoft.Json.Linq;
   using Web.Request.Data.Reports;
   using Web.Response.DTO.Reports.Coverage;

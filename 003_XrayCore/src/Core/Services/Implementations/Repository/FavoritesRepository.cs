@@ -10,7 +10,7 @@ using XrayCore.Core.Domain.Jira;
 using XrayCore.Core.Services.Implementations.Repository.Base;
 using XrayCore.Core.Services.Interface.Repository;
 using XrayCore.Core.Services.Interface.Storage;
-using XrayCore.ViewModels.Element.Report;
+using static XrayCore.ViewModels.Element.Report;
 
 namespace XrayCore.Core.Services.Implementations.Repository
 {

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using XrayCore.Core.Domain.Jira;
-using XrayCore.Core.Domain.TestStatus;
+using static XrayCore.Core.Domain.TestStatus;
 using XrayCore.Core.Services.Interface.Repository;
 using XrayCore.Core.Services.Interface.Repository.Base;
 using System.Threading;
@@ -65,7 +65,7 @@ namespace XrayCore.Core.Services.Implementations.Repository
             // callers must treat a null item as either not found, failed or cancelled.
             if (ct.IsCancellationRequested) return new RepoResponse<JiraIssue>(null);
             var webResponse = await WebClient.Execute<JiraDTO> (request,
-                cancellationToken: ct);
+                ct: ct);
             if (ct.IsCancellationRequested || webResponse.IsSuccessful == false) return new RepoResponse<JiraIssue>(null);
             // An empty issue list leaves dto null, which is handled by the check below.
             webResponse.Data.Issues.TryAt(0, out var dto);
@@ -92,7 +92,7 @@ namespace XrayCore.Core.Services.Implementations.Repository
 
             if (ct.IsCancellationRequested) return new RepoResponse<JiraIssue[]>(new JiraIssue[0]);
             var webResponse = await WebClient.Execute<JiraDTO> (request,
-                cancellationToken: ct);
+                ct: ct);
             if (ct.IsCancellationRequested || webResponse.IsSuccessful == false) return new RepoResponse<JiraIssue[]>(new JiraIssue[0]);
             // Results come back in server order, not necessarily in the order of ids, and keys the
             // server cannot find are simply absent.
@@ -153,7 +153,7 @@ namespace XrayCore.Core.Services.Implementations.Repository
                     var request = requestBuilder.Build();
 
                     webResponse = await WebClient.Execute<JiraDTO> (request,
-                        cancellationToken: ct);
+                        ct: ct);
                     // Any cancellation or failed page is turned into an exception so the catch
                     // below discards every page gathered so far; a partial list is never returned,
                     // only all matches or an empty result.
@@ -233,7 +233,7 @@ namespace XrayCore.Core.Services.Implementations.Repository
 
             if (ct.IsCancellationRequested) return new RepoResponse<JiraIssue[]>(new JiraIssue[0]);
             var webResponse = await WebClient.Execute<JiraDTO> (request,
-                cancellationToken: ct);
+                ct: ct);
             if (ct.IsCancellationRequested || webResponse.IsSuccessful == false) return new RepoResponse<JiraIssue[]>(new JiraIssue[0]);
 
             var entities = webResponse.Data.Issues
@@ -283,7 +283,7 @@ namespace XrayCore.Core.Services.Implementations.Repository
 
             if (ct.IsCancellationRequested) return new RepoResponse<JiraIssue[]>(new JiraIssue[0]);
             var webResponse = await WebClient.Execute<JiraDTO> (request,
-                cancellationToken: ct);
+                ct: ct);
             if (ct.IsCancellationRequested || webResponse.IsSuccessful == false) return new RepoResponse<JiraIssue[]>(new JiraIssue[0]);
 
             var entities = webResponse.Data.Issues
@@ -333,7 +333,7 @@ namespace XrayCore.Core.Services.Implementations.Repository
 
             if (ct.IsCancellationRequested) return -1;
             var webResponse = await WebClient.Execute<JiraDTO> (request,
-                cancellationToken: ct);
+                ct: ct);
             if (ct.IsCancellationRequested || webResponse.IsSuccessful == false) return -1;
 
             return webResponse.Data.TotalAnswers;

@@ -8,7 +8,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using XrayCore.Core.Domain.Jira;
 using XrayCore.Core.Services.Implementations.Repository.Base;
-using XrayCore.Core.Services.Implementations.Utils;
 using XrayCore.Core.Services.Implementations.Web.Request.Data.Jira.Issue.Status;
 using XrayCore.Core.Services.Implementations.Web.Response.DTO.Jira.Issue.Status;
 using XrayCore.Core.Services.Interface.Repository;

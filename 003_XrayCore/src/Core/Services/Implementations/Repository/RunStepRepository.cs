@@ -7,7 +7,6 @@ using static Autofac.ResolutionExtensions;
 using System.Threading.Tasks;
 using System.Collections.Generic;
 using XrayCore.Core.Domain;
-using XrayCore.Core.Utils.Extensions;
 using XrayCore.Core.Domain.TestRunModels;
 using XrayCore.Core.Services.Interface.Web.Exceptions;
 using XrayCore.Core.Services.Interface.Repository;

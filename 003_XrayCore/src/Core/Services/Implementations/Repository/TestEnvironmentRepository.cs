@@ -7,7 +7,6 @@ using static Autofac.ResolutionExtensions;
 using System.Threading.Tasks;
 using System.Collections.Generic;
 using XrayCore.Core.Domain;
-using XrayCore.Core.Utils.Extensions;
 using XrayCore.Core.Services.Interface.Repository;
 using XrayCore.Core.Services.Interface.Repository.Base;
 using XrayCore.Core.Services.Implementations.Repository.Base;

@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 using Autofac;
 using XrayCore.Core.Domain;
 using XrayCore.Core.Services.Implementations.Repository.Base;
-using XrayCore.Core.Services.Implementations.Web.Request.Data.BaseJiraRequest;
+using static XrayCore.Core.Services.Implementations.Web.Request.Data.BaseJiraRequest;
 using XrayCore.Core.Services.Implementations.Web.Request.Data.Relational;
 using XrayCore.Core.Services.Implementations.Web.Request.Data.TestExecution;
 using XrayCore.Core.Services.Implementations.Web.Request.Data.TestExecution.StatusBar;
@@ -44,7 +44,7 @@ namespace XrayCore.Core.Services.Implementations.Repository
             var requestBuilder = FromQueryContext(range, context);
             var webRequest = requestBuilder.Build();
 
-            var request = await WebClient.Execute<JiraDTO>(webRequest, cancellationToken: ct);
+            var request = await WebClient.Execute<JiraDTO>(webRequest, ct: ct);
             // A cancellation seen after the first page returns an empty array rather than a
             // partial result. Only the first page is checked this way; later pages use the
             // try/catch below.
@@ -70,7 +70,7 @@ namespace XrayCore.Core.Services.Implementations.Repository
                     webRequest = requestBuilder.Build();
                     try
                     {
-                        request = await WebClient.Execute<JiraDTO>(webRequest, cancellationToken: ct);
+                        request = await WebClient.Execute<JiraDTO>(webRequest, ct: ct);
                         ct.ThrowIfCancellationRequested();
                         dto = request.Data;
                         allIssues.AddRange(dto.Issues);
@@ -103,7 +103,7 @@ namespace XrayCore.Core.Services.Implementations.Repository
         protected override async Task<RepoResponse<TestExecution>> RemoteAcquireData(string id, CancellationToken ct = default)
         {
             var requestBuilder = new TestExecutionsRequest.Builder().AddTargetKey(id).ClearProjectVersion().ClearAssignee().Build();
-            var requestData = await WebClient.Execute<JiraDTO>(requestBuilder, cancellationToken: ct);
+            var requestData = await WebClient.Execute<JiraDTO>(requestBuilder, ct: ct);
             var dto = requestData?.Data; 
             // Only the first returned issue is used. An empty Issues list here throws rather than
             // yielding null.
@@ -119,7 +119,7 @@ namespace XrayCore.Core.Services.Implementations.Repository
             var requestBuilder = new TestExecutionsRequest.Builder {MaxResults = ids.Length, StartIndexPosition = 0}
                 .AddTargetKey(ids).ClearProjectVersion().ClearAssignee().Build();
             
-            var requestData = await WebClient.Execute<JiraDTO>(requestBuilder, cancellationToken: ct);
+            var requestData = await WebClient.Execute<JiraDTO>(requestBuilder, ct: ct);
             var dto = requestData?.Data; 
             var testExecution = dto?.Issues?.Select(TestExecution.FromDTO).ToArray() ?? new TestExecution[0];
             
@@ -129,7 +129,7 @@ namespace XrayCore.Core.Services.Implementations.Repository
         protected override async Task<RepoResponse<TestExecution[]>> RemoteAcquireDataRange(RangeDetails range, TestExecutionQueryContext context = null, CancellationToken ct = default)
         {
             var requestBuilder = FromQueryContext(range, context).Build();
-            var request = await WebClient.Execute<JiraDTO>(requestBuilder, cancellationToken: ct);
+            var request = await WebClient.Execute<JiraDTO>(requestBuilder, ct: ct);
             var dto = request?.Data;
             var response = dto?.Issues?.Select(TestExecution.FromDTO).ToArray() ?? new TestExecution[0];
             return new RepoResponse<TestExecution[]>(response);
@@ -289,7 +289,7 @@ namespace XrayCore.Core.Services.Implementations.Repository
             
             var requestBuilder = FromQueryContextTo(range, queryContext);
             var request = requestBuilder.SetTestPlan(plan).Build();
-            var webResponse = await WebClient.Execute<JiraDTO>(request, cancellationToken: ct);
+            var webResponse = await WebClient.Execute<JiraDTO>(request, ct: ct);
             if (ct.IsCancellationRequested)
             {
                 return new TestExecution[0];
@@ -307,7 +307,7 @@ namespace XrayCore.Core.Services.Implementations.Repository
                     request = requestBuilder.Build();
                     try
                     {
-                        webResponse = await WebClient.Execute<JiraDTO>(request, cancellationToken: ct);
+                        webResponse = await WebClient.Execute<JiraDTO>(request, ct: ct);
                         ct.ThrowIfCancellationRequested();
                         dto = webResponse.Data;
                         allIssues.AddRange(dto.Issues);
@@ -357,7 +357,7 @@ namespace XrayCore.Core.Services.Implementations.Repository
         {
             var requestBuilder = FromQueryContextTo(rangeDetails, queryContext);
             var request = requestBuilder.SetTestPlan(plan).Build();
-            var webResponse = await WebClient.Execute<JiraDTO>(request, cancellationToken: ct);
+            var webResponse = await WebClient.Execute<JiraDTO>(request, ct: ct);
             var dto = webResponse?.Data;
             var responses = dto?.Issues?.Select(issue =>
                 {
@@ -389,7 +389,7 @@ namespace XrayCore.Core.Services.Implementations.Repository
             var testStatusRepo = App.Container.Resolve<ITestStatusRepository>();
             if (ct.IsCancellationRequested) return null;
             var request = new ExecutionStatusRequest(execution);
-            var webResponse = await WebClient.Execute<TestExecExecutionStatusDTO>(request, cancellationToken: ct);
+            var webResponse = await WebClient.Execute<TestExecExecutionStatusDTO>(request, ct: ct);
             if (ct.IsCancellationRequested) return null;
             var dto = webResponse.Data;
             // The list's initial capacity is the total test count, not the number of statuses;
@@ -403,7 +403,7 @@ namespace XrayCore.Core.Services.Implementations.Repository
                     if (ct.IsCancellationRequested) break;
                     // Each status is looked up one at a time in sequence, so the number of calls
                     // grows with the number of non-zero statuses.
-                    var testStatusResponse = await testStatusRepo.Get(statusDTO.Id.ToString(), cancellationToken: ct);
+                    var testStatusResponse = await testStatusRepo.Get(statusDTO.Id.ToString(), ct: ct);
                     if (ct.IsCancellationRequested) break;
                     var status = new Status(testStatusResponse.Response, statusDTO.Count, statusDTO.Percentage);
                     statuses.Add(status);
@@ -479,7 +479,7 @@ namespace XrayCore.Core.Services.Implementations.Repository
                 return new RepoResponse<TestExecution[]>(new TestExecution[0]);
             }
             
-            var webResponse = await WebClient.Execute<JiraDTO>(request, cancellationToken: ct);
+            var webResponse = await WebClient.Execute<JiraDTO>(request, ct: ct);
             if (ct.IsCancellationRequested)
             {
                 return new RepoResponse<TestExecution[]>(new TestExecution[0]);

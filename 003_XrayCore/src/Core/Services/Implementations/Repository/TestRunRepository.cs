@@ -303,8 +303,8 @@ namespace XrayCore.Core.Services.Implementations.Repository
             var request = new TestRunsRequest(key,
                                               context?.Project,
                                               context?.Version,
-                                              pageNumber: range.StartIndex,
-                                              all: context?.IsFinal);
+                                              page: range.StartIndex,
+                                              isFinal: context?.IsFinal);
 
             if (ct.IsCancellationRequested)
                 return new RepoResponse<TestRun[]>(new TestRun[] { });
@@ -356,7 +356,7 @@ namespace XrayCore.Core.Services.Implementations.Repository
             // Only the page given by range.StartIndex is requested from the execution.
             var request = new RunsOfExecutionRequest(execution,
                                                         withDetail,
-                                                        pageNumber: range.StartIndex);
+                                                        page: range.StartIndex);
 
             var answer = (await WebClient.Execute<List<TestRunDTO>>(request, ct: ct))?.Data;
 

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
-using XrayCore.Core.Commons.Extensions;
 using XrayCore.Core.Domain;
 using XrayCore.Core.Services.Implementations.Repository.Base;
 using XrayCore.Core.Services.Implementations.Web.Request.Data.Reports;

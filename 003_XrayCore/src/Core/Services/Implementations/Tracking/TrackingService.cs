@@ -2,9 +2,7 @@ using System;
 using System.Net.NetworkInformation;
 using System.Threading.Tasks;
 using Autofac;
-using XrayCore.Core.Centerpiece;
 using XrayCore.Core.Domain;
-using XrayCore.Core.Domain.Erros.Exeptions;
 using XrayCore.Core.Domain.Jira;
 using XrayCore.Core.Domain.TestRunModels;
 using XrayCore.Core.Services.Interface.Business;
@@ -14,7 +12,6 @@ using XrayCore.Core.Services.Interface.Clossplat;
 using XrayCore.Core.Services.Interface.Tracking;
 
 using Newtonsoft.Json.Linq;
-using XrayCore.Core.Extensions;
 
 namespace XrayCore.Core.Services.Implementations.Tracking
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using Newtonsoft.Json;
 using XrayCore.Core.Domain;
-using XrayCore.ViewModels.Element.Report;
+using static XrayCore.ViewModels.Element.Report;
 
 namespace XrayCore.Core.Services.Interface.Repository
 {

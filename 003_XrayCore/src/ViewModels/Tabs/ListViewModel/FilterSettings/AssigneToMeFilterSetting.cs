@@ -1,10 +1,6 @@
 using System.Collections.Generic;
 using XrayCore.Core.Domain;
-using XrayCore.Core.Exceptions;
-using XrayCore.Core.Extensions;
-using XrayCore.Core.Filtering;
 using XrayCore.Core.Services.Implementations.Localization;
-using XrayCore.Core.Services.Interface.Persistence;
 
 namespace XrayCore.ViewModels.Tabs.ListViewModel.FilterSettings
 {

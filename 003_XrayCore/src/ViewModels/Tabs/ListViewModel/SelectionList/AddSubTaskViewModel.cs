@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using XrayCore.Core.Domain;
 using XrayCore.Core.Domain.Jira;
 using XrayCore.ViewModels.Element.Jira;
 using XrayCore.ViewModels.Tabs.ListViewModel.SelectionList.Base;
@@ -7,20 +8,16 @@ using XrayCore.Extensions;
 using System.Threading;
 using XrayCore.Core.Services.Interface.Repository.Base;
 using System.Threading.Tasks;
-using XrayCore.Core.Services.Implementations.Repository.DataSource;
 using XrayCore.Core.Services.Interface.Repository;
 using Autofac;
-using XrayCore.Core.Services.Interface.Settings;
 using XrayCore.Core.Services.Interface.Tracking;
 using XrayCore.ViewModels.Tabs.ListViewModel.SelectionList;
 using XrayCore.Core.Command;
 using static XrayCore.Core.Command.BaseCommand;
 using Xamarin.Essentials;
 using XrayCore.Core.Services.Implementations.Localization;
-using XrayCore.Core.Services.Interface.Settings.Local;
 using XrayCore.Core.Navigation;
 using XrayCore.Core.Domain.TestRunModels;
-using XrayCore.Core.Services.Interface.Repository.Base.Authentication.JiraInstance;
 
 namespace XrayCore.ViewModels.Tabs.ListViewModel.SelectionList
 {
@@ -217,7 +214,7 @@ namespace XrayCore.ViewModels.Tabs.ListViewModel.SelectionList
             {
                 if(Context?.RunStep != null)
                 {
-                    await trackingService.TrackCreateDefectEvent(DefectEventType.AddSubTask, Context.RunStep);
+                    await trackingService.TrackCreateDefectEvent(DefectEventType.AddSubTask, Context.RunStep, null, null);
                 }
             }
 
@@ -225,7 +222,7 @@ namespace XrayCore.ViewModels.Tabs.ListViewModel.SelectionList
             {
                 if (Context?.TestRun != null)
                 {
-                    await trackingService.TrackCreateDefectEvent(DefectEventType.AddSubTask, Context.TestRun);
+                    await trackingService.TrackCreateDefectEvent(DefectEventType.AddSubTask, Context.TestRun, null, null);
                 }
             }
 

@@ -5,7 +5,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Autofac;
 using Xamarin.Essentials;
-using XrayCore.Core.Command.BaseCommand;
+using static XrayCore.Core.Command.BaseCommand;
 using XrayCore.Core.Domain;
 using XrayCore.Core.Domain.Jira;
 using XrayCore.Core.Domain.Test;

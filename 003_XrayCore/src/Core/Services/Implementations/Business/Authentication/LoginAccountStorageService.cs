@@ -26,7 +26,7 @@ namespace XrayCore.Core.Services.Implementations.Business.Authentication
 
         protected SecureStorageAccountStore _accountStore = new SecureStorageAccountStore();
 
-        public List<(JiraEnvironment jiraEnvironment, Account account)> GetAllSaved()
+        public List<(JiraEnvironment JiraEnv, Account Account)> GetAllSaved()
         {
             var jsonSavedEnvironments = _storageService.Load(PERSISTENT_ENVIRONMENT_LIST);
             if (jsonSavedEnvironments == null)

@@ -11,7 +11,7 @@ namespace XrayCore.Core.Services.Interface.Business.Authentication
     {
         JiraEnvironment CurrentEnvironment { get; set; }
 
-        (string, string) RequestAuthHeader(JiraEnvironment jiraEnvironment, string method, string url,
+        (string key, string value) RequestAuthHeader(JiraEnvironment jiraEnvironment, string method, string url,
             System.Collections.Generic.IDictionary<string, string> parameters);
 
         Task<Account> LoginAsync(JiraEnvironment jiraEnvironment);

@@ -12,7 +12,7 @@ namespace XrayCore.Core.Services.Interface.Business.Authentication
         /// <summary>
         /// Each saved account is paired with its environment.
         /// </summary>
-        List<(JiraEnvironment, Account)> GetAllSaved();
+        List<(JiraEnvironment JiraEnv, Account Account)> GetAllSaved();
 
         Account GetAccount(JiraEnvironment environment);
 

@@ -1,8 +1,6 @@
 using System;
 using XrayCore.Core.Navigation;
 using XrayCore.Core.Command;
-using XrayCore.Core.Services.Implementations.Analytics;
-using XrayCore.Core.Services.Implementations.Analytics.Requests;
 using Xamarin.Essentials;
 using System.Collections.Generic;
 using System.Linq;

@@ -354,7 +354,7 @@ namespace XrayCore.Core.Services.Implementations.Web.Request.Data
             /// <summary>
             /// A null project clears the project key, which drops the project clause.
             /// </summary>
-            public TConcreteBuilder SetProject(Project project)
+            public TConcreteBuilder SetProject(Domain.Project project)
             {
                 ProjectKey = project?.Key;
                 return This();

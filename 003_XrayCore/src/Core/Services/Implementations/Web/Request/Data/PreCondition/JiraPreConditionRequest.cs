@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using XrayCore.Core.Domain;
 using XrayCore.Core.Domain.Test;
-using XrayCore.Core.Services.Implementations.Web.Request.Data.Jira.Constants;
 using XrayCore.Core.Services.Interface.Web.Request;
 
 namespace XrayCore.Core.Services.Implementations.Web.Request.Data.PreCondition

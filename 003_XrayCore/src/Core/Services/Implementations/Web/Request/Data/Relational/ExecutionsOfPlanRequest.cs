@@ -70,7 +70,7 @@ namespace XrayCore.Core.Services.Implementations.Web.Request.Data.Relational
             /// <summary>
             /// Sets the Key of the TestPlan, from which all executions are listed.
             /// </summary>
-            public Builder SetTestPlan(TestPlan testPlan)
+            public Builder SetTestPlan(Domain.TestPlan testPlan)
             {
                 TestPlanKey = testPlan?.Key;
                 return this;

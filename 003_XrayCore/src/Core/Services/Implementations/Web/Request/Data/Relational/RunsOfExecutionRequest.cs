@@ -43,7 +43,7 @@ namespace XrayCore.Core.Services.Implementations.Web.Request.Data.Relational
         /// <summary>
         /// The execution must not be null; its Key is read directly.
         /// </summary>
-        public RunsOfExecutionRequest(TestExecution execution, bool? detailed = null, int page = 0) : this(execution.Key, detailed, page) { }
+        public RunsOfExecutionRequest(Domain.TestExecution execution, bool? detailed = null, int page = 0) : this(execution.Key, detailed, page) { }
         public RunsOfExecutionRequest(string testExecutionKey, bool? detailed = null, int page = 0)
         {
             this.TestExecutionKey = testExecutionKey;

@@ -214,7 +214,7 @@ namespace XrayCore.Core.Services.Implementations.Web.Request.Data.Test
                 Assginee = BaseJiraRequest.Optional.NewNotEmpty("assignee", assgineeKey);
                 return this;
             }
-            public Builder SetAssgineeNotEmpty(User user)
+            public Builder SetAssgineeNotEmpty(Domain.User user)
             {
                 // A null user passes a null name, the same as the string overload given null.
                 Assginee = BaseJiraRequest.Optional.NewNotEmpty("assignee", user?.Username);

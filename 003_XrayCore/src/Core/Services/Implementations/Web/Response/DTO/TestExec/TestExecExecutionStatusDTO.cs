@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using RestSharp.Deserializers;
-using XrayCore.Core.Domain.Execution;
 
 namespace XrayCore.Core.Services.Implementations.Web.Response.DTO.TestExec
 {

@@ -208,8 +208,8 @@ namespace XrayCore.Core.Services.Implementations.Web.Request.Data.Jira.Issue
 
             public string TestExecutionKey { get; set; }
 
-            private List<TestStatus> testExecutionStatus = new List<TestStatus>();
-            public IReadOnlyList<TestStatus> TestExecutionStatus => testExecutionStatus.AsReadOnly();
+            private List<Domain.TestStatus> testExecutionStatus = new List<Domain.TestStatus>();
+            public IReadOnlyList<Domain.TestStatus> TestExecutionStatus => testExecutionStatus.AsReadOnly();
 
             public override JiraIssueRequest Build()
             {
@@ -329,7 +329,7 @@ namespace XrayCore.Core.Services.Implementations.Web.Request.Data.Jira.Issue
             /// <summary>
             /// Any run status filter also turns off environment and version appending.
             /// </summary>
-            public Builder AddTestExecutionStatus(TestStatus status)
+            public Builder AddTestExecutionStatus(Domain.TestStatus status)
             {
                 testExecutionStatus?.Add(status);
                 AppendEnvironment = false;
@@ -338,7 +338,7 @@ namespace XrayCore.Core.Services.Implementations.Web.Request.Data.Jira.Issue
                 return this;
             }
 
-            public Builder AddTestExecutionStatus(IEnumerable<TestStatus> statuses)
+            public Builder AddTestExecutionStatus(IEnumerable<Domain.TestStatus> statuses)
             {
                 if (statuses == null)
                     return this;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using RestSharp.Deserializers;
-using XrayCore.Core.Services.Implementations.Web.Response.DTO.Execution;
 
 namespace XrayCore.Core.Services.Implementations.Web.Response.DTO.Reports.Coverage
 {

@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using RestSharp.Deserializers;
 using XrayCore.Core.Services.Implementations.Web.Response.DTO.TestRun;
+using XrayCore.Core.Services.Implementations.Web.Response.DTO.TestRun.Defect;
 using XrayCore.Core.Services.Implementations.Web.Response.DTO.TestRun.Step;
-using XrayCore.Core.Services.Implementations.Web.Response.DTO.TestRun.Step.Status;
 using XrayCore.Core.Services.Implementations.Web.Response.DTO.TestStatus;
 
 namespace XrayCore.Core.Services.Implementations.Web.Response.DTO.Reports.Traceability
@@ -143,7 +143,7 @@ namespace XrayCore.Core.Services.Implementations.Web.Response.DTO.Reports.Tracea
         /// The property name begins in lower case, unlike the others.
         /// </summary>
         [DeserializeAs(Name = "defectsFromTest")]
-        public List<ShortDefectDTO> testDefects { get; set; }
+        public List<RunDefectDTO> testDefects { get; set; }
     }
 
     /// <summary>

@@ -1,5 +1,4 @@
 using RestSharp.Deserializers;
-using XrayCore.Core.Domain.TestRun.Defect;
 
 namespace XrayCore.Core.Services.Implementations.Web.Response.DTO.TestRun.Defect
 {

@@ -1,6 +1,5 @@
 using System;
 using RestSharp.Deserializers;
-using XrayCore.Core.Domain.Example;
 
 namespace XrayCore.Core.Services.Implementations.Web.Response.DTO.TestRun.Example
 {

@@ -1,0 +1,16 @@
+using XrayCore.Core.Domain;
+using XrayCore.Core.Services.Interface.Repository.Base;
+
+namespace XrayCore.Core.Services.Interface.Repository
+{
+    /// <summary>
+    /// Test step statuses are not filtered; every status is accepted.
+    /// </summary>
+    public class TestStepStatusQueryContext : IRepositoryQueryContext<TestStatus>
+    {
+        public bool AcceptContent(TestStatus content)
+        {
+            return true;
+        }
+    }
+}
