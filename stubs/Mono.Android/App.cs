@@ -52,19 +52,9 @@ namespace Android.Content
             }
         }
 
-        public string GetString(int resId)
-        {
-            return Resources.GetString(resId);
-        }
-
         public virtual void StartActivity(Intent intent)
         {
             Android.App.AndroidHost.Launch(this as Android.App.Activity, intent, -1);
-        }
-
-        public void StartActivity(Type type)
-        {
-            StartActivity(new Intent(this, type));
         }
     }
 
@@ -394,26 +384,27 @@ namespace Android.Content.Res
     }
 
     /// <summary>
-    /// Index i reads the XML attribute whose resource id is attrs[i] (the app's
-    /// Resource.Attribute constant of that name).
+    /// Index i reads the XML attribute named by the app's Resource.Styleable index constant
+    /// with value i (NAME_attr, or NAME_android_attr for an android: attribute), or else the
+    /// one whose Resource.Attribute constant is attrs[i].
     /// </summary>
     public class TypedArray : Java.Lang.Object
     {
         readonly Android.App.XmlAttributeSet set;
-        readonly int[] attrs;
+        readonly string[] names;
 
         internal TypedArray(Android.App.XmlAttributeSet set, int[] attrs)
         {
             this.set = set;
-            this.attrs = attrs ?? new int[0];
+            names = attrs == null ? new string[0] : Android.App.AppResources.StyleableNames(attrs);
         }
 
         string Raw(int index)
         {
-            if (set == null || index < 0 || index >= attrs.Length)
+            if (set == null || index < 0 || index >= names.Length || names[index] == null)
                 return null;
-            var name = Android.App.AppResources.AttributeName(attrs[index]);
-            return name == null ? null : set.Get(name);
+            var name = names[index];
+            return name.StartsWith("android_") ? set.GetAndroid(name.Substring(8)) : set.Get(name);
         }
 
         public bool HasValue(int index) => Raw(index) != null;
@@ -645,42 +636,23 @@ namespace Android.OS
 
 namespace Android.Net
 {
-    public abstract class Uri : Java.Lang.Object
+    public sealed class Uri : Java.Lang.Object
     {
+        readonly string text;
+
+        Uri(string text)
+        {
+            this.text = text;
+        }
+
         public static Uri Parse(string uriString)
         {
-            return new StringUri(uriString);
+            return new Uri(uriString);
         }
 
-        public static Uri FromFile(Java.IO.File file)
+        public override string ToString()
         {
-            return new StringUri("file://" + file.AbsolutePath);
-        }
-
-        public abstract string Scheme { get; }
-
-        sealed class StringUri : Uri
-        {
-            readonly string text;
-
-            public StringUri(string text)
-            {
-                this.text = text;
-            }
-
-            public override string Scheme
-            {
-                get
-                {
-                    int colon = text.IndexOf(':');
-                    return colon > 0 ? text.Substring(0, colon) : null;
-                }
-            }
-
-            public override string ToString()
-            {
-                return text;
-            }
+            return text;
         }
     }
 }
@@ -1130,17 +1102,14 @@ namespace Android.App
     }
 
     /// <summary>
-    /// The content of an alert: title, message, items and buttons (ids android:id/alertTitle,
-    /// message, text1 for each item, button1 positive, button2 negative, button3 neutral).
+    /// The content of an alert: title, message and buttons (ids android:id/alertTitle, message,
+    /// button1 positive, button2 negative); a button runs its handler, then dismisses.
     /// </summary>
     internal sealed class AlertContent
     {
         public string Title;
         public string Message;
         public bool Cancelable = true;
-        public View View;
-        public string[] Items;
-        public EventHandler<DialogClickEventArgs> ItemsHandler;
         public readonly Dictionary<int, (string text, EventHandler<DialogClickEventArgs> handler)> Buttons = new Dictionary<int, (string, EventHandler<DialogClickEventArgs>)>();
 
         public void Build(Dialog dialog, Context context, Dictionary<int, Button> buttons)
@@ -1150,22 +1119,6 @@ namespace Android.App
                 root.AddView(new TextView(context) { Id = AndroidIds.AlertTitle, Text = Title });
             if (Message != null)
                 root.AddView(new TextView(context) { Id = AndroidIds.Message, Text = Message });
-            if (View != null)
-                root.AddView(View);
-            if (Items != null)
-            {
-                for (int i = 0; i < Items.Length; i++)
-                {
-                    int which = i;
-                    var item = new TextView(context) { Id = AndroidIds.Text1, Text = Items[i] };
-                    item.Click += (s, e) =>
-                    {
-                        ItemsHandler?.Invoke(dialog, new DialogClickEventArgs(which));
-                        dialog.Dismiss();
-                    };
-                    root.AddView(item);
-                }
-            }
             foreach (var which in new[] { (int)DialogButtonType.Positive, (int)DialogButtonType.Negative, (int)DialogButtonType.Neutral })
             {
                 if (!Buttons.TryGetValue(which, out var button))
@@ -1251,13 +1204,6 @@ namespace Android.App
             public AlertDialog Create()
             {
                 return new AlertDialog(context, content);
-            }
-
-            public AlertDialog Show()
-            {
-                var dialog = Create();
-                dialog.Show();
-                return dialog;
             }
         }
     }

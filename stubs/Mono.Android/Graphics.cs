@@ -33,7 +33,6 @@ namespace Android.Graphics
         public static implicit operator int(Color color) => color.argb;
 
         public static Color Black => new Color(unchecked((int)0xFF000000));
-        public static Color White => new Color(unchecked((int)0xFFFFFFFF));
         public static Color Gray => new Color(unchecked((int)0xFF888888));
         public static Color Red => new Color(unchecked((int)0xFFFF0000));
         public static Color Green => new Color(unchecked((int)0xFF00FF00));
@@ -320,6 +319,10 @@ namespace Android.Text
             this.text = text ?? string.Empty;
         }
 
+        public IEnumerator<char> GetEnumerator() => text.GetEnumerator();
+
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
+
         public void SetSpan(Java.Lang.Object what, int start, int end, SpanTypes flags)
         {
             Spans.Add((what, start, end));
@@ -346,6 +349,10 @@ namespace Android.Text
         }
 
         public int Length() => text.Length;
+
+        public IEnumerator<char> GetEnumerator() => text.ToString().GetEnumerator();
+
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
 
         public SpannableStringBuilder Append(string value)
         {

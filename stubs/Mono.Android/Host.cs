@@ -26,6 +26,8 @@ namespace Android.App
     ///       (IntPtr, JniHandleOwnership) or parameterless constructor), runs OnCreate, installs
     ///       the UI SynchronizationContext; then RunUntilIdle().
     ///   AndroidHost.MainLauncher                      the [Activity(MainLauncher = true)] type.
+    ///   AndroidHost.Post(action)                      queues an action on the main looper (wire
+    ///       Xamarin.Essentials.MainThread.Dispatcher to it).
     ///   AndroidHost.StartActivity(Type)               launches an activity as the launcher does.
     ///   AndroidHost.RunUntilIdle(timeoutMs = 15000)   runs the main looper until nothing is left
     ///       to do: no message due, no delayed message due before the timeout, no HTTP request in
@@ -85,6 +87,16 @@ namespace Android.App
             AppAssembly = appAssembly;
             DataDir = dataDir;
             Directory.CreateDirectory(dataDir);
+            foreach (var reference in appAssembly.GetReferencedAssemblies())
+            {
+                try
+                {
+                    Assembly.Load(reference);
+                }
+                catch (IOException)
+                {
+                }
+            }
             AppResources.Load(appAssembly);
             PackageName = AppResources.ManifestPackage() ?? appAssembly.GetName().Name.ToLowerInvariant();
             Idle.Start();
@@ -94,6 +106,7 @@ namespace Android.App
             Application = ctor != null
                 ? (Application)ctor.Invoke(new object[] { IntPtr.Zero, Android.Runtime.JniHandleOwnership.DoNotTransfer })
                 : (Application)Activator.CreateInstance(type, true);
+            Application.EnsureHandle();
             Application.OnCreate();
         }
 
@@ -103,6 +116,12 @@ namespace Android.App
             if (uiContext == null)
                 uiContext = new UiSynchronizationContext();
             SynchronizationContext.SetSynchronizationContext(uiContext);
+        }
+
+        /// <summary>Posts an action to the main looper (for the device's wiring of Xamarin.Essentials' MainThread).</summary>
+        public static void Post(Action action)
+        {
+            Looper.MainLooper.Enqueue(action, 0);
         }
 
         public static void StartActivity(Type activityType)
@@ -733,6 +752,41 @@ namespace Android.App
         }
 
         public static string AttributeName(int id) => NameOf(id, "attr");
+
+        /// <summary>
+        /// The attribute read at each index of a styleable array, from the app's
+        /// Resource.Styleable index constants (NAME_attr, NAME_android_attr for android: ones).
+        /// </summary>
+        public static string[] StyleableNames(int[] styleable)
+        {
+            lock (styleables)
+            {
+                if (styleables.TryGetValue(styleable, out var known))
+                    return known;
+                var result = new string[styleable.Length];
+                foreach (var holder in assembly.GetTypes().Where(t => t.Name == "Styleable" && t.DeclaringType?.Name == "Resource"))
+                {
+                    var fields = holder.GetFields(BindingFlags.Public | BindingFlags.Static);
+                    var array = fields.FirstOrDefault(f => f.FieldType == typeof(int[]) && ReferenceEquals(f.GetValue(null), styleable));
+                    if (array == null)
+                        continue;
+                    foreach (var index in fields.Where(f => f.FieldType == typeof(int) && f.Name.StartsWith(array.Name + "_")))
+                    {
+                        int i = (int)index.GetValue(null);
+                        if (i >= 0 && i < result.Length)
+                            result[i] = index.Name.Substring(array.Name.Length + 1);
+                    }
+                }
+                for (int i = 0; i < result.Length; i++)
+                {
+                    if (result[i] == null && AttributeName(styleable[i]) is string name)
+                        result[i] = name;
+                }
+                return styleables[styleable] = result;
+            }
+        }
+
+        static readonly Dictionary<int[], string[]> styleables = new Dictionary<int[], string[]>(ReferenceEqualityComparer.Instance);
 
         /// <summary>The text of a value resource (string, color, dimen, bool, integer), references followed.</summary>
         public static string ValueText(int id)

@@ -35,6 +35,13 @@ namespace Java.Lang
 
         public Class Class => Class.ForType(GetType());
 
+        /// <summary>Gives a peer created around no Java object (IntPtr.Zero) one of its own.</summary>
+        internal void EnsureHandle()
+        {
+            if (Handle == IntPtr.Zero)
+                SetHandle(JavaVm.NewHandle(), JniHandleOwnership.DoNotTransfer);
+        }
+
         protected void SetHandle(IntPtr value, JniHandleOwnership transfer)
         {
             Handle = value;
@@ -76,7 +83,7 @@ namespace Java.Lang
         }
     }
 
-    public interface ICharSequence : IJavaObject
+    public interface ICharSequence : IJavaObject, IEnumerable<char>
     {
     }
 
@@ -88,6 +95,10 @@ namespace Java.Lang
         {
             this.value = value ?? string.Empty;
         }
+
+        public IEnumerator<char> GetEnumerator() => value.GetEnumerator();
+
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
 
         public override string ToString()
         {

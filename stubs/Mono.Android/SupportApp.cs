@@ -59,8 +59,6 @@ namespace Android.Support.V4.App
 
         public bool IsResumed => State == FragmentState.Resumed;
 
-        public Bundle Arguments { get; set; }
-
         public virtual void OnAttach(Context context)
         {
         }
@@ -854,10 +852,20 @@ namespace Android.Support.V7.App
                 return this;
             }
 
+            public Builder SetTitle(Java.Lang.ICharSequence title)
+            {
+                return SetTitle(title?.ToString());
+            }
+
             public Builder SetMessage(string message)
             {
                 content.Message = message;
                 return this;
+            }
+
+            public Builder SetMessage(Java.Lang.ICharSequence message)
+            {
+                return SetMessage(message?.ToString());
             }
 
             public Builder SetCancelable(bool cancelable)
@@ -872,22 +880,25 @@ namespace Android.Support.V7.App
                 return this;
             }
 
+            public Builder SetPositiveButton(Java.Lang.ICharSequence text, EventHandler<DialogClickEventArgs> handler)
+            {
+                return SetPositiveButton(text?.ToString(), handler);
+            }
+
             public Builder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler)
             {
                 content.Buttons[(int)DialogButtonType.Negative] = (text, handler);
                 return this;
             }
 
+            public Builder SetNegativeButton(Java.Lang.ICharSequence text, EventHandler<DialogClickEventArgs> handler)
+            {
+                return SetNegativeButton(text?.ToString(), handler);
+            }
+
             public AlertDialog Create()
             {
                 return new AlertDialog(context, content);
-            }
-
-            public AlertDialog Show()
-            {
-                var dialog = Create();
-                dialog.Show();
-                return dialog;
             }
         }
     }

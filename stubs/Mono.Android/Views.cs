@@ -74,12 +74,12 @@ namespace Android.Views
 
     public sealed class Gravity : Java.Lang.Object
     {
-        public static int GetAbsoluteGravity(GravityFlags gravity, int layoutDirection)
+        public static GravityFlags GetAbsoluteGravity(GravityFlags gravity, LayoutDirection layoutDirection)
         {
             int g = (int)gravity;
             if ((g & 0x800000) == 0)
-                return g;
-            bool rtl = layoutDirection == (int)LayoutDirection.Rtl;
+                return gravity;
+            bool rtl = layoutDirection == LayoutDirection.Rtl;
             int result = g & ~0x800000 & ~7;
             int side = g & 7;
             if (side == 3)
@@ -88,7 +88,7 @@ namespace Android.Views
                 result |= rtl ? 3 : 5;
             else
                 result |= side;
-            return result;
+            return (GravityFlags)result;
         }
     }
 
@@ -366,19 +366,6 @@ namespace Android.Views
             var args = new LongClickEventArgs(true);
             LongClick(this, args);
             return args.Handled;
-        }
-
-        /// <summary>Delivers a touch: the Touch event first, then OnTouchEvent.</summary>
-        public bool DispatchTouchEvent(MotionEvent e)
-        {
-            if (Touch != null)
-            {
-                var args = new TouchEventArgs(true, e);
-                Touch(this, args);
-                if (args.Handled)
-                    return true;
-            }
-            return OnTouchEvent(e);
         }
 
         public virtual bool OnTouchEvent(MotionEvent e)
@@ -775,8 +762,12 @@ namespace Android.Views
             Visibility = ViewStates.Gone;
         }
 
-        public ViewStub(Context context, IAttributeSet attrs) : this(context)
+        public ViewStub(Context context, IAttributeSet attrs) : base(context, attrs)
         {
+            Visibility = ViewStates.Gone;
+            var xml = attrs as Android.App.XmlAttributeSet;
+            LayoutResource = Android.App.AppResources.Reference(xml?.GetAndroid("layout"));
+            InflatedId = Android.App.AppResources.Reference(xml?.GetAndroid("inflatedId"));
         }
 
         public int LayoutResource { get; set; }

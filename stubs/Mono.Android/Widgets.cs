@@ -44,11 +44,6 @@ namespace Android.Widget
             return new Toast(text, duration);
         }
 
-        public static Toast MakeText(Context context, int resId, ToastLength duration)
-        {
-            return new Toast(context.Resources.GetString(resId), duration);
-        }
-
         public void Show()
         {
             Android.App.AndroidHost.ShowToast(this);
@@ -150,11 +145,6 @@ namespace Android.Widget
         public void SetText(Java.Lang.ICharSequence value, BufferType type)
         {
             Change(value?.ToString() ?? string.Empty, value);
-        }
-
-        public void SetText(int resId)
-        {
-            Change(Resources.GetString(resId), null);
         }
 
         void Change(string value, Java.Lang.ICharSequence richText)

@@ -7,6 +7,7 @@ using System.Net.Http;
 using System.Threading.Tasks;
 using Android.App;
 using Android.OS;
+using Android.Text;
 using Android.Widget;
 
 namespace Xamarin.Auth
@@ -56,7 +57,7 @@ namespace Xamarin.Auth
                 authenticators.Remove(Intent.GetStringExtra(StateKey), out authenticator);
 
             username = new EditText(this) { Id = UsernameViewId, Hint = "Username" };
-            password = new EditText(this) { Id = PasswordViewId, Hint = "Password" };
+            password = new EditText(this) { Id = PasswordViewId, Hint = "Password", InputType = InputTypes.ClassText | InputTypes.TextVariationPassword };
             allow = new Button(this) { Id = AllowButtonId, Text = "Allow", Enabled = false };
             message = new TextView(this) { Id = MessageViewId, Text = "Loading…" };
             allow.Click += async (sender, e) => await SubmitAsync();

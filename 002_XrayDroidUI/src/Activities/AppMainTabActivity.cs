@@ -13,6 +13,7 @@ using Android.Views;
 using Android.Widget;
 using Autofac;
 using Xray.Droid.Extensions;
+using Xray.Droid.Services.Implementations.ViewModel;
 using Xray.Droid.UI.Activities.Base;
 using Xray.Droid.UI.Fragments;
 using Xray.Droid.UI.Fragments.List;
@@ -341,6 +342,18 @@ namespace Xray.Droid.UI.Activities
 
 
     #region Fragment Controller
+
+        readonly System.Collections.Generic.Dictionary<int, ViewModelBackup> viewModelBackups = new System.Collections.Generic.Dictionary<int, ViewModelBackup>();
+
+        /// <summary>
+        /// Each tab keeps its own set of view models, created with the tab's first screen.
+        /// </summary>
+        TViewModel AcquireViewModel<TViewModel>(int tabIndex, string fragmentTag) where TViewModel : XrayCore.ViewModels.BaseViewModel
+        {
+            if (!viewModelBackups.TryGetValue(tabIndex, out var backup))
+                viewModelBackups[tabIndex] = backup = App.Container.Resolve<ViewModelBackup>();
+            return backup.GetViewModel<TViewModel>(fragmentTag);
+        }
 
         /// <summary>
         /// Every fragment gets a view model keyed by the current tab index and its tag; an unknown

@@ -10,7 +10,6 @@ using Android.Widget;
 
 using Autofac;
 
-using FFImageLoading.Cached;
 
 using Xray.Droid.Extensions;
 using Xray.Droid.UI.Activities;

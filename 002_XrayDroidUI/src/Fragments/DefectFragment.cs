@@ -18,22 +18,12 @@ using Xray.Droid.UI.Activities;
 using Xray.Droid.UI.Adapters.AdaptableL;
 using Xray.Droid.UI.Fragments.Base;
 using Xray.Droid.UI.Views;
-using Xray.Droid.UI.Views.MaterialViews;
-using Xray.Droid.UI.Views.MaterialViews.TestDetail;
 using XrayCore;
 using XrayCore.Core.Navigation;
-using XrayCore.Domain.Identity;
-using XrayCore.Utils;
-using XrayCore.ViewModels.Element.BrowserElement;
 using XrayCore.ViewModels.Element.TestRunDetails;
 using XrayCore.ViewModels.Element.TestRunDetails.ListElement;
 using XrayCore.ViewModels.Tabs.TabEntry;
-using XrayCore.Utils.PreferenceEntry;
 using static Xray.Droid.UI.Views.AdaptableLayout;
-using Xray.Droid.Presentation.Utils;
-using XrayCore.ViewModels.Element.TestRunDetail.TestStepDetail;
-using XrayCore.Utils.Attachments;
-using XrayCore.ViewModels.Element.TestRunDetail.TestStepDetail.TestStepDetailSections;
 
 namespace Xray.Droid.UI.Fragments
 {

@@ -17,8 +17,6 @@ using Xray.Droid.UI.Fragments.List.Tab;
 using Xray.Droid.UI.Interfaces;
 using Xray.Droid.UI.Views;
 
-using XrayCore.Auth;
-using XrayCore.Routing;
 using XrayCore.ViewModels.Element;
 using XrayCore.ViewModels.Tabs.ListViewModel;
 using XrayCore.ViewModels.Tabs.TabEntry;
@@ -325,7 +323,7 @@ namespace Xray.Droid.UI.Fragments
         private void OnStatusClick(object sender, ExecutionCoverageAdapter.CoverageStatusClickBundle clickBundle)
         {
             TestExecutionReportElementViewModel testStatus = clickBundle.Coverage;
-            TestStatusElementViewModel status = clickBundle.Status;
+            ExecutionStatusElementViewModel status = clickBundle.Status;
         }
 
         /// <summary>

@@ -7,10 +7,7 @@ using Android.Views;
 using Android.Widget;
 using Android.Support.V4.Widget;
 
-using Ditto;
 
-using Xray.Droid.UI.Bundle;
-using Xray.Droid.UI.Util;
 using Xray.Droid.UI.Views;
 using Xray.Droid.UI.Activities;
 using Xray.Droid.UI.Fragments.Base;

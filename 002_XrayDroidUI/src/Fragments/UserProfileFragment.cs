@@ -15,7 +15,6 @@ using System;
 using System.ComponentModel;
 using System.IO;
 using Xray.Droid.Extensions;
-using Xray.Droid.Resources;
 using Xray.Droid.UI.Activities;
 using Xray.Droid.UI.Fragments.Base;
 using XrayCore;

@@ -280,12 +280,12 @@ namespace Xray.Droid.UI.Views
                 }));
                 // At the end the height goes back to WrapContent so later content changes resize
                 // the view. afterExpansionChange reads isExpanded at that moment, not at start.
-                heightAnimator.AddListener(new AnimatorListener(onAnimationEnd: (animator) =>
+                heightAnimator.AddListener(new AnimatorListener(onEnd: (animator) =>
                 {
                     initialParams.Height = ViewGroup.LayoutParams.WrapContent;
                     LayoutParameters = initialParams;
                     afterExpansionChange?.Invoke(this, isExpanded);
-                }, onAnimationStart: (animator) =>
+                }, onStart: (animator) =>
                 {
                     beforeExpansionChange?.Invoke(this, action);
                 }));

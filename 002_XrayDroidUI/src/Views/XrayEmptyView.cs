@@ -9,8 +9,6 @@ using Android.Util;
 using Android.Views;
 using Android.Widget;
 using Xray.Droid.Extensions;
-using Xray.Droid.Front;
-using Xray.Droid.Helpers;
 using Color = Android.Graphics.Color;
 
 namespace Xray.Droid.UI.Views

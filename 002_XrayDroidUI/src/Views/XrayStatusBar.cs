@@ -7,7 +7,6 @@ using Android.OS;
 using Android.Runtime;
 using Android.Util;
 using Android.Views;
-using Xray.Droid.Helpers;
 
 namespace Xray.Droid.UI.Views
 {

@@ -1,8 +1,7 @@
 using Android.Content;
 using Android.Views;
 using Android.Widget;
-using Xray.Droid.UI.Views.AdaptableLayout;
-using Xray.Droid.Utilities.MVVM.BindingEngine;
+using static Xray.Droid.UI.Views.AdaptableLayout;
 using XrayCore.Core.Domain.Jira;
 using XrayCore.ViewModels.Element.TestRunDetails.ListElement;
 using System.Collections.Generic;

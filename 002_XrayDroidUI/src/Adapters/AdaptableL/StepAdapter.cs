@@ -8,9 +8,8 @@ using Android.Views;
 using Android.Widget;
 using XrayCore.ViewModels.Element.TestRunDetails.ListElement;
 using Xray.Droid.Extensions;
-using Xray.Droid.UI.Views.AdaptableLayout;
+using static Xray.Droid.UI.Views.AdaptableLayout;
 
-using static XrayCore.ViewModels.ElementModelExtensions;
 
 namespace Xray.Droid.UI.Adapters.AdaptableL
 {

@@ -5,12 +5,10 @@ using Android.Graphics;
 using XrayCore.Core.Domain.TestRunModels;
 using Android.Views;
 using Android.Widget;
-using XrayCore.Core.Common.Endpoints;
 using XrayCore.ViewModels.Element.TestRunDetails.ListElement;
 using Xray.Droid.Extensions;
-using Xray.Droid.UI.Views.AdaptableLayout;
+using static Xray.Droid.UI.Views.AdaptableLayout;
 
-using static XrayCore.ViewModels.ElementModelExtensions;
 
 namespace Xray.Droid.UI.Adapters.AdaptableL
 {

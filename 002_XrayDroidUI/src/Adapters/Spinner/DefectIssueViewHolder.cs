@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using Android.Views;
 using Android.Widget;
-using Xray.Logger;
 using XrayCore.Core.Domain.Jira;
 using XrayCore.ViewModels.Element.Jira;
 

@@ -5,7 +5,6 @@ using Android.Graphics.Drawables;
 using Android.Views;
 using Android.Widget;
 using Xray.Droid.UI.Adapters.ViewHolder;
-using Xray.Logger;
 using XrayCore.Core.Domain.Jira;
 using XrayCore.ViewModels.Element.Jira;
 using Xray.Droid.Extensions;

@@ -31,7 +31,7 @@ namespace Xray.Droid.UI.Adapters.Spinner
 
             // The label aligns to the start like a field value, while dropdown rows are centred
             // horizontally.
-            if (Type == SpinnerAdapterViewHolderType.Label)
+            if (Type == SpinnerAdapterViewHolderType.SelectedView)
             {
                 NameView.Gravity = GravityFlags.Start | GravityFlags.CenterVertical;
             }

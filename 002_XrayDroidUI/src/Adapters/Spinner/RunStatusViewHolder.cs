@@ -6,7 +6,6 @@ using Android.Util;
 using Android.Views;
 using Android.Widget;
 using Xray.Droid.Extensions;
-using Xray.Logger;
 using XrayCore.Core.Domain.TestRunModels;
 using XrayCore.ViewModels.Element;
 

@@ -9,7 +9,6 @@ using Android.Widget;
 using Xray.Droid.UI.Adapters.RecyclerV.Base;
 using Xray.Droid.UI.Adapters.RecyclerV.TestRunDetails;
 using Xray.Droid.UI.Adapters.ViewHolder;
-using Xray.Droid.UI.Util;
 using XrayCore.ViewModels.Element;
 using XrayCore.ViewModels.Element.TestRunDetails.ListElement;
 

@@ -12,17 +12,12 @@ using Android.Views;
 using System;
 using System.ComponentModel;
 using Xray.Droid.Extensions;
-using Xray.Droid.Presentation.Utils;
 using Xray.Droid.UI.Activities;
 using Xray.Droid.UI.Adapters;
 using Xray.Droid.UI.Views;
 using XrayCore;
-using XrayCore.Command;
 using XrayCore.Core.Error;
 using XrayCore.Core.Navigation;
-using XrayCore.Domain.Identity;
-using XrayCore.Utils;
-using XrayCore.Utils.PreferenceEntry;
 using XrayCore.ViewModels;
 
 namespace Xray.Droid.UI.Fragments.Base

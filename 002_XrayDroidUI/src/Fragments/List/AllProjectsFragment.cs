@@ -39,7 +39,7 @@ namespace Xray.Droid.UI.Fragments.List
         {
             var (clickedProject, position) = clickBundle;
             // Navigation is driven by the view model, which answers through ShowProjectReportList.
-            ViewModel.ShowItemCommand.Execute(position, executeOnMainThread: false);
+            ViewModel.ShowItemCommand.Execute(position);
         }
 
         protected override void OnListLongClick(object sender, ClickEventBundle<ProjectElementViewModel> clickBundle)

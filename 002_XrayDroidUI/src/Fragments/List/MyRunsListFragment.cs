@@ -75,7 +75,7 @@ namespace Xray.Droid.UI.Fragments.List
         {
             var (clickedTestRun, position) = clickBundle;
             // Only the position goes to the view model; the clicked element itself is not used.
-            ViewModel.ShowItemCommand.Execute(position, executeOnMainThread: false);
+            ViewModel.ShowItemCommand.Execute(position);
         }
 
         protected override void OnListLongClick(object sender, ClickEventBundle<TestRunElementViewModel> clickBundle)
@@ -218,7 +218,7 @@ namespace Xray.Droid.UI.Fragments.List
             if (ViewModel.PagingStatus.HasMoreData && !ViewModel.PagingStatus.IsLoadingData)
             {
                 // reset false appends the next page instead of replacing the list.
-                ViewModel.SyncContentsCommand.Execute(reset: false, executeOnMainThread: true);
+                ViewModel.SyncContentsCommand.Execute(false);
             }
             else
             {

@@ -13,7 +13,7 @@ namespace Xray.Droid.UI.Adapters.RecyclerV.Base
     /// </summary>
     public abstract class BaseListAdapter<TContained, TBaseHolder, TElementViewModel> : RecyclerView.Adapter
         where TContained : class
-        where TBaseHolder : ViewHolder.BaseViewHolder<TElementViewModel, TContained>
+        where TBaseHolder : Adapters.ViewHolder.BaseViewHolder<TElementViewModel, TContained>
         where TElementViewModel : XrayCore.ViewModels.Element.BaseElementViewModel<TContained>
     {
         /// <summary>
@@ -145,5 +145,10 @@ namespace Xray.Droid.UI.Adapters.RecyclerV.Base
             Position = position;
         }
 
+        public void Deconstruct(out TContent content, out int position)
+        {
+            content = Content;
+            position = Position;
+        }
     }
 }

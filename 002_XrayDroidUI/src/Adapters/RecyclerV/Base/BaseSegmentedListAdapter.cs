@@ -309,7 +309,7 @@ namespace Xray.Droid.UI.Adapters.RecyclerV.Base
             : IListSection
             where TContent : class
             where TElementViewModel : XrayCore.ViewModels.Element.BaseElementViewModel<TContent>
-            where TElementViewHolder : ViewHolder.BaseViewHolder<TElementViewModel, TContent>
+            where TElementViewHolder : Adapters.ViewHolder.BaseViewHolder<TElementViewModel, TContent>
         {
 
             /// <summary>

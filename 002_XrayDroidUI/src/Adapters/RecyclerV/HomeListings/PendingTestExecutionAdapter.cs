@@ -13,12 +13,12 @@ namespace Xray.Droid.UI.Adapters.RecyclerV.HomeListings
 	/// </summary>
 	public class PendingTestExecutionAdapter : BaseLoadMoreAdapter<JiraIssue, HomeExecutionViewHolder, TestExecutionElementViewModel>
 	{
-		public PendingTestExecutionAdapter() : base(siblingReloadOffsetPercent: 0.7f) { }
+		public PendingTestExecutionAdapter() : base(visibleThreshold: 0.7f) { }
 
 		/// <summary>
 		/// The adapter keeps the caller's list; items the caller appends show up after a notify.
 		/// </summary>
-		public PendingTestExecutionAdapter(ref List<TestExecutionElementViewModel> contents) : base(siblingReloadOffsetPercent: 0.7f)
+		public PendingTestExecutionAdapter(ref List<TestExecutionElementViewModel> contents) : base(visibleThreshold: 0.7f)
 		{
 			content = contents;
 		}

@@ -13,12 +13,12 @@ namespace Xray.Droid.UI.Adapters.RecyclerV.HomeListings
 	/// </summary>
 	public class ResolvedTestExecutionAdapter: BaseLoadMoreAdapter<JiraIssue, HomeExecutionViewHolder, TestExecutionElementViewModel>
 	{
-		public ResolvedTestExecutionAdapter() : base(siblingReloadOffsetPercent: 0.7f) { }
+		public ResolvedTestExecutionAdapter() : base(visibleThreshold: 0.7f) { }
 
 		/// <summary>
 		/// The adapter keeps the caller's list; items the caller appends show up after a notify.
 		/// </summary>
-		public ResolvedTestExecutionAdapter(ref List<TestExecutionElementViewModel> contents) : base(siblingReloadOffsetPercent: 0.7f)
+		public ResolvedTestExecutionAdapter(ref List<TestExecutionElementViewModel> contents) : base(visibleThreshold: 0.7f)
 		{
 			content = contents;
 		}

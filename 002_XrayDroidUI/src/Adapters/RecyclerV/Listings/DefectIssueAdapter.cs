@@ -21,12 +21,12 @@ namespace Xray.Droid.UI.Adapters.RecyclerV.Listings
         /// </summary>
         private const int DefectIssueLayoutId = 2131427385;
 
-        public DefectIssueAdapter() : base(siblingReloadOffsetPercent: 0.7f) { }
+        public DefectIssueAdapter() : base(visibleThreshold: 0.7f) { }
 
         /// <summary>
         /// The adapter keeps the caller's list, so items the caller appends show up after a notify.
         /// </summary>
-        public DefectIssueAdapter(ref List<DefectIssueElementViewModel> contents) : base(siblingReloadOffsetPercent: 0.7f)
+        public DefectIssueAdapter(ref List<DefectIssueElementViewModel> contents) : base(visibleThreshold: 0.7f)
         {
             content = contents;
         }

@@ -13,12 +13,12 @@ namespace Xray.Droid.UI.Adapters.RecyclerV.Listings
 	/// </summary>
 	public class GeneralTestAdapter : BaseLoadMoreAdapter<JiraIssue, GeneralTestViewHolder, BaseJiraStateElementViewModel<JiraIssue>>
 	{
-		public GeneralTestAdapter() : base(siblingReloadOffsetPercent: 0.7f) { }
+		public GeneralTestAdapter() : base(visibleThreshold: 0.7f) { }
 
 		/// <summary>
 		/// The adapter keeps the caller's list; items the caller appends show up after a notify.
 		/// </summary>
-		public GeneralTestAdapter(ref List<BaseJiraStateElementViewModel<JiraIssue>> contents) : base(siblingReloadOffsetPercent: 0.7f)
+		public GeneralTestAdapter(ref List<BaseJiraStateElementViewModel<JiraIssue>> contents) : base(visibleThreshold: 0.7f)
 		{
 			content = contents;
 		}

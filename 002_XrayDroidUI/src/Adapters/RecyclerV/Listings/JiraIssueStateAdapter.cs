@@ -14,12 +14,12 @@ namespace Xray.Droid.UI.Adapters.RecyclerV.Listings
 	/// </summary>
 	public class JiraIssueStateAdapter : BaseLoadMoreAdapter<JiraIssue, JiraIssueStateViewHolder, BaseJiraStateElementViewModel<JiraIssue>>
 	{
-		public JiraIssueStateAdapter() : base(siblingReloadOffsetPercent: 0.7f) { }
+		public JiraIssueStateAdapter() : base(visibleThreshold: 0.7f) { }
 
 		/// <summary>
 		/// The adapter keeps the caller's list; items the caller appends show up after a notify.
 		/// </summary>
-		public JiraIssueStateAdapter(ref List<BaseJiraStateElementViewModel<JiraIssue>> contents) : base(siblingReloadOffsetPercent: 0.7f)
+		public JiraIssueStateAdapter(ref List<BaseJiraStateElementViewModel<JiraIssue>> contents) : base(visibleThreshold: 0.7f)
 		{
 			content = contents;
 		}

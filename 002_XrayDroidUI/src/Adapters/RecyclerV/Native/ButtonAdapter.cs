@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Android.Support.V7.Widget;
 using Android.Views;
-using XrayCore.ViewModels.Tabs.ListViewModel.BaseFilterSettings;
+using static XrayCore.ViewModels.Tabs.ListViewModel.BaseFilterSettings;
 
 namespace Xray.Droid.UI.Adapters.RecyclerV.Native
 {

@@ -4,8 +4,6 @@ using Android.Widget;
 using Newtonsoft.Json.Linq;
 using Xray.Droid.UI.Views;
 using Xray.Droid.UI.Views.Listeners;
-using XrayCore.Core.Resources.Localization;
-using XrayCore.Core.Utils.Extensions;
 using XrayCore.ViewModels.Element;
 
 namespace Xray.Droid.UI.Adapters.ViewHolder.HomeListings

@@ -22,7 +22,7 @@ namespace Xray.Droid.UI.Adapters.ViewHolder.HomeListings
             Description.Text = ViewModel.Description;
             // Runs after the title and description are set; the resulting StatusMap change reaches
             // the bar through OnViewModelProprtyChange, not through this method.
-            ViewModel.UpdateStatusMapCommand.Execute();
+            ViewModel.UpdateStatusMapCommand.Execute(false);
         }
 
         public override void UnBindFromModel()

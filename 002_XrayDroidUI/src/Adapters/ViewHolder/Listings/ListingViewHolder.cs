@@ -34,7 +34,7 @@ namespace Xray.Droid.UI.Adapters.ViewHolder.Listings
     public abstract class
         ListingStatusViewHolder<TElementViewModel, TContent> : ListingViewHolder<TElementViewModel, TContent>
         where TElementViewModel : BaseJiraStateElementViewModel<TContent>
-        where TContent : Jira.JiraIssue
+        where TContent : XrayCore.Core.Domain.Jira.JiraIssue
     {
         public ListingStatusViewHolder(View rootView) : base(rootView)
         {

@@ -14,7 +14,7 @@ namespace Xray.Droid.UI.Adapters.ViewHolder.Listings
 {
     public class TestExecutionViewHolder : ListingStatusViewHolder<
                                                TestExecutionElementViewModel,
-                                               Jira.JiraIssue>
+                                               XrayCore.Core.Domain.Jira.JiraIssue>
     {
         private ImageView IconView;
         private TextView TitleView;
@@ -90,7 +90,7 @@ namespace Xray.Droid.UI.Adapters.ViewHolder.Listings
 
             // Asks the view model to build its status map; the bar is redrawn when the StatusMap
             // change event arrives.
-            ViewModel.UpdateStatusMapCommand.Execute();
+            ViewModel.UpdateStatusMapCommand.Execute(false);
         }
 
         public override void UnBindFromModel()

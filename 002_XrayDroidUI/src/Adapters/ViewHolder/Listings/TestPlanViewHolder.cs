@@ -17,7 +17,7 @@ namespace Xray.Droid.UI.Adapters.ViewHolder.Listings
     /// </summary>
     public class TestPlanViewHolder : ListingStatusViewHolder<
                                           TestPlanElementViewModel,
-                                          Jira.JiraIssue>
+                                          XrayCore.Core.Domain.Jira.JiraIssue>
     {
         private ImageView IconView;
         private TextView TitleView;
@@ -82,7 +82,7 @@ namespace Xray.Droid.UI.Adapters.ViewHolder.Listings
 
             // The status map is filled asynchronously through the StatusMap property change
             // handled in the base class.
-            ViewModel.UpdateStatusMapCommand.Execute();
+            ViewModel.UpdateStatusMapCommand.Execute(false);
         }
 
         public override void UnBindFromModel()

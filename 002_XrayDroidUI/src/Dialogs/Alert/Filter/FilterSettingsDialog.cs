@@ -8,7 +8,7 @@ using Xray.Droid.UI.Dialogs.Interfaces;
 using Xray.Droid.UI.Views;
 using XrayCore.ViewModels.Element;
 using XrayCore.ViewModels.Tabs.ListViewModel;
-using XrayCore.ViewModels.Tabs.ListViewModel.BaseFilterSettings;
+using static XrayCore.ViewModels.Tabs.ListViewModel.BaseFilterSettings;
 
 namespace Xray.Droid.UI.Dialogs.Alert.Filter
 {

@@ -6,7 +6,6 @@ using Xray.Droid.UI.Dialogs.Interfaces;
 using XrayCore.Core.Domain;
 using XrayCore.ViewModels.Element;
 using XrayCore.ViewModels.Tabs.ListViewModel;
-using XrayCore.ViewModels.TestRunDetails.ListViewModel;
 
 namespace Xray.Droid.UI.Dialogs.BottomSheet.Filter
 {

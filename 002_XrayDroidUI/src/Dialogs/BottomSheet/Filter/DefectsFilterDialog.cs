@@ -3,7 +3,6 @@ using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using XrayCore.ViewModels.Tabs.ListViewModel;
-using Xray.Droid.UI.Dialogs.Bindings;
 using XrayCore.ViewModels.Element;
 using System.Collections.Generic;
 using Xray.Droid.UI.Adapters.Spinner;

@@ -2,7 +2,6 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 using XrayCore.ViewModels.Tabs.ListViewModel;
-using Xray.Droid.UI.Dialogs.Bindings;
 using XrayCore.ViewModels.Element;
 using XrayCore.Core.Domain.Jira;
 

@@ -1,7 +1,6 @@
 using Android.OS;
 using Android.Views;
 using Android.Widget;
-using Xray.Droid.UI.Dialogs.Bindings;
 using XrayCore.ViewModels.Element;
 using XrayCore.ViewModels.Tabs.ListViewModel;
 using XrayCore.Core.Domain.Jira;

@@ -11,8 +11,6 @@ using Android.Support.V4.Widget;
 using Android.Support.V7.Widget;
 
 using XrayCore.Core.Navigation;
-using XrayCore.Core.Utils;
-using XrayCore.Core.Extensions;
 
 using Xray.Droid.UI.Adapters.RecyclerV.Base;
 using Xray.Droid.UI.Fragments.Base;

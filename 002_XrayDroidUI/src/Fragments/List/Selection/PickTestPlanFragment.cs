@@ -12,7 +12,6 @@ using Xray.Droid.UI.Views;
 
 using XrayCore.Core.Domain.Jira;
 using XrayCore.Core.Navigation;
-using XrayCore.Services.Extensions;
 using XrayCore.ViewModels.Element;
 using XrayCore.ViewModels.Tabs.ListViewModel.SelectionList;
 using XrayCore.ViewModels.Tabs.ListViewModel.SelectionList.Base;

@@ -17,7 +17,6 @@ using Xray.Droid.UI.Views;
 using XrayCore;
 using XrayCore.Core.Domain;
 using XrayCore.Core.Navigation;
-using XrayCore.Core.Services.Locators;
 using XrayCore.ViewModels.Element;
 using XrayCore.ViewModels.Tabs;
 using XrayCore.ViewModels.Tabs.ListViewModel;
@@ -104,7 +103,7 @@ namespace Xray.Droid.UI.Fragments.List.Tab
             }
 
             // Each time the view is created, the list is reloaded from the start.
-            this.ViewModel.SyncContentsCommand.Execute(reset: true, executeOnMainThread: false);
+            this.ViewModel.SyncContentsCommand.Execute(true);
 
             return fragView;
         }
@@ -160,7 +159,7 @@ namespace Xray.Droid.UI.Fragments.List.Tab
 
         void OnRefresh(object sender, EventArgs e)
         {
-            this.ViewModel.SyncContentsCommand.Execute(reset: true, executeOnMainThread: false);
+            this.ViewModel.SyncContentsCommand.Execute(true);
         }
     }
 }

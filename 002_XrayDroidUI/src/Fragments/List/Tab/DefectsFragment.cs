@@ -263,7 +263,7 @@ namespace Xray.Droid.UI.Fragments.List.Tab
         {
             if (ViewModel.PagingStatus.HasMoreData && !ViewModel.PagingStatus.IsLoadingData)
             {
-                ViewModel.SyncContentsCommand.Execute(loadMore: true);
+                ViewModel.SyncContentsCommand.Execute(false);
                 return;
             }
 

@@ -10,7 +10,6 @@ using XrayCore.ViewModels.Tabs.ListViewModel;
 using XrayCore.Core.Navigation;
 using XrayCore.ViewModels.Tabs.TabEntry;
 
-using Xray.Droid.UI.Fragments.Detail;
 
 using Xray.Droid.UI.Adapters.RecyclerV.Base;
 using Xray.Droid.UI.Adapters.RecyclerV.Reports;

@@ -94,7 +94,7 @@ namespace Xray.Droid.UI.Views.Wrappers.NavigationV
         public override void OnResume()
         {
             base.OnResume();
-            UserIcon.LoadFromURL(ViewModel.UserPicURL);
+            UserIcon.LoadFromURL(ViewModel.UserPicURL, Resource.Drawable.ic_user);
         }
 
         protected override void BindToViewModel()
@@ -143,7 +143,7 @@ namespace Xray.Droid.UI.Views.Wrappers.NavigationV
             switch (changeArgs.PropertyName)
             {
                 case nameof(ViewModel.UserPicURL):
-                    UserIcon.LoadFromURL(ViewModel.UserPicURL);
+                    UserIcon.LoadFromURL(ViewModel.UserPicURL, Resource.Drawable.ic_user);
                     break;
                 case nameof(ViewModel.Username):
                     UserName.Text = ViewModel.Username;

@@ -138,9 +138,10 @@ namespace Xray.Droid.Extensions
 			string? fontFamily = null,
 			bool bold = false,
 			bool itallic = false,
-			bool underscored = false)
+			bool underscored = false,
+			bool clearNewLines = false)
 		{
-			var result = text;
+			var result = clearNewLines ? text?.Replace("\n", " ") : text;
 			var finalTag = string.Empty;
 
 			var colorTag = !(textColorHex is null) ? $"color='{textColorHex}' " : string.Empty;
@@ -674,7 +675,7 @@ namespace Xray.Droid.Extensions
 			protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
 			{
 				var authenticationService = App.Container.Resolve<IAuthenticationService>();
-				var header = authenticationService.RequestAuthHeader(authenticationService.CurrentEnvironment, "GET", TargetEndpoint);
+				var header = authenticationService.RequestAuthHeader(authenticationService.CurrentEnvironment, "GET", TargetEndpoint, null);
 
 				request.Headers.Clear();
 				request.Headers.Add(header.Item1, header.Item2);

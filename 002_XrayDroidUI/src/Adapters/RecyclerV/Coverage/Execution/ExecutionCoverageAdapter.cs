@@ -5,6 +5,7 @@ using Android.Views;
 using Android.Widget;
 using Xray.Droid.UI.Adapters.RecyclerV.Base;
 using Xray.Droid.UI.Adapters.RecyclerV.ViewHolder.Coverage.Execution;
+using XrayCore.Core.Domain;
 using XrayCore.Core.Domain.Jira;
 using XrayCore.ViewModels.Element;
 
@@ -66,7 +67,7 @@ namespace Xray.Droid.UI.Adapters.RecyclerV.Coverage.Execution
             else
             {
                 CurrentExpandedElement?.ToggleDetailVisibility(false);
-                holder?.ToggleDetailVisibility(forceExpand: true);
+                holder?.ToggleDetailVisibility(forceState: true);
 
             }
             CurrentExpandedElement = holder;

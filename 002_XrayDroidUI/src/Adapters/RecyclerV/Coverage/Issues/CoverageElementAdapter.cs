@@ -62,7 +62,7 @@ namespace Xray.Droid.UI.Adapters.RecyclerV.Coverage.Issues
             else
             {
                 CurrentExpandedElement?.ToggleDetailVisibility(false);
-                holder?.ToggleDetailVisibility(forceExpand: true);
+                holder?.ToggleDetailVisibility(forceState: true);
             }
             CurrentExpandedElement = holder;
         }

@@ -3,7 +3,7 @@ using Android.Views;
 using Android.Widget;
 using Xray.Droid.UI.Adapters.RecyclerV.Base;
 using Xray.Droid.UI.Adapters.RecyclerV.ViewHolder.Coverage.Issues;
-using XrayCore.Core.Domain.TestStatus;
+using static XrayCore.Core.Domain.TestStatus;
 using XrayCore.ViewModels.Element;
 
 namespace Xray.Droid.UI.Adapters.RecyclerV.Coverage.Issues

@@ -6,7 +6,6 @@ using Xray.Droid.Extensions;
 using Xray.Droid.UI.Adapters.ViewHolder.Listings;
 using Xray.Droid.UI.Views.Listeners;
 using XrayCore.Core.Domain;
-using XrayCore.Core.Domain.Coverage;
 using XrayCore.Core.Domain.Jira;
 using XrayCore.ViewModels.Element;
 

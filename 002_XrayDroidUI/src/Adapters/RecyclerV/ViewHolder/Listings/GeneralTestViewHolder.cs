@@ -132,7 +132,7 @@ namespace Xray.Droid.UI.Adapters.RecyclerV.ViewHolder.Listings
 
 
             // Run last; the resulting status update goes to UpdateStatusView.
-            ViewModel.UpdateStatusMapCommand.Execute();
+            ViewModel.UpdateStatusMapCommand.Execute(false);
         }
 
         public override void UnBindFromModel()

@@ -2,7 +2,7 @@ using Android.Graphics;
 using Android.Widget;
 using System.ComponentModel;
 using Xray.Droid.UI.Adapters.ViewHolder;
-using XrayCore.Core.Domain.TestStatus;
+using static XrayCore.Core.Domain.TestStatus;
 using XrayCore.ViewModels.Element;
 
 namespace Xray.Droid.UI.Adapters.RecyclerV.ViewHolder.Coverage.Issues

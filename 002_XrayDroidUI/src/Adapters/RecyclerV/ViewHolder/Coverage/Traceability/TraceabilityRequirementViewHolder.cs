@@ -114,10 +114,10 @@ namespace Xray.Droid.UI.Adapters.RecyclerV.ViewHolder.Coverage.Traceability
             // Builds "Status <b>Open</b> | Version <b>2.0</b>" in one gray, values in bold.
             const string Gray = "#4A4A4A";
 
-            var issueStatusHeader = viewModel.IssueStatusHeader.AsHtml(color: Gray);
-            var issueStatus = viewModel.IssueStatus.AsHtml(color: Gray, bold: true);
-            var versionHeader = viewModel.VersionHeader.AsHtml(color: Gray);
-            var version = viewModel.Version.AsHtml(color: Gray, bold: true);
+            var issueStatusHeader = viewModel.IssueStatusHeader.AsHtml(textColorHex: Gray);
+            var issueStatus = viewModel.IssueStatus.AsHtml(textColorHex: Gray, bold: true);
+            var versionHeader = viewModel.VersionHeader.AsHtml(textColorHex: Gray);
+            var version = viewModel.Version.AsHtml(textColorHex: Gray, bold: true);
 
             var builder = new SpannableStringBuilder("");
             builder.Append(issueStatusHeader).Append(' ').Append(issueStatus)
@@ -137,14 +137,14 @@ namespace Xray.Droid.UI.Adapters.RecyclerV.ViewHolder.Coverage.Traceability
             const string Green = "#26B34B";
             const string Red = "#D0021B";
 
-            var testsCounterHeader = viewModel.TestsHeader.AsHtml(color: Gray);
-            var testsCounter = viewModel.TestsCounter.ToString().AsHtml(color: Blue, bold: true);
+            var testsCounterHeader = viewModel.TestsHeader.AsHtml(textColorHex: Gray);
+            var testsCounter = viewModel.TestsCounter.ToString().AsHtml(textColorHex: Blue, bold: true);
 
-            var runsHeader = viewModel.RunsHeader.AsHtml(color: Gray);
-            var runsCounter = viewModel.RunsCounter.ToString().AsHtml(color: Green, bold: true);
+            var runsHeader = viewModel.RunsHeader.AsHtml(textColorHex: Gray);
+            var runsCounter = viewModel.RunsCounter.ToString().AsHtml(textColorHex: Green, bold: true);
 
-            var defectsHeader = viewModel.DefectsHeader.AsHtml(color: Gray);
-            var defectsCounter = viewModel.DefectsCounter.ToString().AsHtml(color: Red, bold: true);
+            var defectsHeader = viewModel.DefectsHeader.AsHtml(textColorHex: Gray);
+            var defectsCounter = viewModel.DefectsCounter.ToString().AsHtml(textColorHex: Red, bold: true);
 
             var builder = new SpannableStringBuilder("");
             builder.Append(testsCounterHeader).Append(' ').Append(testsCounter)

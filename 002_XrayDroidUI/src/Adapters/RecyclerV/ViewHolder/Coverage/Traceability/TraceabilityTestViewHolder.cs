@@ -126,8 +126,8 @@ namespace Xray.Droid.UI.Adapters.RecyclerV.ViewHolder.Coverage.Traceability
         {
             const string Gray = "#4A4A4A";
 
-            var issueStatusHeader = viewModel.IssueStatusHeader.AsHtml(color: Gray);
-            var issueStatus = viewModel.IssueStatus.AsHtml(color: Gray, bold: true);
+            var issueStatusHeader = viewModel.IssueStatusHeader.AsHtml(textColorHex: Gray);
+            var issueStatus = viewModel.IssueStatus.AsHtml(textColorHex: Gray, bold: true);
 
             var builder = new SpannableStringBuilder("");
             builder.Append(issueStatusHeader).Append(' ').Append(issueStatus);
