@@ -37,8 +37,6 @@ namespace Android.Content
 
         public virtual PackageManager PackageManager => PackageManager.Instance;
 
-        public virtual Context ApplicationContext => Android.App.AndroidHost.Application;
-
         public virtual Java.Lang.Object GetSystemService(string name)
         {
             switch (name)
@@ -185,7 +183,7 @@ namespace Android.Content
 
         public ComponentName Component { get; private set; }
 
-        public Bundle Extras { get; private set; }
+        Bundle Extras { get; set; }
 
         public Intent SetAction(string action)
         {
@@ -543,14 +541,15 @@ namespace Android.OS
 
         internal Thread Thread { get; set; }
 
-        public bool IsCurrentThread => Thread == System.Threading.Thread.CurrentThread;
-
-        public static Looper MyLooper()
-        {
-            return MainLooper.IsCurrentThread ? MainLooper : null;
-        }
+        internal bool IsCurrentThread => Thread == System.Threading.Thread.CurrentThread;
 
         internal static long Now => Environment.TickCount64;
+
+        internal void Clear()
+        {
+            lock (queue)
+                queue.Clear();
+        }
 
         internal void Enqueue(Action action, long delayMillis)
         {
@@ -559,12 +558,6 @@ namespace Android.OS
                 queue.Add((Now + Math.Max(0, delayMillis), ++sequence, action));
                 Monitor.PulseAll(gate);
             }
-        }
-
-        internal void Remove(Action action)
-        {
-            lock (gate)
-                queue.RemoveAll(m => m.action == action);
         }
 
         /// <summary>Takes the next message that is due, or tells when the next one will be.</summary>
@@ -625,11 +618,6 @@ namespace Android.OS
         {
             looper.Enqueue(action, delayMillis);
             return true;
-        }
-
-        public void RemoveCallbacks(Action action)
-        {
-            looper.Remove(action);
         }
     }
 }
@@ -798,8 +786,6 @@ namespace Android.App
 
         public virtual MenuInflater MenuInflater => new MenuInflater(this);
 
-        public LayoutInflater LayoutInflater => LayoutInflater.From(this);
-
         protected virtual void OnCreate(Bundle savedInstanceState)
         {
         }
@@ -858,6 +844,8 @@ namespace Android.App
 
         internal virtual void CreateOptionsMenu()
         {
+            foreach (var old in (OptionsMenu as Android.Support.V7.View.Menu.MenuBuilder)?.Items ?? new List<Android.Support.V7.View.Menu.MenuItemImpl>())
+                old.CollapseActionView();
             var menu = new Android.Support.V7.View.Menu.MenuBuilder(this);
             OptionsMenu = OnCreateOptionsMenu(menu) ? menu : null;
         }
@@ -870,7 +858,7 @@ namespace Android.App
         public void SetContentView(int layoutResID)
         {
             window.Content.RemoveAllViews();
-            LayoutInflater.Inflate(layoutResID, window.Content, true);
+            LayoutInflater.From(this).Inflate(layoutResID, window.Content, true);
         }
 
         public void SetContentView(View view)
@@ -1019,10 +1007,6 @@ namespace Android.App
 
         public event EventHandler ShowEvent;
 
-        public event EventHandler DismissEvent;
-
-        public event EventHandler CancelEvent;
-
         internal Action<IDialogInterface> OnDismissed;
 
         public void SetContentView(View view)
@@ -1035,16 +1019,6 @@ namespace Android.App
         {
             window.Content.RemoveAllViews();
             LayoutInflater.From(Context).Inflate(layoutResID, window.Content, true);
-        }
-
-        public View FindViewById(int id)
-        {
-            return window.Content.FindViewById(id);
-        }
-
-        public T FindViewById<T>(int id) where T : View
-        {
-            return window.Content.FindViewById(id) as T;
         }
 
         public void SetCancelable(bool flag)
@@ -1083,13 +1057,11 @@ namespace Android.App
                 return;
             IsShowing = false;
             AndroidHost.CloseWindow(this);
-            DismissEvent?.Invoke(this, EventArgs.Empty);
             OnDismissed?.Invoke(this);
         }
 
         public virtual void Cancel()
         {
-            CancelEvent?.Invoke(this, EventArgs.Empty);
             Dismiss();
         }
 

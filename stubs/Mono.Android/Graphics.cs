@@ -24,11 +24,8 @@ namespace Android.Graphics
         }
 
         public byte A => (byte)(argb >> 24);
-        public byte R => (byte)(argb >> 16);
-        public byte G => (byte)(argb >> 8);
-        public byte B => (byte)argb;
 
-        public int ToArgb() => argb;
+        internal int ToArgb() => argb;
 
         public static implicit operator int(Color color) => color.argb;
 
@@ -36,7 +33,6 @@ namespace Android.Graphics
         public static Color Gray => new Color(unchecked((int)0xFF888888));
         public static Color Red => new Color(unchecked((int)0xFFFF0000));
         public static Color Green => new Color(unchecked((int)0xFF00FF00));
-        public static Color Transparent => new Color(0);
 
         static readonly Dictionary<string, int> names = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase)
         {

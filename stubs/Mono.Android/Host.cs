@@ -45,9 +45,18 @@ namespace Android.App
     /// Acting:
     ///   Tap(view), LongTap(view), Type(view, text) (EditText text / SearchView query),
     ///   Submit(view) (keyboard action: EditorAction Done / SearchView submit),
-    ///   Select(view, n) (Spinner item, RecyclerView/ListView row, ViewPager page, TabLayout tab,
-    ///   BottomNavigationView item), SelectMenuItem(id) (options menu item, android "home" = up,
-    ///   or a bottom-navigation item), Refresh(view) (pull a SwipeRefreshLayout), Back().
+    ///   Select(view, n) (Spinner item, RecyclerView row, ViewPager page, TabLayout tab,
+    ///   BottomNavigationView item, else the n-th child of a ViewGroup), SelectMenuItem(id)
+    ///   (options menu item, AndroidIds.Home = up, or a bottom-navigation item), Refresh(view)
+    ///   (pull a SwipeRefreshLayout), Back() (cancels the top window, else OnBackPressed).
+    /// Views the host builds carry android ids (AndroidIds): alert title "alertTitle", message
+    /// "message", buttons "button1" (positive) / "button2" (negative), toolbar title
+    /// "toolbar_title", TabLayout tabs "text1"; a bottom-navigation tab has its menu item's id.
+    /// Resources: the app assembly embeds its Resources folder under logical names
+    /// "Resources/layout/NAME.xml", "Resources/menu/NAME.xml", "Resources/values/*.xml"
+    /// (csproj: &lt;EmbeddedResource Include="Resources/**/*.xml"
+    /// LogicalName="Resources/%(RecursiveDir)%(Filename)%(Extension)" /&gt;), NAME being the
+    /// field of its Resource.Layout / Resource.Menu (case-insensitive); see AppResources.
     /// </summary>
     public static class AndroidHost
     {
@@ -66,7 +75,7 @@ namespace Android.App
 
         public static Application Application { get; private set; }
 
-        public static Type MainLauncher => AppAssembly?.GetTypes().FirstOrDefault(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
+        public static Type MainLauncher => AppResources.TypesOf(AppAssembly).FirstOrDefault(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
 
         public static IReadOnlyList<Activity> Activities => stack.ToList();
 
@@ -84,6 +93,13 @@ namespace Android.App
 
         public static void Initialize(Assembly appAssembly, string dataDir)
         {
+            // A start is a new process: what the last one showed or queued is gone.
+            stack.Clear();
+            windows.Clear();
+            toasts.Clear();
+            externalIntents.Clear();
+            crashes.Clear();
+            Looper.MainLooper.Clear();
             AppAssembly = appAssembly;
             DataDir = dataDir;
             Directory.CreateDirectory(dataDir);
@@ -101,7 +117,7 @@ namespace Android.App
             PackageName = AppResources.ManifestPackage() ?? appAssembly.GetName().Name.ToLowerInvariant();
             Idle.Start();
             BecomeUiThread();
-            var type = appAssembly.GetTypes().FirstOrDefault(t => typeof(Application).IsAssignableFrom(t) && t.GetCustomAttribute<ApplicationAttribute>() != null) ?? typeof(Application);
+            var type = AppResources.TypesOf(appAssembly).FirstOrDefault(t => typeof(Application).IsAssignableFrom(t) && t.GetCustomAttribute<ApplicationAttribute>() != null) ?? typeof(Application);
             var ctor = type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new[] { typeof(IntPtr), typeof(Android.Runtime.JniHandleOwnership) }, null);
             Application = ctor != null
                 ? (Application)ctor.Invoke(new object[] { IntPtr.Zero, Android.Runtime.JniHandleOwnership.DoNotTransfer })
@@ -116,6 +132,7 @@ namespace Android.App
             if (uiContext == null)
                 uiContext = new UiSynchronizationContext();
             SynchronizationContext.SetSynchronizationContext(uiContext);
+            Idle.AppFlow.Value = true;
         }
 
         /// <summary>Posts an action to the main looper (for the device's wiring of Xamarin.Essentials' MainThread).</summary>
@@ -133,7 +150,7 @@ namespace Android.App
         {
             if (className == null || AppAssembly == null)
                 return null;
-            return AppAssembly.GetTypes().FirstOrDefault(t => typeof(Activity).IsAssignableFrom(t)
+            return AppResources.TypesOf(AppAssembly).FirstOrDefault(t => typeof(Activity).IsAssignableFrom(t)
                 && (t.FullName == className || string.Equals(t.FullName, className, StringComparison.OrdinalIgnoreCase) || t.GetCustomAttribute<ActivityAttribute>()?.Name == className));
         }
 
@@ -385,7 +402,7 @@ namespace Android.App
             if (item != null)
             {
                 if (item.ActionView != null)
-                    item.ExpandActionView();
+                    item.ExpandActionView((activity as Android.Support.V7.App.AppCompatActivity)?.SupportActionBar?.toolbar);
                 if (!item.InvokeClickListener())
                     activity.PerformOptionsItemSelected(item);
                 return true;
@@ -508,8 +525,12 @@ namespace Android.App
             public static int AsyncVoidOperations;
             static int httpInFlight;
             static readonly HashSet<int> delays = new HashSet<int>();
+            // Set on the UI thread and flowing into the work it starts, so only the app's own
+            // delays are waited for, not those of a test runner in the same process.
+            public static readonly AsyncLocal<bool> AppFlow = new AsyncLocal<bool>();
             static TaskListener listener;
             static long baselineBusy = long.MaxValue;
+            static long windowLeast = long.MaxValue, windowStart;
             const int SettleMillis = 60;
 
             public static void Start()
@@ -536,9 +557,18 @@ namespace Android.App
                     if (delays.Count > 0)
                         return true;
                 }
+                // The baseline is the fewest busy workers seen in the last two seconds, so threads
+                // that a test runner keeps blocked for good stop counting as work.
                 var busy = BusyWorkers();
                 if (busy < baselineBusy)
                     baselineBusy = busy;
+                windowLeast = Math.Min(windowLeast, busy);
+                if (Looper.Now - windowStart > 2000)
+                {
+                    baselineBusy = windowLeast;
+                    windowLeast = long.MaxValue;
+                    windowStart = Looper.Now;
+                }
                 return busy > baselineBusy;
             }
 
@@ -584,7 +614,7 @@ namespace Android.App
                 {
                     if (e.Payload == null || e.Payload.Count < 1 || !(e.Payload[0] is int id))
                         return;
-                    if (e.EventName == "TraceOperationBegin" && e.Payload.Count > 1 && e.Payload[1] as string == "Task.Delay")
+                    if (e.EventName == "TraceOperationBegin" && e.Payload.Count > 1 && e.Payload[1] as string == "Task.Delay" && AppFlow.Value)
                     {
                         lock (delays)
                             delays.Add(id);
@@ -670,10 +700,25 @@ namespace Android.App
         static readonly Dictionary<string, XDocument> documents = new Dictionary<string, XDocument>(StringComparer.OrdinalIgnoreCase);
         static Assembly assembly;
 
+        /// <summary>The types an assembly can load (those whose dependencies are missing are left out).</summary>
+        public static IEnumerable<Type> TypesOf(Assembly assembly)
+        {
+            if (assembly == null)
+                return Enumerable.Empty<Type>();
+            try
+            {
+                return assembly.GetTypes();
+            }
+            catch (ReflectionTypeLoadException e)
+            {
+                return e.Types.Where(t => t != null);
+            }
+        }
+
         public static void Load(Assembly app)
         {
             assembly = app;
-            foreach (var resource in app.GetTypes().Where(t => t.Name == "Resource" && !t.IsNested))
+            foreach (var resource in TypesOf(app).Where(t => t.Name == "Resource" && !t.IsNested))
             {
                 foreach (var nested in resource.GetNestedTypes())
                 {
@@ -764,7 +809,7 @@ namespace Android.App
                 if (styleables.TryGetValue(styleable, out var known))
                     return known;
                 var result = new string[styleable.Length];
-                foreach (var holder in assembly.GetTypes().Where(t => t.Name == "Styleable" && t.DeclaringType?.Name == "Resource"))
+                foreach (var holder in TypesOf(assembly).Where(t => t.Name == "Styleable" && t.DeclaringType?.Name == "Resource"))
                 {
                     var fields = holder.GetFields(BindingFlags.Public | BindingFlags.Static);
                     var array = fields.FirstOrDefault(f => f.FieldType == typeof(int[]) && ReferenceEquals(f.GetValue(null), styleable));
@@ -999,16 +1044,7 @@ namespace Android.App
                 viewTypes = new Dictionary<string, Type>();
                 foreach (var assembly in assemblies)
                 {
-                    Type[] types;
-                    try
-                    {
-                        types = assembly.GetTypes();
-                    }
-                    catch (ReflectionTypeLoadException e)
-                    {
-                        types = e.Types.Where(t => t != null).ToArray();
-                    }
-                    foreach (var type in types.Where(t => typeof(View).IsAssignableFrom(t) && !t.IsAbstract && !t.IsGenericTypeDefinition))
+                    foreach (var type in AppResources.TypesOf(assembly).Where(t => typeof(View).IsAssignableFrom(t) && !t.IsAbstract && !t.IsGenericTypeDefinition))
                         viewTypes[type.FullName.Replace('+', '.').ToLowerInvariant()] = type;
                 }
             }

@@ -411,9 +411,8 @@ namespace Android.Runtime
             var values = ReadArguments(signature, args);
             if (peer is Android.Views.View view && values.Length > 0 && values[0] is Android.Content.Context context)
                 view.AttachContext(context);
-            if (values.Length == 1 && values[0] is Java.Lang.Object source && source.GetType().IsInstanceOfType(peer) || values.Length == 1 && values[0] is Android.Views.ViewGroup.LayoutParams)
+            if (values.Length == 1 && values[0] is Java.Lang.Object from && (from is Android.Views.ViewGroup.LayoutParams || from.GetType().IsInstanceOfType(peer)))
             {
-                var from = (Java.Lang.Object)values[0];
                 lock (from.JavaFields)
                 {
                     foreach (var pair in from.JavaFields)

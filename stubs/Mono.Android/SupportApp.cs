@@ -55,10 +55,6 @@ namespace Android.Support.V4.App
 
         public string Tag => FragmentTag;
 
-        public bool IsAdded => Manager != null && Manager.Added.Contains(this);
-
-        public bool IsResumed => State == FragmentState.Resumed;
-
         public virtual void OnAttach(Context context)
         {
         }
@@ -197,8 +193,6 @@ namespace Android.Support.V4.App
 
         public int BackStackEntryCount => backStack.Count;
 
-        public IList<Fragment> Fragments => Added.ToList();
-
         public FragmentTransaction BeginTransaction()
         {
             return new FragmentTransaction(this);
@@ -222,11 +216,6 @@ namespace Android.Support.V4.App
             return null;
         }
 
-        public Fragment FindFragmentById(int id)
-        {
-            return Added.LastOrDefault(f => f.ContainerId == id);
-        }
-
         public bool ExecutePendingTransactions()
         {
             if (executing)
@@ -247,8 +236,6 @@ namespace Android.Support.V4.App
             {
                 executing = false;
             }
-            if (any && parent == null)
-                host?.InvalidateOptionsMenu();
             return any;
         }
 
@@ -316,8 +303,6 @@ namespace Android.Support.V4.App
                 backStack.RemoveAt(i);
                 record.Reverse();
             }
-            if (parent == null)
-                host?.InvalidateOptionsMenu();
             return true;
         }
 
@@ -503,11 +488,6 @@ namespace Android.Support.V4.App
             committed = true;
             manager.Enqueue(Run);
             return addToBackStack ? manager.BackStackEntryCount : -1;
-        }
-
-        public int CommitAllowingStateLoss()
-        {
-            return Commit();
         }
 
         public void CommitNow()
@@ -755,7 +735,7 @@ namespace Android.Support.V7.App
     /// <summary>The toolbar set as action bar: its title and the home/up button state.</summary>
     public class ActionBar : Java.Lang.Object
     {
-        readonly Android.Support.V7.Widget.Toolbar toolbar;
+        internal readonly Android.Support.V7.Widget.Toolbar toolbar;
 
         internal ActionBar(Android.Support.V7.Widget.Toolbar toolbar)
         {
@@ -768,25 +748,23 @@ namespace Android.Support.V7.App
             set => toolbar.Title = value;
         }
 
-        public bool DisplayHomeAsUp { get; private set; }
-
-        public bool DisplayShowHome { get; private set; } = true;
-
-        public bool DisplayShowTitle { get; private set; } = true;
+        bool homeAsUp;
+        bool showHome = true;
+        bool showTitle = true;
 
         public void SetDisplayHomeAsUpEnabled(bool showHomeAsUp)
         {
-            DisplayHomeAsUp = showHomeAsUp;
+            homeAsUp = showHomeAsUp;
         }
 
         public void SetDisplayShowHomeEnabled(bool showHome)
         {
-            DisplayShowHome = showHome;
+            this.showHome = showHome;
         }
 
         public void SetDisplayShowTitleEnabled(bool showTitle)
         {
-            DisplayShowTitle = showTitle;
+            this.showTitle = showTitle;
         }
     }
 
@@ -1009,17 +987,27 @@ namespace Android.Support.V7.View.Menu
             menu.OnChanged();
         }
 
+        /// <summary>Takes the action view (e.g. a SearchView) out of the toolbar.</summary>
         public bool CollapseActionView()
         {
             if (!IsActionViewExpanded)
                 return false;
             IsActionViewExpanded = false;
+            ActionView.ParentGroup?.RemoveView(ActionView);
+            if (ActionView is Android.Support.V7.Widget.SearchView search)
+                search.Iconified = true;
             return true;
         }
 
-        internal void ExpandActionView()
+        /// <summary>Shows the action view in the toolbar, with the item's id.</summary>
+        internal void ExpandActionView(Android.Support.V7.Widget.Toolbar toolbar)
         {
             IsActionViewExpanded = true;
+            ActionView.Id = ItemId;
+            if (ActionView is Android.Support.V7.Widget.SearchView search)
+                search.Iconified = false;
+            if (toolbar != null && ActionView.ParentGroup == null)
+                toolbar.AddView(ActionView);
         }
 
         public IMenuItem SetIcon(Drawable icon)

@@ -45,7 +45,6 @@ namespace Android.Support.V4.View
         PagerAdapter adapter;
         int current;
         bool populatePending;
-        readonly List<IOnPageChangeListener> listeners = new List<IOnPageChangeListener>();
 
         public ViewPager(Context context) : base(context)
         {
@@ -74,11 +73,6 @@ namespace Android.Support.V4.View
 
         public event EventHandler<PageSelectedEventArgs> PageSelected;
 
-        public void AddOnPageChangeListener(IOnPageChangeListener listener)
-        {
-            listeners.Add(listener);
-        }
-
         public void SetCurrentItem(int item, bool smoothScroll)
         {
             if (adapter == null || item < 0 || item >= adapter.Count || item == current)
@@ -86,8 +80,6 @@ namespace Android.Support.V4.View
             current = item;
             SchedulePopulate();
             PageSelected?.Invoke(this, new PageSelectedEventArgs(item));
-            foreach (var listener in listeners.ToList())
-                listener.OnPageSelected(item);
         }
 
         void SchedulePopulate()
@@ -251,7 +243,7 @@ namespace Android.Support.V4.Widget
             set => refreshing = value;
         }
 
-        public int[] ColorScheme { get; private set; }
+        int[] colorScheme;
 
         public event EventHandler Refresh;
 
@@ -262,7 +254,7 @@ namespace Android.Support.V4.Widget
 
         public void SetColorSchemeColors(params int[] colors)
         {
-            ColorScheme = colors;
+            colorScheme = colors;
         }
 
         internal void PerformRefresh()
@@ -392,7 +384,6 @@ namespace Android.Support.V7.Widget
         public LinearLayoutManager(Context context, int orientation, bool reverseLayout)
         {
             Orientation = orientation;
-            ReverseLayout = reverseLayout;
         }
 
         public LinearLayoutManager(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : this(context)
@@ -400,8 +391,6 @@ namespace Android.Support.V7.Widget
         }
 
         public int Orientation { get; set; }
-
-        public bool ReverseLayout { get; set; }
 
         public override RecyclerView.LayoutParams GenerateDefaultLayoutParams()
         {
@@ -422,11 +411,6 @@ namespace Android.Support.V7.Widget
         public int FindLastVisibleItemPosition()
         {
             return ItemCount - 1;
-        }
-
-        public int FindFirstVisibleItemPosition()
-        {
-            return ItemCount > 0 ? 0 : -1;
         }
     }
 
@@ -620,8 +604,6 @@ namespace Android.Support.V7.Widget
             internal int Position = -1;
 
             public int AdapterPosition => Position;
-
-            public int LayoutPosition => Position;
 
             public int ItemViewType { get; internal set; }
         }

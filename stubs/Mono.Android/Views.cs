@@ -145,11 +145,9 @@ namespace Android.Views
 
         public Color StatusBarColor { get; private set; }
 
-        public WindowManagerFlags Flags { get; private set; }
+        WindowManagerFlags flags;
 
-        public SoftInput SoftInputMode { get; private set; }
-
-        public View DecorView => Content;
+        SoftInput softInputMode;
 
         public void SetStatusBarColor(Color color)
         {
@@ -158,12 +156,12 @@ namespace Android.Views
 
         public void AddFlags(WindowManagerFlags flags)
         {
-            Flags |= flags;
+            this.flags |= flags;
         }
 
         public void SetSoftInputMode(SoftInput mode)
         {
-            SoftInputMode = mode;
+            softInputMode = mode;
         }
     }
 
@@ -772,7 +770,7 @@ namespace Android.Views
 
         public int LayoutResource { get; set; }
 
-        public int InflatedId { get; set; }
+        internal int InflatedId { get; set; }
 
         public View Inflate()
         {
@@ -948,9 +946,9 @@ namespace Android.Util
     {
         public float Density { get; } = 2f;
 
-        public float ScaledDensity { get; } = 2f;
+        internal float ScaledDensity { get; } = 2f;
 
-        public float Xdpi { get; } = 320f;
+        internal float Xdpi { get; } = 320f;
     }
 
     public class TypedValue : Java.Lang.Object

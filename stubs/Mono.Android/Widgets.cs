@@ -610,11 +610,7 @@ namespace Android.Widget
 
         public int SelectedItemPosition => selected;
 
-        public View SelectedView => GetChildAt(0);
-
         public event EventHandler<ItemSelectedEventArgs> ItemSelected;
-
-        public event EventHandler<NothingSelectedEventArgs> NothingSelected;
 
         public void SetSelection(int position)
         {
@@ -664,8 +660,6 @@ namespace Android.Widget
                 notified = selected;
                 if (selected >= 0)
                     ItemSelected?.Invoke(this, new ItemSelectedEventArgs(this, GetChildAt(0), selected, adapter.GetItemId(selected)));
-                else
-                    NothingSelected?.Invoke(this, new NothingSelectedEventArgs(this));
             }
         }
 
@@ -693,16 +687,6 @@ namespace Android.Widget
             public View View { get; }
             public int Position { get; }
             public long Id { get; }
-        }
-
-        public class NothingSelectedEventArgs : EventArgs
-        {
-            public NothingSelectedEventArgs(AdapterView parent)
-            {
-                Parent = parent;
-            }
-
-            public AdapterView Parent { get; }
         }
     }
 

@@ -24,7 +24,6 @@ using Xray.Droid.UI.Fragments.List.Selection;
 using Xray.Droid.UI.Adapters.AdaptableL;
 using XrayCore.ViewModels.Tabs.ListViewModel.SelectionList;
 using Plugin.CurrentActivity;
-using Android.Text.Method;
 using XrayCore.ViewModels.Tabs.Holder;
 using Android.Net;
 using Java.IO;

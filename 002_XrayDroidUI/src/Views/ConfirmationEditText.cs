@@ -3,7 +3,6 @@ using System.Linq;
 using Android.Content;
 using Android.Content.Res;
 using Android.Graphics;
-using Android.InputMethodServices;
 using Android.OS;
 using Android.Runtime;
 using Android.Text;

@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using Android.Content;
 using Android.Content.Res;
-using Android.Opengl;
 using Android.Util;
 using Android.Views;
 using Android.Widget;

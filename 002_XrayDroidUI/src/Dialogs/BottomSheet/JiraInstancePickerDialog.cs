@@ -7,7 +7,6 @@ using System.Linq;
 using Android.Widget;
 using Android.Support.V7.Widget;
 using Android.Runtime;
-using Android.Support.V7.Graphics;
 
 namespace Xray.Droid.UI.Dialogs.BottomSheet
 {

@@ -62,7 +62,8 @@ namespace XrayCore.Core.Command
                 Fail,
                 Cancelled,
                 Exception,
-                Faulted,
+                // A run that threw is a faulted run.
+                Faulted = Exception,
                 Signaled
             }
 

@@ -227,7 +227,8 @@ namespace XrayCore.ViewModels.Login
 			base.Appearing();
 			ConnectCommand.SetObservee(this)
 				.Observe(nameof(JiraEnvironmentType))
-				.Observe(nameof(ServerEndpoint));
+				.Observe(nameof(ServerEndpoint))
+				.Observe(nameof(IsBusy));
 		}
 
 		public override void Disappearing()

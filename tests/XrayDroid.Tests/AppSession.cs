@@ -1,0 +1,61 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using JiraServer;
+using Xunit;
+
+namespace XrayDroid.Tests
+{
+    /// <summary>
+    /// A server stand-in on a free loopback port and the app on the device stand-in, with a data
+    /// folder of its own. Sign-in runs as a new user does it.
+    /// </summary>
+    public sealed class AppSession : IDisposable
+    {
+        public JiraServerHost Server { get; private set; }
+        public Device.Device Device { get; private set; }
+        public string DataDir { get; } = Path.Combine(Path.GetTempPath(), "xraydroid-tests", Guid.NewGuid().ToString("N"));
+        public string Screen { get; private set; }
+
+        public static AppSession Start(bool licensed = true)
+        {
+            // The server runs off the device's UI thread, whose context only the device pumps.
+            var session = new AppSession { Server = Task.Run(() => JiraServerHost.StartAsync()).GetAwaiter().GetResult() };
+            session.Server.Licensed = licensed;
+            session.Restart();
+            return session;
+        }
+
+        /// <summary>Starts the app again on the same data, as after the device killed it.</summary>
+        public void Restart()
+        {
+            Device = new Device.Device(DataDir);
+            Screen = Device.Screen();
+        }
+
+        public string Do(params string[] commands)
+        {
+            foreach (var command in commands)
+                Screen = Device.Run(command);
+            return Screen;
+        }
+
+        public string SignIn(string user = "tester", string password = "tester")
+        {
+            return Do("type xrayinstancefield " + Server.BaseUri.AbsoluteUri.TrimEnd('/'), "tap submit",
+                "type 16969729 " + user, "type 16969730 " + password, "tap 16969731");
+        }
+
+        public void AssertShows(params string[] texts)
+        {
+            foreach (var text in texts)
+                Assert.True(Screen.Contains(text), "expected \"" + text + "\" on the screen:\n" + Screen);
+        }
+
+        public void Dispose()
+        {
+            Task.Run(() => Server.StopAsync()).GetAwaiter().GetResult();
+        }
+    }
+}
