@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Threading.Tasks;
 using Android.App;
 using Android.Views;
 using Android.Widget;
@@ -18,10 +19,15 @@ namespace Device
     /// </summary>
     public class Device
     {
-        public const string Help = "commands: show | tap ID [N] | hold ID [N] | type ID TEXT | select ID N | pull ID | menu ID | back | wait | quit";
+        public const string Help = "commands: show | tap ID [N] | hold ID [N] | type ID TEXT | select ID N | pull ID | menu ID | back | wait | file [PATH] | quit";
+
+        // The app's open request for a file (camera, photo, document); the next "file" line answers it.
+        string choosingKind;
+        TaskCompletionSource<string> choosing;
 
         public Device(string dataDir)
         {
+            MediaPicker.ChooseFile = FilePicker.ChooseFile = ChooseFile;
             FileSystem.AppDataDirectory = Path.Combine(dataDir, "files");
             FileSystem.CacheDirectory = Path.Combine(dataDir, "cache");
             MainThread.Dispatcher = AndroidHost.Post;
@@ -69,12 +75,25 @@ namespace Device
                 case "wait":
                     AndroidHost.RunFor(1000);
                     break;
+                case "file":
+                    // Without a path the user cancels the choice.
+                    var answer = choosing;
+                    choosing = null;
+                    answer?.SetResult(words.Length > 1 ? line.Trim().Substring(5).Trim() : null);
+                    break;
                 default:
                     return Help + "\n";
             }
 
             Settle();
             return Screen();
+        }
+
+        Task<string> ChooseFile(string kind)
+        {
+            choosingKind = kind;
+            choosing = new TaskCompletionSource<string>(TaskCreationOptions.RunContinuationsAsynchronously);
+            return choosing.Task;
         }
 
         void Settle()
@@ -139,6 +158,8 @@ namespace Device
             Email.Composed.Clear();
             foreach (var intent in AndroidHost.ExternalIntents)
                 screen.AppendLine("handed to another app: " + intent.Action + " " + intent.Data);
+            if (choosing != null)
+                screen.AppendLine("choose a file: " + choosingKind);
             foreach (var crash in AndroidHost.Crashes)
                 screen.AppendLine("crash: " + crash.GetType().Name + ": " + crash.Message);
             return screen.ToString();

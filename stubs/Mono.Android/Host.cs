@@ -332,13 +332,22 @@ namespace Android.App
         public static void Tap(View view)
         {
             BecomeUiThread();
-            view.PerformClick();
+            Touched(view, v => v.Clickable).PerformClick();
         }
 
         public static void LongTap(View view)
         {
             BecomeUiThread();
-            view.PerformLongClick();
+            Touched(view, v => v.LongClickable).PerformLongClick();
+        }
+
+        /// <summary>A touch goes to the view under it or, when that one takes none, its nearest parent that does (a row under its text).</summary>
+        static View Touched(View view, Func<View, bool> takes)
+        {
+            for (var parent = view; parent != null; parent = parent.ParentGroup)
+                if (takes(parent))
+                    return parent;
+            return view;
         }
 
         public static void Type(View view, string text)

@@ -434,6 +434,9 @@ namespace Android.Support.V7.Widget
 
         public RecyclerView(Context context, IAttributeSet attrs) : base(context, attrs)
         {
+            // app:layoutManager names the manager class; only the linear one is known here.
+            if ((attrs as XmlAttributeSet)?.Get("layoutManager")?.EndsWith("LinearLayoutManager") == true)
+                SetLayoutManager(new LinearLayoutManager(context));
         }
 
         public void SetAdapter(Adapter adapter)
@@ -509,6 +512,9 @@ namespace Android.Support.V7.Widget
             int count = adapter.ItemCount;
             var old = holders.ToList();
             holders.Clear();
+            // As on Android, a data-set change detaches and recycles every shown holder before rebinding.
+            foreach (var holder in old)
+                Recycle(holder);
             for (int i = 0; i < count; i++)
             {
                 int type = adapter.GetItemViewType(i);
@@ -524,8 +530,6 @@ namespace Android.Support.V7.Widget
                 holders.Add(holder);
                 adapter.OnBindViewHolder(holder, i);
             }
-            foreach (var holder in old)
-                Recycle(holder);
             RemoveAllViews();
             foreach (var holder in holders)
             {

@@ -212,7 +212,7 @@ namespace Android.Views
 
         internal bool XmlApplied;
 
-        /// <summary>android:id, visibility, enabled, clickable and focusable of the element.</summary>
+        /// <summary>android:id, visibility, enabled, clickable, focusable and background of the element.</summary>
         internal void ApplyXml(IAttributeSet attrs)
         {
             XmlApplied = true;
@@ -230,6 +230,9 @@ namespace Android.Views
                 Clickable = xml.GetAndroid("clickable") == "true";
             if (xml.GetAndroid("focusable") == "false")
                 Focusable = false;
+            var background = Android.App.AppResources.Reference(xml.GetAndroid("background"));
+            if (background != 0)
+                Background = Resources.GetDrawable(background, null);
         }
 
         public Context Context => context;
@@ -323,9 +326,21 @@ namespace Android.Views
 
         public virtual bool HasFocus => focused;
 
-        public event EventHandler Click;
+        EventHandler click;
+        EventHandler<LongClickEventArgs> longClick;
 
-        public event EventHandler<LongClickEventArgs> LongClick;
+        /// <summary>Adding a handler makes the view clickable, as setting a listener does.</summary>
+        public event EventHandler Click
+        {
+            add { click += value; Clickable = true; }
+            remove => click -= value;
+        }
+
+        public event EventHandler<LongClickEventArgs> LongClick
+        {
+            add { longClick += value; LongClickable = true; }
+            remove => longClick -= value;
+        }
 
         public event EventHandler<TouchEventArgs> Touch;
 
@@ -349,9 +364,9 @@ namespace Android.Views
                 clickListener.OnClick(this);
                 handled = true;
             }
-            if (Click != null)
+            if (click != null)
             {
-                Click(this, EventArgs.Empty);
+                click(this, EventArgs.Empty);
                 handled = true;
             }
             return handled;
@@ -359,10 +374,10 @@ namespace Android.Views
 
         public virtual bool PerformLongClick()
         {
-            if (!Enabled || LongClick == null)
+            if (!Enabled || longClick == null)
                 return false;
             var args = new LongClickEventArgs(true);
-            LongClick(this, args);
+            longClick(this, args);
             return args.Handled;
         }
 

@@ -84,7 +84,7 @@ namespace XrayCore.ViewModels.Tabs.ListViewModel
                 Project = contextProject,
                 Version = filterSettings.FixVersionSetting.SelectedValue?.Content,
                 Execution = contextExecution,
-                IgnoreProjectVersion = !filterSettings.FixVersionSetting.IsToggled,
+                IgnoreProjectVersion = !filterSettings.FixVersionSetting.IsToggled || (filterSettings.FixVersionSetting.SelectedValue?.VersionElementType ?? ProjectVersionElementViewModel.GroupType.Any) == ProjectVersionElementViewModel.GroupType.Any,
                 IgnoreAssigneeKey = !filterSettings.AssigneToMeSetting.IsToggled || !filterSettings.AssigneToMeSetting.Value,
             }.Build();
 

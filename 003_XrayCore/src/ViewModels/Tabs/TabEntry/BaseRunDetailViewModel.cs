@@ -21,7 +21,6 @@ using XrayCore.Core.Services.Interface.Tracking;
 using XrayCore.Core.Services.Interface.Web.Client;
 using XrayCore.Core.Services.Interface.Web.Request;
 using XrayCore.Extensions;
-using XrayCore.Services.Interfaces.UIAbstraction;
 using XrayCore.ViewModels.Element;
 using XrayCore.ViewModels.Element.TestRunDetails.ListElement;
 using XrayCore.ViewModels.Tabs.ListViewModel.SelectionList;
@@ -207,9 +206,9 @@ namespace XrayCore.ViewModels.Tabs.TabEntry
 
             SyncDataCommand = new Command(SYNC_DATA_COMMAND_TAG, CanSyncData, SyncData);
             UploadCommentCommand = new Command<string>(UPLOAD_COMMENT_COMMAND_TAG, CanUploadCommentText, UploadComment);
-            UploadEvidenceFromCameraCommand = new Command(UPLOAD_CAMERA_COMMAND_TAG, CanUploadEvidence, ct => UploadEvidence(FileSource.Camera, ct));
-            UploadEvidenceFromLibraryCommand = new Command(UPLOAD_LIBRARY_COMMAND_TAG, CanUploadEvidence, ct => UploadEvidence(FileSource.Library, ct));
-            UploadEvidenceFromDocumentsCommand = new Command(UPLOAD_DOCUMENTS_COMMAND_TAG, CanUploadEvidence, ct => UploadEvidence(FileSource.Documents, ct));
+            UploadEvidenceFromCameraCommand = new Command(UPLOAD_CAMERA_COMMAND_TAG, CanUploadEvidence, ct => UploadEvidence(MediaPicker.CapturePhotoAsync, ct));
+            UploadEvidenceFromLibraryCommand = new Command(UPLOAD_LIBRARY_COMMAND_TAG, CanUploadEvidence, ct => UploadEvidence(MediaPicker.PickPhotoAsync, ct));
+            UploadEvidenceFromDocumentsCommand = new Command(UPLOAD_DOCUMENTS_COMMAND_TAG, CanUploadEvidence, ct => UploadEvidence(FilePicker.PickAsync, ct));
             DeleteCurrentSelectionCommand = new Command(DELETE_SELECTION_COMMAND_TAG, CanDeleteSelection, DeleteSelection);
             ShowEvidenceCommand = new Command<EvidenceElementViewModel>(SHOW_EVIDENCE_COMMAND_TAG, CanShowEvidence, ShowEvidence);
             CreateDefectCommand = new Command(CREATE_DEFECT_COMMAND_TAG, CanAddDefect, CreateDefect);
@@ -409,13 +408,9 @@ namespace XrayCore.ViewModels.Tabs.TabEntry
         /// The platform takes or chooses the file; the user cancelling it cancels the command. The
         /// MIME type falls back to one guessed from the file name.
         /// </summary>
-        private async Task<BaseCommand.CompletionStatus> UploadEvidence(FileSource source, CancellationToken ct)
+        private async Task<BaseCommand.CompletionStatus> UploadEvidence(Func<Task<FileResult>> pickFile, CancellationToken ct)
         {
-            var picker = App.Container.ResolveOptional<IFilePickerService>();
-            if (picker == null)
-                throw new InvalidOperationException("No " + nameof(IFilePickerService) + " is registered.");
-
-            var file = await picker.PickFile(source);
+            var file = await pickFile();
             if (file == null || ct.IsCancellationRequested)
                 return BaseCommand.CompletionStatus.Cancelled;
 
@@ -426,7 +421,13 @@ namespace XrayCore.ViewModels.Tabs.TabEntry
                 var contentType = string.IsNullOrEmpty(file.ContentType)
                     ? MimeType.GetMimeType(Path.GetExtension(fileName), "application/octet-stream")
                     : file.ContentType;
-                var base64Data = Convert.ToBase64String(file.Data ?? new byte[0]);
+                string base64Data;
+                using (var stream = await file.OpenReadAsync())
+                using (var data = new MemoryStream())
+                {
+                    await stream.CopyToAsync(data);
+                    base64Data = Convert.ToBase64String(data.ToArray());
+                }
 
                 var uploaded = CurrentStep == null
                     ? await runRepository.UploadEvidence(Run, fileName, base64Data, contentType, ct)

@@ -149,7 +149,7 @@ namespace Xray.Droid.UI.Adapters.RecyclerV.ViewHolder.Coverage.Traceability
             // recycled first row leaves nothing behind.
             TierView.Text = AdapterPosition == 0 ? "TESTS" : string.Empty;
             TitleView.Text = viewModel.Title;
-            DescriptionView.Text = viewModel.Title;
+            DescriptionView.Text = viewModel.Description;
             StatusView.Text = viewModel.RequirementStatus;
             StatusView.SetBackgroundTint(viewModel.RequirementColorHex);
             // Both lists are cleared before refilling so no runs or defects carry over from a

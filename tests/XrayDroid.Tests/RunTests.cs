@@ -1,0 +1,84 @@
+using System.IO;
+using System.Linq;
+using Xunit;
+
+namespace XrayDroid.Tests
+{
+    public class RunTests
+    {
+        /// <summary>Signs in and opens the seeded run of CALC-6 in CALC-12 from the runs tab.</summary>
+        static AppSession OpenRun()
+        {
+            var app = AppSession.Start();
+            app.SignIn();
+            app.Do("menu runs_tab_menu_item", "tap element_test_run_text_view_title 1");
+            return app;
+        }
+
+        static JiraServer.TestRun Run(AppSession app)
+        {
+            return app.Server.Data.Runs.Single(run => run.Exec == "CALC-12" && run.Test == "CALC-6");
+        }
+
+        [Fact]
+        public void OpenRunShowsSummaryStatusStepsAndComment()
+        {
+            using var app = OpenRun();
+            app.AssertShows("test_title_detail (TextView) \"CALC-6: Add negative numbers\"", "test_info_summary_status (TextView) \"FAIL\"",
+                "DescriptionView (TextView) \"Type -2 + -3\"", "StatusView 1 (TextView) \"FAIL\"",
+                "et_input (EditText) \"The sum of negative numbers is wrong.\"");
+        }
+
+        [Fact]
+        public void StatusPickerChangesTheRunStatus()
+        {
+            using var app = OpenRun();
+            app.Do("tap test_info_summary_status");
+            app.AssertShows("Change run status");
+            app.Do("tap nameView 4");
+            app.AssertShows("test_info_summary_status (TextView) \"ABORTED\"");
+            lock (app.Server.Data)
+                Assert.Equal("ABORTED", Run(app).Status);
+        }
+
+        [Fact]
+        public void ConfirmedCommentReachesTheServer()
+        {
+            using var app = OpenRun();
+            app.Do("type et_input Checked again", "tap btn_confirm");
+            app.AssertShows("et_input (EditText) \"Checked again\"");
+            lock (app.Server.Data)
+                Assert.Equal("Checked again", Run(app).Comment);
+        }
+
+        [Fact]
+        public void StepPagerChangesAStepStatusAndEndsWithDone()
+        {
+            using var app = OpenRun();
+            app.Do("tap TitleView");
+            app.AssertShows("TestStepsHolderNavigationIndicator", "Type -2 + -3");
+            app.Do("tap stepStatusTextView", "tap nameView 3");
+            lock (app.Server.Data)
+                Assert.Equal("FAIL", Run(app).Steps[0].Status);
+            app.AssertShows("stepStatusTextView (TextView) \"FAIL\"");
+            app.Do("tap nav_indicator_btn");
+            app.AssertShows("Press =", "nav_indicator_btn (Button) \"Done\"");
+            app.Do("tap nav_indicator_btn");
+            Assert.DoesNotContain("TestStepsHolderNavigationIndicator", app.Screen);
+        }
+
+        [Fact]
+        public void AttachedDocumentIsInTheServersEvidence()
+        {
+            var path = Path.Combine(Path.GetTempPath(), "run-evidence-" + System.Guid.NewGuid().ToString("N") + ".txt");
+            File.WriteAllText(path, "display: -5");
+            using var app = OpenRun();
+            app.Do("tap recycle_views_title", "tap dialog_title_document");
+            app.AssertShows("choose a file: document");
+            app.Do("file " + path);
+            app.AssertShows("DescriptionText 1 (TextView) \"" + Path.GetFileName(path) + "\"");
+            lock (app.Server.Data)
+                Assert.Contains(Run(app).Evidences, evidence => evidence.FileName == Path.GetFileName(path));
+        }
+    }
+}
