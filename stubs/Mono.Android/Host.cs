@@ -158,7 +158,8 @@ namespace Android.App
         {
             if (intent.ComponentType == null)
             {
-                externalIntents.Add(intent);
+                // From a chooser the picked app receives the chooser's target.
+                externalIntents.Add(intent.Target ?? intent);
                 return;
             }
             if (!typeof(Activity).IsAssignableFrom(intent.ComponentType))
