@@ -32,6 +32,7 @@ namespace Xray.Droid.UI.Adapters.AdaptableL
         {
             base.BindToModel(viewModel);
             DescriptionText.Text = ViewModel.Description;
+            UpdateCheckBox(ViewModel.IsSelected);
 
             // Without an IconUrl the icon is left untouched.
             if (ViewModel.Content.IconUrl != null)
