@@ -66,7 +66,7 @@ namespace Device
                     AndroidHost.Refresh(Find(words));
                     break;
                 case "menu":
-                    if (!AndroidHost.SelectMenuItem(words[1] == "up" ? AndroidHost.IdOf("home") : AndroidHost.IdOf(words[1])))
+                    if (!AndroidHost.SelectMenuItem(words[1] == "up" ? AndroidIds.Home : AndroidHost.IdOf(words[1])))
                         return "no menu item " + words[1] + "\n" + Screen();
                     break;
                 case "back":

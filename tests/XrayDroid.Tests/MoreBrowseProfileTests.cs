@@ -1,0 +1,100 @@
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Threading.Tasks;
+using JiraServer;
+using Xunit;
+
+namespace XrayDroid.Tests
+{
+    public class MoreBrowseProfileTests
+    {
+        static string Shown(AppSession app, string id, string text)
+        {
+            var match = Regex.Match(app.Screen, "^  (" + id + "(?: \\d+)?) \\([^)]*\\) \"" + Regex.Escape(text), RegexOptions.Multiline);
+            Assert.True(match.Success, "no " + id + " \"" + text + "\" on the screen:\n" + app.Screen);
+            return match.Groups[1].Value;
+        }
+
+        static int Count(AppSession app, string id)
+        {
+            return Regex.Matches(app.Screen, "^  " + id + "(?: \\d+)? \\([^)]*\\) \"", RegexOptions.Multiline).Count;
+        }
+
+        static AppSession OpenProject(string key = "CALC")
+        {
+            var app = AppSession.Start();
+            app.SignIn();
+            app.Do("menu projects_tab_menu_item");
+            app.Do("tap " + Shown(app, "element_project_text_view_title", key));
+            return app;
+        }
+
+        [Fact]
+        public void FilterResetAndUnchangedApply()
+        {
+            using var app = OpenProject();
+            app.Do("menu filter_option_icon", "tap exp_header_container 3", "select issueTypeOptions 1");
+            app.AssertShows("nameView (TextView) \"Show Only Test Plans\"");
+            app.Do("tap create_toolbar_btn");
+            app.AssertShows("nameView (TextView) \"Any\"");
+            app.Do("tap btnSetFilters");
+            Assert.DoesNotContain("-- window: Dialog", app.Screen);
+            app.AssertShows("\"Type: Any\"");
+            Assert.Equal(4, Count(app, "titleView"));
+
+            app.Do("menu filter_option_icon", "tap btnSetFilters");
+            Assert.DoesNotContain("-- window: Dialog", app.Screen);
+            Assert.Equal(4, Count(app, "titleView"));
+        }
+
+        [Fact]
+        public void BackAndUpFromExecutionRuns()
+        {
+            using var app = OpenProject();
+            app.Do("tap " + Shown(app, "titleView", "CALC-11"));
+            app.Do("tap " + Shown(app, "element_test_execution_text_view_title", "CALC-12"));
+            app.AssertShows("titleHolder_mainTab 1 (TextView) \"CALC-12\"");
+
+            app.Do("back");
+            app.AssertShows("(TextView) \"Test Executions\"");
+            Assert.Equal(0, Count(app, "element_test_run_text_view_title"));
+
+            app.Do("menu up", "menu up");
+            app.AssertShows("titleHolder_mainTab (TextView) \"Projects\"", "element_project_text_view_title 1 (TextView) \"SHOP\"");
+            Assert.DoesNotContain("Test Executions", app.Screen);
+            Assert.DoesNotContain("Project CALC", app.Screen);
+        }
+
+        [Fact]
+        public void SignInToSecondServerAndSwitchBack()
+        {
+            using var app = AppSession.Start();
+            app.SignIn();
+            var second = Task.Run(() => JiraServerHost.StartAsync()).GetAwaiter().GetResult();
+            try
+            {
+                second.Licensed = true;
+                lock (app.Server.Data)
+                    app.Server.Data.Projects.First(p => p.Key == "CALC").Name = "First server";
+                app.Do("tap UserInfoArea");
+                app.Do("tap " + Shown(app, "item_title", "Sign in to a new Jira"));
+                Assert.StartsWith("== LoginActivity", app.Screen);
+                app.Do("type xrayinstancefield " + second.BaseUri.AbsoluteUri.TrimEnd('/'), "tap submit",
+                    "type 16969729 tester", "type 16969730 tester", "tap 16969731");
+                app.AssertShows("== AppMainTabActivity", "toolbar_title (TextView) \"Favorites\"");
+                app.Do("menu projects_tab_menu_item");
+                app.AssertShows("\"Calculator\"");
+                Assert.DoesNotContain("First server", app.Screen);
+
+                app.Do("tap UserInfoArea");
+                app.Do("tap " + Shown(app, "item_title", "127.0.0.1"));
+                app.Do("menu projects_tab_menu_item", "pull SwipeRefreshLayout");
+                app.AssertShows("\"First server\"");
+            }
+            finally
+            {
+                Task.Run(() => second.StopAsync()).GetAwaiter().GetResult();
+            }
+        }
+    }
+}
