@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using JiraServer;
 using Xunit;
@@ -45,6 +46,45 @@ namespace XrayDroid.Tests
         {
             return Do("type xrayinstancefield " + Server.BaseUri.AbsoluteUri.TrimEnd('/'), "tap submit",
                 "type 16969729 " + user, "type 16969730 " + password, "tap 16969731");
+        }
+
+        /// <summary>Signs in and opens the seeded run of CALC-6 in CALC-12 from the runs tab.</summary>
+        public static AppSession OpenRun()
+        {
+            var app = Start();
+            app.SignIn();
+            app.Do("menu runs_tab_menu_item", "tap element_test_run_text_view_title 1");
+            return app;
+        }
+
+        /// <summary>The server's data of the run that OpenRun opens.</summary>
+        public JiraServer.TestRun SeededRun()
+        {
+            return Server.Data.Runs.Single(run => run.Exec == "CALC-12" && run.Test == "CALC-6");
+        }
+
+        /// <summary>Signs in and opens a project from the projects tab.</summary>
+        public static AppSession OpenProject(string key = "CALC")
+        {
+            var app = Start();
+            app.SignIn();
+            app.Do("menu projects_tab_menu_item");
+            app.Do("tap " + app.Shown("element_project_text_view_title", key));
+            return app;
+        }
+
+        /// <summary>The "ID N" of the shown view with this id whose text starts with the given text.</summary>
+        public string Shown(string id, string text)
+        {
+            var match = Regex.Match(Screen, "^  (" + id + "(?: \\d+)?) \\([^)]*\\) \"" + Regex.Escape(text), RegexOptions.Multiline);
+            Assert.True(match.Success, "no " + id + " \"" + text + "\" on the screen:\n" + Screen);
+            return match.Groups[1].Value;
+        }
+
+        /// <summary>How many shown views with this id have a text.</summary>
+        public int Count(string id)
+        {
+            return Regex.Matches(Screen, "^  " + id + "(?: \\d+)? \\([^)]*\\) \"", RegexOptions.Multiline).Count;
         }
 
         public void AssertShows(params string[] texts)

@@ -1,34 +1,10 @@
 using System.Linq;
-using System.Text.RegularExpressions;
 using Xunit;
 
 namespace XrayDroid.Tests
 {
     public class BrowseTests
     {
-        /// <summary>The "ID N" of the shown view with this id whose text starts with the given text.</summary>
-        static string Shown(AppSession app, string id, string text)
-        {
-            var match = Regex.Match(app.Screen, "^  (" + id + "(?: \\d+)?) \\([^)]*\\) \"" + Regex.Escape(text), RegexOptions.Multiline);
-            Assert.True(match.Success, "no " + id + " \"" + text + "\" on the screen:\n" + app.Screen);
-            return match.Groups[1].Value;
-        }
-
-        /// <summary>How many shown views with this id have a text.</summary>
-        static int Count(AppSession app, string id)
-        {
-            return Regex.Matches(app.Screen, "^  " + id + "(?: \\d+)? \\([^)]*\\) \"", RegexOptions.Multiline).Count;
-        }
-
-        static AppSession OpenProject(string key = "CALC")
-        {
-            var app = AppSession.Start();
-            app.SignIn();
-            app.Do("menu projects_tab_menu_item");
-            app.Do("tap " + Shown(app, "element_project_text_view_title", key));
-            return app;
-        }
-
         [Fact]
         public void BottomBarSwitchesSections()
         {
@@ -54,22 +30,22 @@ namespace XrayDroid.Tests
         [Fact]
         public void ProjectPlanAndExecutionOpenDownToTheRuns()
         {
-            using var app = OpenProject();
+            using var app = AppSession.OpenProject();
             app.AssertShows("toolbar_title (TextView) \"Project CALC\"", "\"CALC-11\"", "\"CALC-12\"", "\"CALC-13\"", "\"CALC-74\"");
 
-            app.Do("tap " + Shown(app, "titleView", "CALC-11"));
+            app.Do("tap " + app.Shown("titleView", "CALC-11"));
             app.AssertShows("(TextView) \"Test Executions\"");
-            Shown(app, "element_test_execution_text_view_title", "CALC-12");
-            Shown(app, "element_test_execution_text_view_title", "CALC-13");
-            Assert.Equal(2, Count(app, "element_test_execution_text_view_title"));
+            app.Shown("element_test_execution_text_view_title", "CALC-12");
+            app.Shown("element_test_execution_text_view_title", "CALC-13");
+            Assert.Equal(2, app.Count("element_test_execution_text_view_title"));
 
-            app.Do("tap " + Shown(app, "element_test_execution_text_view_title", "CALC-12"));
+            app.Do("tap " + app.Shown("element_test_execution_text_view_title", "CALC-12"));
             string[] tests;
             lock (app.Server.Data)
                 tests = app.Server.Data.Runs.Where(r => r.Exec == "CALC-12").Select(r => r.Test).ToArray();
             Assert.Equal(4, tests.Length);
             foreach (var test in tests)
-                Shown(app, "element_test_run_text_view_title", "Test " + test + " | TE CALC-12");
+                app.Shown("element_test_run_text_view_title", "Test " + test + " | TE CALC-12");
         }
 
         [Fact]
@@ -82,29 +58,29 @@ namespace XrayDroid.Tests
             lock (app.Server.Data)
                 mine = app.Server.Data.Runs.Count(r => r.Assignee == "tester");
             Assert.True(mine > 50);
-            Assert.Equal(mine, Count(app, "element_test_run_text_view_title"));
-            Shown(app, "element_test_run_text_view_title", "Test CALC-73 | TE CALC-74");
+            Assert.Equal(mine, app.Count("element_test_run_text_view_title"));
+            app.Shown("element_test_run_text_view_title", "Test CALC-73 | TE CALC-74");
         }
 
         [Fact]
         public void SearchNarrowsTheList()
         {
-            using var app = OpenProject();
+            using var app = AppSession.OpenProject();
             app.Do("menu SearchItemIcon", "type SearchItemIcon iOS", "wait");
-            Assert.Equal(1, Count(app, "titleView"));
+            Assert.Equal(1, app.Count("titleView"));
             app.AssertShows("titleView (TextView) \"CALC-13\"");
 
             app.Do("type SearchItemIcon ", "wait");
-            Assert.Equal(4, Count(app, "titleView"));
+            Assert.Equal(4, app.Count("titleView"));
         }
 
         [Fact]
         public void ProjectFilterShowsOnlyTestPlans()
         {
-            using var app = OpenProject();
+            using var app = AppSession.OpenProject();
             app.Do("menu filter_option_icon", "tap exp_header_container 3", "select issueTypeOptions 1", "tap btnSetFilters");
             app.AssertShows("\"Type: Show Only Test Plans\"", "titleView (TextView) \"CALC-11\"");
-            Assert.Equal(1, Count(app, "titleView"));
+            Assert.Equal(1, app.Count("titleView"));
         }
 
         [Fact]
@@ -113,9 +89,9 @@ namespace XrayDroid.Tests
             using var app = AppSession.Start();
             app.SignIn();
             app.Do("menu runs_tab_menu_item");
-            int all = Count(app, "element_test_run_text_view_title");
-            app.Do("tap " + Shown(app, "button", "Run Status"), "tap exp_header_container 1", "select status_options_spinner 2", "tap accept_button");
-            int shown = Count(app, "element_test_run_text_view_title");
+            int all = app.Count("element_test_run_text_view_title");
+            app.Do("tap " + app.Shown("button", "Run Status"), "tap exp_header_container 1", "select status_options_spinner 2", "tap accept_button");
+            int shown = app.Count("element_test_run_text_view_title");
             Assert.True(shown > 0 && shown < all, shown + " of " + all + ":\n" + app.Screen);
             Assert.DoesNotMatch("element_test_run_text_view_status(?: \\d+)? \\(TextView\\) \"(TODO|EXECUTING)\"", app.Screen);
         }
@@ -123,7 +99,7 @@ namespace XrayDroid.Tests
         [Fact]
         public void PullRefreshesTheList()
         {
-            using var app = OpenProject();
+            using var app = AppSession.OpenProject();
             lock (app.Server.Data)
                 app.Server.Data.Issues.First(i => i.Key == "CALC-13").Summary = "1.0 on iPadOS";
             app.Do("pull SwipeRefresh");

@@ -5,24 +5,10 @@ namespace XrayDroid.Tests
 {
     public class DefectTests
     {
-        /// <summary>Signs in and opens the seeded run of CALC-6 in CALC-12 from the runs tab.</summary>
-        static AppSession OpenRun()
-        {
-            var app = AppSession.Start();
-            app.SignIn();
-            app.Do("menu runs_tab_menu_item", "tap element_test_run_text_view_title 1");
-            return app;
-        }
-
-        static JiraServer.TestRun Run(AppSession app)
-        {
-            return app.Server.Data.Runs.Single(run => run.Exec == "CALC-12" && run.Test == "CALC-6");
-        }
-
         [Fact]
         public void CreatedDefectExistsAndIsLinkedToTheRun()
         {
-            using var app = OpenRun();
+            using var app = AppSession.OpenRun();
             app.Do("tap recycle_views_footer 1", "tap dialog_title_createDefect");
             app.AssertShows("create_toolbar_title_tv (TextView) \"Create Defect\"", "create_toolbar_btn (Button) \"Create\" [disabled]");
             app.Do("type summaryEditText Minus sign is lost");
@@ -32,27 +18,27 @@ namespace XrayDroid.Tests
             {
                 var issue = app.Server.Data.Issues.Single(i => i.Summary == "Minus sign is lost");
                 Assert.Equal("Bug", issue.Type);
-                Assert.Contains(issue.Key, Run(app).Defects);
+                Assert.Contains(issue.Key, app.SeededRun().Defects);
             }
         }
 
         [Fact]
         public void LinkedExistingDefectIsOnTheServersRun()
         {
-            using var app = OpenRun();
+            using var app = AppSession.OpenRun();
             app.Do("tap recycle_views_footer 1", "tap dialog_title_addSubTask");
             app.AssertShows("create_toolbar_title_tv (TextView) \"Add Existing Defects\"", "TitleText 15 (TextView) \"CALC-16\"");
             app.Do("tap TitleText 15");
             app.AssertShows("exp_title (TextView) \"1 - Selected\"");
             app.Do("tap create_toolbar_btn");
             lock (app.Server.Data)
-                Assert.Equal(new[] { "CALC-15", "CALC-16" }, Run(app).Defects);
+                Assert.Equal(new[] { "CALC-15", "CALC-16" }, app.SeededRun().Defects);
         }
 
         [Fact]
         public void OpenedDefectShowsItsSummary()
         {
-            using var app = OpenRun();
+            using var app = AppSession.OpenRun();
             app.AssertShows("DescriptionText 1 (TextView) \"Negative sum is wrong\"");
             app.Do("tap DescriptionText 1");
             app.AssertShows("toolbar_title 1 (TextView) \"CALC-15\"", "FragDefectView_Summary", "(TextView) \"Negative sum is wrong\"",

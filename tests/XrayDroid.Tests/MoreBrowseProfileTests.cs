@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using JiraServer;
 using Xunit;
@@ -8,31 +7,10 @@ namespace XrayDroid.Tests
 {
     public class MoreBrowseProfileTests
     {
-        static string Shown(AppSession app, string id, string text)
-        {
-            var match = Regex.Match(app.Screen, "^  (" + id + "(?: \\d+)?) \\([^)]*\\) \"" + Regex.Escape(text), RegexOptions.Multiline);
-            Assert.True(match.Success, "no " + id + " \"" + text + "\" on the screen:\n" + app.Screen);
-            return match.Groups[1].Value;
-        }
-
-        static int Count(AppSession app, string id)
-        {
-            return Regex.Matches(app.Screen, "^  " + id + "(?: \\d+)? \\([^)]*\\) \"", RegexOptions.Multiline).Count;
-        }
-
-        static AppSession OpenProject(string key = "CALC")
-        {
-            var app = AppSession.Start();
-            app.SignIn();
-            app.Do("menu projects_tab_menu_item");
-            app.Do("tap " + Shown(app, "element_project_text_view_title", key));
-            return app;
-        }
-
         [Fact]
         public void FilterResetAndUnchangedApply()
         {
-            using var app = OpenProject();
+            using var app = AppSession.OpenProject();
             app.Do("menu filter_option_icon", "tap exp_header_container 3", "select issueTypeOptions 1");
             app.AssertShows("nameView (TextView) \"Show Only Test Plans\"");
             app.Do("tap create_toolbar_btn");
@@ -40,24 +18,24 @@ namespace XrayDroid.Tests
             app.Do("tap btnSetFilters");
             Assert.DoesNotContain("-- window: Dialog", app.Screen);
             app.AssertShows("\"Type: Any\"");
-            Assert.Equal(4, Count(app, "titleView"));
+            Assert.Equal(4, app.Count("titleView"));
 
             app.Do("menu filter_option_icon", "tap btnSetFilters");
             Assert.DoesNotContain("-- window: Dialog", app.Screen);
-            Assert.Equal(4, Count(app, "titleView"));
+            Assert.Equal(4, app.Count("titleView"));
         }
 
         [Fact]
         public void BackAndUpFromExecutionRuns()
         {
-            using var app = OpenProject();
-            app.Do("tap " + Shown(app, "titleView", "CALC-11"));
-            app.Do("tap " + Shown(app, "element_test_execution_text_view_title", "CALC-12"));
+            using var app = AppSession.OpenProject();
+            app.Do("tap " + app.Shown("titleView", "CALC-11"));
+            app.Do("tap " + app.Shown("element_test_execution_text_view_title", "CALC-12"));
             app.AssertShows("titleHolder_mainTab 1 (TextView) \"CALC-12\"");
 
             app.Do("back");
             app.AssertShows("(TextView) \"Test Executions\"");
-            Assert.Equal(0, Count(app, "element_test_run_text_view_title"));
+            Assert.Equal(0, app.Count("element_test_run_text_view_title"));
 
             app.Do("menu up", "menu up");
             app.AssertShows("titleHolder_mainTab (TextView) \"Projects\"", "element_project_text_view_title 1 (TextView) \"SHOP\"");
@@ -77,7 +55,7 @@ namespace XrayDroid.Tests
                 lock (app.Server.Data)
                     app.Server.Data.Projects.First(p => p.Key == "CALC").Name = "First server";
                 app.Do("tap UserInfoArea");
-                app.Do("tap " + Shown(app, "item_title", "Sign in to a new Jira"));
+                app.Do("tap " + app.Shown("item_title", "Sign in to a new Jira"));
                 Assert.StartsWith("== LoginActivity", app.Screen);
                 app.Do("type xrayinstancefield " + second.BaseUri.AbsoluteUri.TrimEnd('/'), "tap submit",
                     "type 16969729 tester", "type 16969730 tester", "tap 16969731");
@@ -87,7 +65,7 @@ namespace XrayDroid.Tests
                 Assert.DoesNotContain("First server", app.Screen);
 
                 app.Do("tap UserInfoArea");
-                app.Do("tap " + Shown(app, "item_title", "127.0.0.1"));
+                app.Do("tap " + app.Shown("item_title", "127.0.0.1"));
                 app.Do("menu projects_tab_menu_item", "pull SwipeRefreshLayout");
                 app.AssertShows("\"First server\"");
             }

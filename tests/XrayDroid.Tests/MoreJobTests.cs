@@ -5,24 +5,10 @@ namespace XrayDroid.Tests
 {
     public class MoreJobTests
     {
-        /// <summary>Signs in and opens the seeded run of CALC-6 in CALC-12 from the runs tab.</summary>
-        static AppSession OpenRun()
-        {
-            var app = AppSession.Start();
-            app.SignIn();
-            app.Do("menu runs_tab_menu_item", "tap element_test_run_text_view_title 1");
-            return app;
-        }
-
-        static JiraServer.TestRun Run(AppSession app)
-        {
-            return app.Server.Data.Runs.Single(run => run.Exec == "CALC-12" && run.Test == "CALC-6");
-        }
-
         [Fact]
         public void DeletedEvidenceLeavesTheServer()
         {
-            using var app = OpenRun();
+            using var app = AppSession.OpenRun();
             app.Do("hold DescriptionText");
             app.AssertShows("sel_toolbar_count_tv (TextView) \"1 Selected\"");
             app.Do("tap sel_toolbar_continue_btn");
@@ -30,25 +16,25 @@ namespace XrayDroid.Tests
             app.Do("tap button1");
             Assert.DoesNotContain("\"screen.txt\"", app.Screen);
             lock (app.Server.Data)
-                Assert.DoesNotContain(Run(app).Evidences, evidence => evidence.FileName == "screen.txt");
+                Assert.DoesNotContain(app.SeededRun().Evidences, evidence => evidence.FileName == "screen.txt");
         }
 
         [Fact]
         public void HeldCommentIsRemovedAfterConfirming()
         {
-            using var app = OpenRun();
+            using var app = AppSession.OpenRun();
             app.Do("hold et_input");
             app.AssertShows("alertTitle (TextView) \"Delete comment\"");
             app.Do("tap button1");
             app.AssertShows("et_input (EditText) \"Add comment\"");
             lock (app.Server.Data)
-                Assert.True(string.IsNullOrEmpty(Run(app).Comment));
+                Assert.True(string.IsNullOrEmpty(app.SeededRun().Comment));
         }
 
         [Fact]
         public void TappedEvidenceIsHandedToAViewer()
         {
-            using var app = OpenRun();
+            using var app = AppSession.OpenRun();
             app.Do("tap DescriptionText");
             app.AssertShows("handed to another app: android.intent.action.VIEW content://vallera-it.xray.evidenceprovider/", "/screen.txt");
         }

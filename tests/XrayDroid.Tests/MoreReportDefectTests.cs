@@ -5,19 +5,10 @@ namespace XrayDroid.Tests
 {
     public class MoreReportDefectTests
     {
-        /// <summary>Signs in and opens the seeded run of CALC-6 in CALC-12 from the runs tab.</summary>
-        static AppSession OpenRun()
-        {
-            var app = AppSession.Start();
-            app.SignIn();
-            app.Do("menu runs_tab_menu_item", "tap element_test_run_text_view_title 1");
-            return app;
-        }
-
         [Fact]
         public void CreatedSubTaskDefectHasTheParentAndIsLinkedToTheRun()
         {
-            using var app = OpenRun();
+            using var app = AppSession.OpenRun();
             app.Do("tap recycle_views_footer 1", "tap dialog_title_createSubTask");
             app.AssertShows("create_toolbar_title_tv (TextView) \"Create Sub-Task\"", "TitleText 1 (TextView) \"CALC-2\"");
             app.Do("tap TitleText 1", "tap create_toolbar_btn", "type summaryEditText Sub bug", "tap create_toolbar_btn");

@@ -8,9 +8,7 @@ namespace XrayDroid.Tests
         [Fact]
         public void PreConditionOpensFromTheRun()
         {
-            using var app = AppSession.Start();
-            app.SignIn();
-            app.Do("menu runs_tab_menu_item", "tap element_test_run_text_view_title 1");
+            using var app = AppSession.OpenRun();
             app.Do("tap preconditionname");
             app.AssertShows("- (TextView) \"Calculator is open\"", "attachmentdescription (TextView) \"home.txt\"");
         }

@@ -6,24 +6,10 @@ namespace XrayDroid.Tests
 {
     public class RunTests
     {
-        /// <summary>Signs in and opens the seeded run of CALC-6 in CALC-12 from the runs tab.</summary>
-        static AppSession OpenRun()
-        {
-            var app = AppSession.Start();
-            app.SignIn();
-            app.Do("menu runs_tab_menu_item", "tap element_test_run_text_view_title 1");
-            return app;
-        }
-
-        static JiraServer.TestRun Run(AppSession app)
-        {
-            return app.Server.Data.Runs.Single(run => run.Exec == "CALC-12" && run.Test == "CALC-6");
-        }
-
         [Fact]
         public void OpenRunShowsSummaryStatusStepsAndComment()
         {
-            using var app = OpenRun();
+            using var app = AppSession.OpenRun();
             app.AssertShows("test_title_detail (TextView) \"CALC-6: Add negative numbers\"", "test_info_summary_status (TextView) \"FAIL\"",
                 "DescriptionView (TextView) \"Type -2 + -3\"", "StatusView 1 (TextView) \"FAIL\"",
                 "et_input (EditText) \"The sum of negative numbers is wrong.\"");
@@ -32,34 +18,34 @@ namespace XrayDroid.Tests
         [Fact]
         public void StatusPickerChangesTheRunStatus()
         {
-            using var app = OpenRun();
+            using var app = AppSession.OpenRun();
             app.Do("tap test_info_summary_status");
             app.AssertShows("Change run status");
             app.Do("tap nameView 4");
             app.AssertShows("test_info_summary_status (TextView) \"ABORTED\"");
             lock (app.Server.Data)
-                Assert.Equal("ABORTED", Run(app).Status);
+                Assert.Equal("ABORTED", app.SeededRun().Status);
         }
 
         [Fact]
         public void ConfirmedCommentReachesTheServer()
         {
-            using var app = OpenRun();
+            using var app = AppSession.OpenRun();
             app.Do("type et_input Checked again", "tap btn_confirm");
             app.AssertShows("et_input (EditText) \"Checked again\"");
             lock (app.Server.Data)
-                Assert.Equal("Checked again", Run(app).Comment);
+                Assert.Equal("Checked again", app.SeededRun().Comment);
         }
 
         [Fact]
         public void StepPagerChangesAStepStatusAndEndsWithDone()
         {
-            using var app = OpenRun();
+            using var app = AppSession.OpenRun();
             app.Do("tap TitleView");
             app.AssertShows("TestStepsHolderNavigationIndicator", "Type -2 + -3");
             app.Do("tap stepStatusTextView", "tap nameView 3");
             lock (app.Server.Data)
-                Assert.Equal("FAIL", Run(app).Steps[0].Status);
+                Assert.Equal("FAIL", app.SeededRun().Steps[0].Status);
             app.AssertShows("stepStatusTextView (TextView) \"FAIL\"");
             app.Do("tap nav_indicator_btn");
             app.AssertShows("Press =", "nav_indicator_btn (Button) \"Done\"");
@@ -72,13 +58,13 @@ namespace XrayDroid.Tests
         {
             var path = Path.Combine(Path.GetTempPath(), "run-evidence-" + System.Guid.NewGuid().ToString("N") + ".txt");
             File.WriteAllText(path, "display: -5");
-            using var app = OpenRun();
+            using var app = AppSession.OpenRun();
             app.Do("tap recycle_views_title", "tap dialog_title_document");
             app.AssertShows("choose a file: document");
             app.Do("file " + path);
             app.AssertShows("DescriptionText 1 (TextView) \"" + Path.GetFileName(path) + "\"");
             lock (app.Server.Data)
-                Assert.Contains(Run(app).Evidences, evidence => evidence.FileName == Path.GetFileName(path));
+                Assert.Contains(app.SeededRun().Evidences, evidence => evidence.FileName == Path.GetFileName(path));
         }
     }
 }
