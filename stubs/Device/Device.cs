@@ -19,7 +19,7 @@ namespace Device
     /// </summary>
     public class Device
     {
-        public const string Help = "commands: show | tap ID [N] | hold ID [N] | type ID TEXT | select ID N | pull ID | menu ID | back | wait | file [PATH] | quit";
+        public const string Help = "commands: show | tap ID [N] | hold ID [N] | type ID [N] TEXT | select ID N | pull ID | menu ID | back | wait | file [PATH] | quit";
 
         // The app's open request for a file (camera, photo, document); the next "file" line answers it.
         string choosingKind;
@@ -57,7 +57,12 @@ namespace Device
                     AndroidHost.LongTap(Find(words));
                     break;
                 case "type":
-                    AndroidHost.Type(Find(words[..2]), words.Length > 2 ? words[2] : "");
+                    // A number before the text picks the N-th view of that id.
+                    var typed = line.Trim().Split(' ', 4, StringSplitOptions.RemoveEmptyEntries);
+                    if (typed.Length == 4 && int.TryParse(typed[2], out _))
+                        AndroidHost.Type(Find(typed[..3]), typed[3]);
+                    else
+                        AndroidHost.Type(Find(words[..2]), words.Length > 2 ? words[2] : "");
                     break;
                 case "select":
                     AndroidHost.Select(Find(words[..2]), int.Parse(words[2]));
