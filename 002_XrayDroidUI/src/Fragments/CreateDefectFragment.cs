@@ -354,8 +354,10 @@ namespace Xray.Droid.UI.Fragments
 
 		/// <summary>
 		/// Always consumes the back press, whatever the base returns. PopBackStack with flag 0 pops
-		/// entries above the named fragment but keeps that fragment, so the user lands on the step
-		/// or run detail they came from. A step takes priority over a run when both are set.
+		/// entries above the named fragment but keeps that fragment, so the user lands on the run
+		/// detail they came from. A step page is a pager page, not a back-stack entry: its screens
+		/// stand on the pager's own stack, and popping all of it (flag 1) lands on the step. A step
+		/// takes priority over a run when both are set.
 		/// </summary>
 		public override bool OnBackPressed()
 		{
@@ -363,7 +365,7 @@ namespace Xray.Droid.UI.Fragments
 
 			if (ViewModel.Context?.Step != null)
 			{
-				FragmentManager.PopBackStack(nameof(TestStepDetailFragment), 0);
+				FragmentManager.PopBackStack(null, 1);
 			}
 			else if (ViewModel.Context?.Run != null)
 			{
