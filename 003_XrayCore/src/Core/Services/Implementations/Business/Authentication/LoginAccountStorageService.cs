@@ -83,7 +83,7 @@ namespace XrayCore.Core.Services.Implementations.Business.Authentication
             if (environments.Contains(jiraEnvString))
             {
                 environments.Remove(jiraEnvString);
-                _storageService.Save(PERSISTENT_ENVIRONMENT_LIST, Newtonsoft.Json.JsonConvert.SerializeObject(environments));
+                _storageService.Save(PERSISTENT_ENVIRONMENT_LIST, Newtonsoft.Json.JsonConvert.SerializeObject(environments), true);
             }
            
 
@@ -123,7 +123,7 @@ namespace XrayCore.Core.Services.Implementations.Business.Authentication
             if (!environments.Contains(jiraEnvString))
             {
                 environments.Add(jiraEnvString);
-                _storageService.Save(PERSISTENT_ENVIRONMENT_LIST, Newtonsoft.Json.JsonConvert.SerializeObject(environments));
+                _storageService.Save(PERSISTENT_ENVIRONMENT_LIST, Newtonsoft.Json.JsonConvert.SerializeObject(environments), true);
             }
             
 
