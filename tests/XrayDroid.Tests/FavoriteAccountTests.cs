@@ -88,30 +88,5 @@ namespace XrayDroid.Tests
                 Task.Run(() => second.StopAsync()).GetAwaiter().GetResult();
             }
         }
-
-        [Fact]
-        public void SwitchedServerShowsItsProjectsWithoutPull()
-        {
-            using var app = AppSession.Start();
-            app.SignIn();
-            var second = SignInToSecondServer(app);
-            try
-            {
-                app.Do("tap UserInfoArea");
-                app.Do("tap " + app.Shown("item_title", "127.0.0.1"));
-                app.Do("menu projects_tab_menu_item");
-                app.AssertShows("element_project_text_view_title 1 (TextView) \"SHOP\"");
-
-                app.Do("tap UserInfoArea");
-                app.Do("tap " + app.Shown("item_title", "127.0.0.1"));
-                app.Do("menu projects_tab_menu_item");
-                app.AssertShows("element_project_text_view_title (TextView) \"CALC\"");
-                Assert.DoesNotContain("\"SHOP\"", app.Screen);
-            }
-            finally
-            {
-                Task.Run(() => second.StopAsync()).GetAwaiter().GetResult();
-            }
-        }
     }
 }

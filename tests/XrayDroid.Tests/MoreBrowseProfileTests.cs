@@ -66,7 +66,7 @@ namespace XrayDroid.Tests
 
                 app.Do("tap UserInfoArea");
                 app.Do("tap " + app.Shown("item_title", "127.0.0.1"));
-                app.Do("menu projects_tab_menu_item", "pull SwipeRefreshLayout");
+                app.Do("menu projects_tab_menu_item");
                 app.AssertShows("\"First server\"");
             }
             finally
