@@ -46,6 +46,11 @@ namespace XrayDroid.Tests
             Assert.Equal(4, tests.Length);
             foreach (var test in tests)
                 app.Shown("element_test_run_text_view_title", "Test " + test + " | TE CALC-12");
+
+            // A generic test's run shows its definition.
+            app.Do("tap " + app.Shown("element_test_run_text_view_title", "Test CALC-8 | TE CALC-12"));
+            app.AssertShows("test_title_detail (TextView) \"CALC-8: Scientific functions unit suite\"", "\"Definition\"",
+                "(TextView) \"calc/tests/scientific_test.py\"");
         }
 
         [Fact]

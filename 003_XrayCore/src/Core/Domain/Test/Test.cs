@@ -25,6 +25,8 @@ namespace XrayCore.Core.Domain.Test
         public TestType Type { get; internal set; }
         public string AssigneeKey { get; internal set; }
         public string ReporterKey { get; internal set; }
+        /// <summary>A Cucumber scenario or a generic test's text; a manual test's steps as JSON.</summary>
+        public string Definition { get; internal set; }
 
         /// <summary>
         /// One test per element of the plug-in's test list ({"key": "CALC-1", "type": "Manual", …}),
@@ -45,7 +47,8 @@ namespace XrayCore.Core.Domain.Test
                     Summary = issue.Fields?.Summary,
                     Type = type,
                     AssigneeKey = issue.Fields?.Assignee?.Key,
-                    ReporterKey = issue.Fields?.Reporter?.Key
+                    ReporterKey = issue.Fields?.Reporter?.Key,
+                    Definition = json["definition"]?.ToString()
                 };
             }).ToArray();
         }

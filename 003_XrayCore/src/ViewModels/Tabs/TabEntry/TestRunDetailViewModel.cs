@@ -194,9 +194,7 @@ namespace XrayCore.ViewModels.Tabs.TabEntry
             var description = issueTask.Result?.Response?.Description;
             Description = string.IsNullOrWhiteSpace(description) ? _localizationService.GetTextFor(LC.TestRunDetails_No_Description_Message) : description;
             DisplayDescriptionSection = true;
-            // The test's definition (a Cucumber scenario or a generic test's text) is not carried
-            // by Test yet.
-            Definition = null;
+            Definition = test?.Definition;
             var testType = test?.Type ?? run.TestType;
             DisplayDefinitionSection = testType != TestType.Manual && !string.IsNullOrWhiteSpace(Definition);
             DisplayStepSection = testType == TestType.Manual || run.Steps.Length > 0;
