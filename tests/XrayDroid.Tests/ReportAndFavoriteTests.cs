@@ -53,15 +53,16 @@ namespace XrayDroid.Tests
         }
 
         [Fact]
-        public void StarredTestPlanShowsInFavorites()
+        public void UnstarredPlanAndReportLeaveTheFavorites()
         {
-            using var app = AppSession.Start();
-            app.SignIn();
+            using var app = OpenReports();
+            app.Do("tap titleView", "tap generate_btn", "menu favorite_item", "menu favorite_item");
             app.Do("menu projects_tab_menu_item", "tap element_project_text_view_title");
             app.AssertShows("titleView (TextView) \"CALC-11\"");
-
-            app.Do("tap favoriteStateIcon", "menu favorites_tab_menu_item", "select frag_swipeHost_tabLayout 1");
-            app.AssertShows("element_test_execution_text_view_title (TextView) \"CALC-11\"", "\"Release 1.0 test plan\"");
+            app.Do("tap favoriteStateIcon", "tap favoriteStateIcon", "menu favorites_tab_menu_item");
+            Assert.DoesNotContain("CALC - Project Calculator", app.Screen);
+            app.Do("select frag_swipeHost_tabLayout 1");
+            Assert.DoesNotContain("\"Release 1.0 test plan\"", app.Screen);
         }
 
         [Fact]
