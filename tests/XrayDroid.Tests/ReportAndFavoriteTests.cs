@@ -70,7 +70,8 @@ namespace XrayDroid.Tests
         {
             using var app = AppSession.Start();
             app.SignIn();
-            app.AssertShows("UserName (TextView) \"Tina Tester\"", "UserEmail (TextView) \"tester@example.test\"");
+            app.AssertShows("UserName (TextView) \"Tina Tester\"", "UserEmail (TextView) \"tester@example.test\"",
+                "JiraInstance (TextView) \"127.0.0.1\"", "XrayVersion (TextView) \"Connected to Xray Server " + app.Server.Data.XrayVersion + "\"");
         }
 
         [Fact]

@@ -63,5 +63,22 @@ namespace XrayDroid.Tests
             var shown = Regex.Matches(list, "^  title(?: \\d+)? \\(TextView\\) \"([^\"]*)\"", RegexOptions.Multiline).Select(m => m.Groups[1].Value).OrderBy(k => k).ToArray();
             Assert.Equal(expected, shown);
         }
+
+        [Fact]
+        public void TraceabilityLoadsEveryPageOfRequirements()
+        {
+            using var app = AppSession.Start();
+            int requirements;
+            lock (app.Server.Data)
+            {
+                for (int i = 1; i <= 45; i++)
+                    app.Server.Data.CreateIssue(new JiraServer.Issue { Project = "CALC", Type = "Story", Summary = "Story " + i, Priority = "Low" });
+                requirements = app.Server.Data.Issues.Count(i => app.Server.Data.IsRequirement(i) && i.Project == "CALC");
+            }
+            app.SignIn();
+            app.Do("menu reports_tab_menu_item", "tap element_project_text_view_title", "tap titleView 2", "tap generate_btn", "wait");
+            Assert.True(requirements > 40);
+            Assert.Equal(requirements, app.Count("TitleText"));
+        }
     }
 }
