@@ -8,11 +8,9 @@ using Autofac;
 using Xamarin.Essentials;
 using XrayCore.Core.Command;
 using XrayCore.Core.Domain.Jira;
-using XrayCore.Core.Error;
 using XrayCore.Core.Services.Implementations.Localization;
 using XrayCore.Core.Services.Implementations.Web.Request.Download.Issue.Attachment;
 using XrayCore.Core.Services.Interface.Repository;
-using XrayCore.Core.Services.Interface.Web.Client;
 using XrayCore.ViewModels.Element.TestRunDetails.ListElement;
 
 namespace XrayCore.ViewModels.Tabs.TabEntry
@@ -28,7 +26,6 @@ namespace XrayCore.ViewModels.Tabs.TabEntry
         private static readonly string SHOW_ATTACHMENT_COMMAND_TAG = nameof(SHOW_ATTACHMENT_COMMAND_TAG);
 
         private readonly IIssueRepository issueRepository = App.Container.Resolve<IIssueRepository>();
-        private readonly IWebClientService webClient = App.Container.Resolve<IWebClientService>();
 
         public event EventHandler<OpenFileDescriptor> ShowAttachmentScreen;
 
@@ -126,37 +123,16 @@ namespace XrayCore.ViewModels.Tabs.TabEntry
         /// Downloads the attachment from its content link into the cache folder, one folder per
         /// attachment id, and hands its path to the screen.
         /// </summary>
-        private async Task<BaseCommand.CompletionStatus> ShowAttachment(IssueAttachmentElementViewModel element, CancellationToken ct)
+        private Task<BaseCommand.CompletionStatus> ShowAttachment(IssueAttachmentElementViewModel element, CancellationToken ct)
         {
-            IsBusy = true;
-            try
-            {
-                var attachment = element.Content;
-                var filePath = Path.Combine(FileSystem.CacheDirectory, "attachment", attachment.Id.ToString(), Path.GetFileName(attachment.FileName));
-
-                var downloaded = await webClient.ExecuteDownload(new IssueAttachmentDownload(attachment.DownloadURL), filePath, ct: ct);
-                if (ct.IsCancellationRequested)
-                    return BaseCommand.CompletionStatus.Cancelled;
-                if (!downloaded)
-                    return BaseCommand.CompletionStatus.Failed;
-
-                RunUI(ShowAttachmentScreen, new OpenFileDescriptor(filePath));
-                return BaseCommand.CompletionStatus.Completed;
-            }
-            finally
-            {
-                IsBusy = false;
-            }
+            var attachment = element.Content;
+            var filePath = Path.Combine(FileSystem.CacheDirectory, "attachment", attachment.Id.ToString(), Path.GetFileName(attachment.FileName));
+            return DownloadAndShow(new IssueAttachmentDownload(attachment.DownloadURL), filePath, descriptor => RunUI(ShowAttachmentScreen, descriptor), ct);
         }
 
         private void OnCommandCompleted(object sender, BaseCommand.BaseCommandResult result)
         {
-            if (result.Success || result.Status == BaseCommand.BaseCommandResult.ResultStatus.Cancelled)
-                return;
-
-            var error = Error.FromCommandResult(result)
-                        ?? new Error(_localizationService.GetTextFor(LC.Error_Generic_Title), _localizationService.GetTextFor(LC.Error_Generic_Message));
-            RunUI(ErrorEvent, error);
+            ReportFailure(result, LC.Error_Generic_Title, LC.Error_Generic_Message);
         }
     }
 }

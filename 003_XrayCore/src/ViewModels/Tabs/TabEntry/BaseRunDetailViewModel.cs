@@ -10,7 +10,6 @@ using XrayCore.Core.Command;
 using XrayCore.Core.Domain;
 using XrayCore.Core.Domain.Jira;
 using XrayCore.Core.Domain.TestRunModels;
-using XrayCore.Core.Error;
 using XrayCore.Core.Navigation;
 using XrayCore.Core.Services.Implementations.Localization;
 using XrayCore.Core.Services.Implementations.Web.Request.Download.TestRun.Evidence;
@@ -18,7 +17,6 @@ using XrayCore.Core.Services.Implementations.Web.Request.Download.TestStep.Attac
 using XrayCore.Core.Services.Interface.Business.User;
 using XrayCore.Core.Services.Interface.Repository;
 using XrayCore.Core.Services.Interface.Tracking;
-using XrayCore.Core.Services.Interface.Web.Client;
 using XrayCore.Core.Services.Interface.Web.Request;
 using XrayCore.Extensions;
 using XrayCore.ViewModels.Element;
@@ -52,7 +50,6 @@ namespace XrayCore.ViewModels.Tabs.TabEntry
         protected readonly ITestStepStatusRepository stepStatusRepository = App.Container.Resolve<ITestStepStatusRepository>();
         protected readonly IUserService userService = App.Container.Resolve<IUserService>();
         protected readonly ITrackingService trackingService = App.Container.Resolve<ITrackingService>();
-        private readonly IWebClientService webClient = App.Container.Resolve<IWebClientService>();
 
         #region Context
         // Set by the derived view model when its data loads; they fill the bundles it navigates
@@ -304,19 +301,6 @@ namespace XrayCore.ViewModels.Tabs.TabEntry
             Navigate(ShowPreviousScreen, null);
         }
 
-        /// <summary>
-        /// Shows nothing for a success or a cancellation. A failure with an exception gets that
-        /// exception's texts, one without gets the given texts.
-        /// </summary>
-        protected void ReportFailure(BaseCommand.BaseCommandResult result, string titleKey, string messageKey, Action doAfterDisplay = null)
-        {
-            if (result.Success || result.Status == BaseCommand.BaseCommandResult.ResultStatus.Cancelled)
-                return;
-
-            var error = Error.FromCommandResult(result, doAfterDisplay)
-                        ?? new Error(_localizationService.GetTextFor(titleKey), _localizationService.GetTextFor(messageKey), doAfterDisplay);
-            RunUI(ErrorEvent, error);
-        }
         #endregion
 
         #region SyncData
@@ -540,30 +524,14 @@ namespace XrayCore.ViewModels.Tabs.TabEntry
         /// Downloads the file into the cache folder, one folder per evidence id, and hands its path
         /// to the screen.
         /// </summary>
-        private async Task<BaseCommand.CompletionStatus> ShowEvidence(EvidenceElementViewModel element, CancellationToken ct)
+        private Task<BaseCommand.CompletionStatus> ShowEvidence(EvidenceElementViewModel element, CancellationToken ct)
         {
-            IsBusy = true;
-            try
-            {
-                var evidence = element.Content;
-                IWebRequest request = CurrentStep == null
-                    ? new TestRunEvidenceDownload(evidence)
-                    : (IWebRequest)new TestStepAttachmentDownload(evidence);
-                var filePath = Path.Combine(FileSystem.CacheDirectory, "evidence", evidence.Id.ToString(), Path.GetFileName(evidence.FileName));
-
-                var downloaded = await webClient.ExecuteDownload(request, filePath, ct: ct);
-                if (ct.IsCancellationRequested)
-                    return BaseCommand.CompletionStatus.Cancelled;
-                if (!downloaded)
-                    return BaseCommand.CompletionStatus.Failed;
-
-                RunUI(ShowEvidenceScreen, new OpenFileDescriptor(filePath));
-                return BaseCommand.CompletionStatus.Completed;
-            }
-            finally
-            {
-                IsBusy = false;
-            }
+            var evidence = element.Content;
+            IWebRequest request = CurrentStep == null
+                ? new TestRunEvidenceDownload(evidence)
+                : (IWebRequest)new TestStepAttachmentDownload(evidence);
+            var filePath = Path.Combine(FileSystem.CacheDirectory, "evidence", evidence.Id.ToString(), Path.GetFileName(evidence.FileName));
+            return DownloadAndShow(request, filePath, descriptor => RunUI(ShowEvidenceScreen, descriptor), ct);
         }
 
         private void OnShowEvidenceCompleted(object sender, BaseCommand.BaseCommandResult result)
