@@ -57,6 +57,14 @@ namespace XrayDroid.Tests
             return app;
         }
 
+        /// <summary>A new text file in the temp folder, for the device to hand over as evidence.</summary>
+        public static string NewFile(string prefix, string text)
+        {
+            var path = Path.Combine(Path.GetTempPath(), prefix + Guid.NewGuid().ToString("N") + ".txt");
+            File.WriteAllText(path, text);
+            return path;
+        }
+
         /// <summary>The server's data of the run that OpenRun opens.</summary>
         public JiraServer.TestRun SeededRun()
         {

@@ -56,8 +56,7 @@ namespace XrayDroid.Tests
         [Fact]
         public void AttachedDocumentIsInTheServersEvidence()
         {
-            var path = Path.Combine(Path.GetTempPath(), "run-evidence-" + System.Guid.NewGuid().ToString("N") + ".txt");
-            File.WriteAllText(path, "display: -5");
+            var path = AppSession.NewFile("run-evidence-", "display: -5");
             using var app = AppSession.OpenRun();
             app.Do("tap recycle_views_title", "tap dialog_title_document");
             app.AssertShows("choose a file: document");

@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using System.Linq;
 using Xunit;
@@ -7,13 +6,6 @@ namespace XrayDroid.Tests
 {
     public class StepTests
     {
-        static string NewFile(string prefix, string text)
-        {
-            var path = Path.Combine(Path.GetTempPath(), prefix + Guid.NewGuid().ToString("N") + ".txt");
-            File.WriteAllText(path, text);
-            return path;
-        }
-
         [Fact]
         public void StepCommentIsSavedAndRemovedAfterAsking()
         {
@@ -35,7 +27,7 @@ namespace XrayDroid.Tests
         [Fact]
         public void StepEvidenceFromADocumentReachesTheServer()
         {
-            var path = NewFile("step-evidence-", "display: -2 + -3");
+            var path = AppSession.NewFile("step-evidence-", "display: -2 + -3");
             using var app = AppSession.OpenRun();
             app.Do("tap TitleView", "tap yellow_add_element", "tap dialog_title_document");
             app.AssertShows("choose a file: document");
@@ -60,8 +52,8 @@ namespace XrayDroid.Tests
         [Fact]
         public void CameraAndGalleryEvidenceReachTheServer()
         {
-            var photo = NewFile("camera-", "photo");
-            var picture = NewFile("gallery-", "picture");
+            var photo = AppSession.NewFile("camera-", "photo");
+            var picture = AppSession.NewFile("gallery-", "picture");
             using var app = AppSession.OpenRun();
             app.Do("tap recycle_views_title", "tap dialog_title_camera");
             app.AssertShows("choose a file: camera");
