@@ -55,6 +55,9 @@ namespace Android.Support.V4.App
 
         public string Tag => FragmentTag;
 
+        /// <summary>The id of the container the fragment was added to.</summary>
+        public int Id => ContainerId;
+
         public virtual void OnAttach(Context context)
         {
         }

@@ -89,6 +89,17 @@ namespace XrayDroid.Tests
         }
 
         [Fact]
+        public void NoVersionFilterShowsOnlyIssuesWithoutAFixVersion()
+        {
+            using var app = AppSession.OpenProject();
+            lock (app.Server.Data)
+                app.Server.Data.CreateIssue(new JiraServer.Issue { Project = "CALC", Type = "Test Plan", Summary = "Plan without version" });
+            app.Do("menu filter_option_icon", "tap exp_header_container", "select issueVersionOptions 1", "tap btnSetFilters");
+            app.AssertShows("\"Version: No version\"", "titleView (TextView) \"CALC-75\"");
+            Assert.Equal(1, app.Count("titleView"));
+        }
+
+        [Fact]
         public void MyRunsFilterByStatusNarrowsTheRuns()
         {
             using var app = AppSession.Start();

@@ -20,17 +20,24 @@ namespace XrayDroid.Tests
         }
 
         [Fact]
-        public void DefectCreatedFromAStepIsLinkedAndTheFormCloses()
+        public void DefectAndSubTaskCreatedFromAStepAreLinkedAndTheFormsClose()
         {
             using var app = AppSession.OpenRun();
             app.Do("tap TitleView", "tap yellow_add_element 1", "tap dialog_title_createDefect",
                 "type summaryEditText Minus sign is lost", "tap create_toolbar_btn");
             Assert.DoesNotContain("\"Create Defect\"", app.Screen);
             app.AssertShows("TestStepsHolderNavigationIndicator");
+            app.Do("tap yellow_add_element 1", "tap dialog_title_createSubTask", "tap TitleText 1", "tap create_toolbar_btn",
+                "type summaryEditText Sub bug", "tap create_toolbar_btn");
+            Assert.DoesNotContain("\"Create Sub-Task\"", app.Screen);
+            app.AssertShows("TestStepsHolderNavigationIndicator");
             lock (app.Server.Data)
             {
                 var issue = app.Server.Data.Issues.Single(i => i.Summary == "Minus sign is lost");
+                var subTask = app.Server.Data.Issues.Single(i => i.Summary == "Sub bug");
                 Assert.Equal(new[] { issue.Key }, app.SeededRun().Steps[0].Defects);
+                // A sub-task goes to the run, from a step too.
+                Assert.Contains(subTask.Key, app.SeededRun().Defects);
             }
         }
 

@@ -11,13 +11,14 @@ namespace XrayDroid.Tests
             using var app = AppSession.OpenRun();
             app.Do("tap recycle_views_footer 1", "tap dialog_title_createDefect");
             app.AssertShows("create_toolbar_title_tv (TextView) \"Create Defect\"", "create_toolbar_btn (Button) \"Create\" [disabled]");
-            app.Do("type summaryEditText Minus sign is lost");
+            // Another project's form offers that project's versions.
+            app.Do("select projectSpinner 1", "select fixVersionSpinner 1", "type summaryEditText Minus sign is lost");
             Assert.DoesNotContain("\"Create\" [disabled]", app.Screen);
             app.Do("tap create_toolbar_btn");
             lock (app.Server.Data)
             {
                 var issue = app.Server.Data.Issues.Single(i => i.Summary == "Minus sign is lost");
-                Assert.Equal("Bug", issue.Type);
+                Assert.Equal(("Bug", "SHOP", "2024.1"), (issue.Type, issue.Project, issue.FixVersions.Single()));
                 Assert.Contains(issue.Key, app.SeededRun().Defects);
             }
         }

@@ -47,7 +47,7 @@ namespace XrayDroid.Tests
         {
             using var app = AppSession.Start();
             app.SignIn();
-            app.Do("tap RateUsOption");
+            app.Do("menu up", "tap RateUsOption");
             app.AssertShows("handed to another app: android.intent.action.VIEW https://play.google.com/store/apps/details?id=");
         }
 
@@ -57,7 +57,7 @@ namespace XrayDroid.Tests
             second.Licensed = true;
             lock (second.Data)
                 second.Data.Projects.RemoveAll(p => p.Key == "SHOP");
-            app.Do("tap UserInfoArea");
+            app.Do("menu up", "tap UserInfoArea");
             app.Do("tap " + app.Shown("item_title", "Sign in to a new Jira"));
             app.Do("type xrayinstancefield " + second.BaseUri.AbsoluteUri.TrimEnd('/'), "tap submit",
                 "type 16969729 tester", "type 16969730 tester", "tap 16969731");
@@ -75,13 +75,16 @@ namespace XrayDroid.Tests
             var second = SignInToSecondServer(app);
             try
             {
-                app.Do("tap SignOutOption");
+                app.Do("menu up", "tap SignOutOption");
                 app.AssertShows("== AppMainTabActivity", "toolbar_title (TextView) \"Favorites\"");
                 app.Do("menu projects_tab_menu_item");
                 app.AssertShows("element_project_text_view_title 1 (TextView) \"SHOP\"");
 
                 app.Restart();
                 app.AssertShows("== AppMainTabActivity");
+                // The last address used stays for the next sign-in.
+                app.Do("menu up", "tap SignOutOption");
+                app.AssertShows("== LoginActivity", "xrayinstancefield (EditText) \"" + second.BaseUri.AbsoluteUri.TrimEnd('/') + "\"");
             }
             finally
             {

@@ -54,7 +54,7 @@ namespace XrayDroid.Tests
                 second.Licensed = true;
                 lock (app.Server.Data)
                     app.Server.Data.Projects.First(p => p.Key == "CALC").Name = "First server";
-                app.Do("tap UserInfoArea");
+                app.Do("menu up", "tap UserInfoArea");
                 app.Do("tap " + app.Shown("item_title", "Sign in to a new Jira"));
                 Assert.StartsWith("== LoginActivity", app.Screen);
                 app.Do("type xrayinstancefield " + second.BaseUri.AbsoluteUri.TrimEnd('/'), "tap submit",
@@ -64,7 +64,7 @@ namespace XrayDroid.Tests
                 app.AssertShows("\"Calculator\"");
                 Assert.DoesNotContain("First server", app.Screen);
 
-                app.Do("tap UserInfoArea");
+                app.Do("menu up", "tap UserInfoArea");
                 app.Do("tap " + app.Shown("item_title", "127.0.0.1"));
                 app.Do("menu projects_tab_menu_item");
                 app.AssertShows("\"First server\"");

@@ -44,7 +44,7 @@ namespace XrayDroid.Tests
         {
             using var app = AppSession.Start();
             app.SignIn();
-            app.Do("tap AboutAndSupportButton");
+            app.Do("menu up", "tap AboutAndSupportButton");
             app.AssertShows("browser opened: https://app.example/");
             app.Do("tap TermsOfUseAndSupport");
             app.AssertShows("browser opened: https://www.company.example/legal/");

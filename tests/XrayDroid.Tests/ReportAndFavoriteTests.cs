@@ -70,8 +70,11 @@ namespace XrayDroid.Tests
         {
             using var app = AppSession.Start();
             app.SignIn();
+            Assert.DoesNotContain("UserName", app.Screen);
+            app.Do("menu up");
             app.AssertShows("UserName (TextView) \"Tina Tester\"", "UserEmail (TextView) \"tester@example.test\"",
                 "JiraInstance (TextView) \"127.0.0.1\"", "XrayVersion (TextView) \"Connected to Xray Server " + app.Server.Data.XrayVersion + "\"");
+            Assert.DoesNotContain("UserName", app.Do("menu up"));
         }
 
         [Fact]
@@ -79,7 +82,7 @@ namespace XrayDroid.Tests
         {
             using var app = AppSession.Start();
             app.SignIn();
-            app.Do("tap SignOutOption");
+            app.Do("menu up", "tap SignOutOption");
             app.AssertShows("== LoginActivity");
 
             app.Restart();

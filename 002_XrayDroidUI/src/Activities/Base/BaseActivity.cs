@@ -37,9 +37,6 @@ namespace Xray.Droid.UI.Activities.Base
         protected override void OnActivityResult(int requestCode, [GeneratedEnum] Result resultCode, Intent data)
         {
             base.OnActivityResult(requestCode, resultCode, data);
-            // Bindings are attached again here on top of those added in OnResume; since event
-            // subscriptions add up, a handler can then run more than once.
-            SetBindings();
         }
 
         protected override void OnCreate(Bundle savedInstanceState)

@@ -51,9 +51,7 @@ namespace XrayCore.ViewModels.Element
         /// </summary>
         public ProjectVersionElementViewModel(GroupType elementType, string title = null, string description = null) : base(title ?? String.Empty, description ?? String.Empty)
         {
-            // This is set to Any even when elementType is None, so VersionElementType never
-            // reports None from this constructor.
-            VersionElementType = GroupType.Any;
+            VersionElementType = elementType;
             switch (elementType)
             {
                 case GroupType.Any:

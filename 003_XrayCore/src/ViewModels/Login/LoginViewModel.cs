@@ -353,6 +353,7 @@ namespace XrayCore.ViewModels.Login
 					storageService.Save(key: LAST_USED_INSTANCE, value: ServerEndpoint, presistent: true); 
 					SyncUserInformationCommand.Execute(false);
 					break;
+				case BaseCommandResult.ResultStatus.Fail:
 				case BaseCommandResult.ResultStatus.Cancelled:
 				case BaseCommandResult.ResultStatus.Faulted:
 				case BaseCommandResult.ResultStatus.Signaled:

@@ -140,7 +140,7 @@ namespace Xray.Droid.UI.Fragments.List.Selection
         {
             ElementSearchView.DismissInput(false);
             var fragment = (Activity as Activities.AppMainTabActivity).CreateFragment("CreateDefectFragmentTAG") as CreateDefectFragment;
-            SelfReplace(fragment, Resource.Id.main_content, true, navBundle);
+            SelfReplace(fragment, Id, true, navBundle);
         }
 
         private void OnShowPreviousScreen(BaseListSelectionViewModel<JiraIssue, JiraIssueElementViewModel> from, NavigationBundle args)

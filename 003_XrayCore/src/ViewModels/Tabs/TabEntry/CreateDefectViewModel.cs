@@ -827,6 +827,9 @@ namespace XrayCore.ViewModels.Tabs.TabEntry
 		}
 		private void OnSetProjectCompleted(object sender, BaseCommand.BaseCommandResult commandResult)
 		{
+			RaisePropertyChanged(nameof(FixVersions));
+			RaisePropertyChanged(nameof(IssuePriorities));
+			RaisePropertyChanged(nameof(IssueTypes));
 			RaisePropertyChanged(nameof(SelectedProject));
 			RaisePropertyChanged(nameof(SelectedProjectIndex));
 			RaisePropertyChanged(nameof(CanCreate));

@@ -47,9 +47,7 @@ namespace XrayCore.Core.Services.Implementations.Storage
                 }
             }
 
-            // This also removes PRESISTENT_KEY_KEY, and it is not written back. The in-memory list
-            // still holds the keys, so a later persistent Save writes the old keys back together
-            // with the new one.
+            // This also removes PRESISTENT_KEY_KEY, which is written back with the kept values.
             Xamarin.Essentials.Preferences.Clear();
 
             if (!clearPresistent)
@@ -60,6 +58,7 @@ namespace XrayCore.Core.Services.Implementations.Storage
                     // value was read with an empty default.
                     Xamarin.Essentials.Preferences.Set(preferenceData.Item1, preferenceData.Item2);
                 }
+                Xamarin.Essentials.Preferences.Set(PRESISTENT_KEY_KEY, presistentKeys);
             }
         }
 
