@@ -19,7 +19,7 @@ namespace Device
     /// </summary>
     public class Device
     {
-        public const string Help = "commands: show | tap ID [N] | hold ID [N] | type ID [N] TEXT | select ID N | pull ID | menu ID | back | wait | file [PATH] | quit";
+        public const string Help = "commands: show | tap ID [N] | hold ID [N] | type ID [N] TEXT | select ID N | pull ID | scroll ID | menu ID | back | wait | file [PATH] | quit";
 
         // The app's open request for a file (camera, photo, document); the next "file" line answers it.
         string choosingKind;
@@ -69,6 +69,9 @@ namespace Device
                     break;
                 case "pull":
                     AndroidHost.Refresh(Find(words));
+                    break;
+                case "scroll":
+                    AndroidHost.Scroll(Find(words));
                     break;
                 case "menu":
                     if (!AndroidHost.SelectMenuItem(words[1] == "up" ? AndroidIds.Home : AndroidHost.IdOf(words[1])))

@@ -432,6 +432,13 @@ namespace Android.App
             (view as Android.Support.V4.Widget.SwipeRefreshLayout)?.PerformRefresh();
         }
 
+        /// <summary>The user drags a list on past its end.</summary>
+        public static void Scroll(View view)
+        {
+            BecomeUiThread();
+            (view as Android.Support.V7.Widget.RecyclerView)?.ReportScroll(1);
+        }
+
         /// <summary>Back: cancels the top window if it is cancelable, else goes to the activity.</summary>
         public static void Back()
         {

@@ -542,9 +542,15 @@ namespace Android.Support.V7.Widget
             {
                 int dy = count - reportedCount;
                 reportedCount = count;
-                foreach (var listener in scrollListeners.ToList())
-                    listener.OnScrolled(this, 0, dy);
+                ReportScroll(dy);
             }
+        }
+
+        /// <summary>A move of dy down the list, as the user's drag or the list's growth makes it.</summary>
+        internal void ReportScroll(int dy)
+        {
+            foreach (var listener in scrollListeners.ToList())
+                listener.OnScrolled(this, 0, dy);
         }
 
         public abstract class Adapter : Java.Lang.Object

@@ -76,7 +76,9 @@ namespace XrayDroid.Tests
                 requirements = app.Server.Data.Issues.Count(i => app.Server.Data.IsRequirement(i) && i.Project == "CALC");
             }
             app.SignIn();
-            app.Do("menu reports_tab_menu_item", "tap element_project_text_view_title", "tap titleView 2", "tap generate_btn", "wait");
+            // The report loads its first page again a second after it opens; when that lands after the
+            // second page the list is back to 40 rows, and the user scrolls on, as here.
+            app.Do("menu reports_tab_menu_item", "tap element_project_text_view_title", "tap titleView 2", "tap generate_btn", "scroll frag_execCoverage_rView");
             Assert.True(requirements > 40);
             Assert.Equal(requirements, app.Count("TitleText"));
         }
