@@ -1,7 +1,5 @@
 using Android.App;
-using Android.Content;
 using Android.OS;
-using Android.Runtime;
 using Android.Support.Design.Widget;
 using Android.Support.V7.App;
 using System;
@@ -33,11 +31,6 @@ namespace Xray.Droid.UI.Activities.Base
             ViewModel.PropertyChanged += OnPropertyChanged;
             SetBindings();
 		}
-
-        protected override void OnActivityResult(int requestCode, [GeneratedEnum] Result resultCode, Intent data)
-        {
-            base.OnActivityResult(requestCode, resultCode, data);
-        }
 
         protected override void OnCreate(Bundle savedInstanceState)
         {
