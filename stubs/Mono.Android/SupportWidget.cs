@@ -363,12 +363,12 @@ namespace Android.Support.V7.Widget
             public QueryTextSubmitEventArgs(bool handled, string query)
             {
                 Handled = handled;
-                NewText = query;
+                Query = query;
             }
 
             public bool Handled { get; set; }
 
-            public string NewText { get; }
+            public string Query { get; }
         }
     }
 

@@ -298,24 +298,28 @@ namespace Xray.Droid.UI.Activities
             switch (e.Item.ItemId)
             {
                 case Resource.Id.favorites_tab_menu_item:
-                    fragment = this.CreateFragment(FavoriteHostFragmentTAG);
                     tabType = typeof(FavoritesTabViewModel);
+                    ViewModel.SelectTabCommand.Execute(this.ViewModel.GetIndexTabViewModel(tabType), false);
+                    fragment = this.CreateFragment(FavoriteHostFragmentTAG);
                     break;
                 case Resource.Id.reports_tab_menu_item:
-                    fragment = this.CreateFragment(ReportsTabFragmentTAG);
                     tabType = typeof(AllProjectsViewModel);
+                    ViewModel.SelectTabCommand.Execute(this.ViewModel.GetIndexTabViewModel(tabType), false);
+                    fragment = this.CreateFragment(ReportsTabFragmentTAG);
                     break;
                 case Resource.Id.projects_tab_menu_item:
+                    tabType = typeof(ProjectTabViewModel);
+                    ViewModel.SelectTabCommand.Execute(this.ViewModel.GetIndexTabViewModel(tabType), false);
                     fragment = this.CreateFragment(ProjectFragmentTAG);
                     (fragment as ProjectFragment).EnableSearch = true;
                     (fragment as ProjectFragment).ClearContents();
                     (fragment as ProjectFragment).AttachBundle(null);
-                    tabType = typeof(ProjectTabViewModel);
 
                     break;
                 case Resource.Id.runs_tab_menu_item:
-                    fragment = this.CreateFragment(MyTestRunsFragmentTAG);
                     tabType = typeof(RunsTabViewModel);
+                    ViewModel.SelectTabCommand.Execute(this.ViewModel.GetIndexTabViewModel(tabType), false);
+                    fragment = this.CreateFragment(MyTestRunsFragmentTAG);
                     break;
             }
             if (fragment != null)
@@ -531,7 +535,7 @@ namespace Xray.Droid.UI.Activities
 
         private void OnSearchTextSubmit(object sender, SearchView.QueryTextSubmitEventArgs e)
         {
-            var constraint = e.NewText;
+            var constraint = e.Query;
             this.TriggerListSearch(constraint);
         }
 

@@ -240,7 +240,7 @@ namespace Xray.Droid.UI.Fragments.List.Selection
 
         void OnSearchSubmit(object sender, SearchView.QueryTextSubmitEventArgs searchArgs)
         {
-            TriggerSearchQuery(searchArgs.NewText, true);
+            TriggerSearchQuery(searchArgs.Query, true);
         }
 
         void OnSearchChange(object sender, SearchView.QueryTextChangeEventArgs searchArgs)
