@@ -421,6 +421,8 @@ namespace Android.Support.V7.Widget
     /// </summary>
     public class RecyclerView : ViewGroup
     {
+        public const int NoPosition = -1;
+
         Adapter adapter;
         LayoutManager layoutManager;
         readonly List<ViewHolder> holders = new List<ViewHolder>();
@@ -535,6 +537,7 @@ namespace Android.Support.V7.Widget
             {
                 holder.ItemView.ParentGroup?.RemoveView(holder.ItemView);
                 AddView(holder.ItemView);
+                adapter.OnViewAttachedToWindow(holder);
             }
             if (count == 0)
                 reportedCount = 0;
@@ -576,6 +579,10 @@ namespace Android.Support.V7.Widget
             }
 
             public virtual void OnViewRecycled(Java.Lang.Object holder)
+            {
+            }
+
+            public virtual void OnViewAttachedToWindow(Java.Lang.Object holder)
             {
             }
 

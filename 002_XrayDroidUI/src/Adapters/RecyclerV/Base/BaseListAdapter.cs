@@ -71,6 +71,22 @@ namespace Xray.Droid.UI.Adapters.RecyclerV.Base
         }
 
         /// <summary>
+        /// Restores the model and click handlers for a holder that comes back without a new bind.
+        /// </summary>
+        public override void OnViewAttachedToWindow(Java.Lang.Object holder)
+        {
+            base.OnViewAttachedToWindow(holder);
+            if (holder is TBaseHolder target && target.ViewModel == null && target.AdapterPosition != RecyclerView.NoPosition)
+            {
+                target.OnClick -= OnItemClick;
+                target.OnLongClick -= OnItemLongClick;
+                target.BindToModel(content[target.AdapterPosition]);
+                target.OnClick += OnItemClick;
+                target.OnLongClick += OnItemLongClick;
+            }
+        }
+
+        /// <summary>
         /// Reverses what the bind step set up, so a detached holder no longer forwards clicks and
         /// releases its model.
         /// </summary>
