@@ -216,7 +216,8 @@ namespace Xray.Droid.UI.Adapters.RecyclerV.Base
         {
             base.OnViewRecycled(holder);
             var target = holder as RecyclerView.ViewHolder;
-            BindToModel(target, target.AdapterPosition);
+            // The view type carries the position the holder was bound to (see GetItemViewType).
+            UnbindFromModel(target, target.ItemViewType / 10);
         }
 
         public override void OnViewDetachedFromWindow(Java.Lang.Object holder)
