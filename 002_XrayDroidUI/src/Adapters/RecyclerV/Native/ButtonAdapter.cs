@@ -67,14 +67,18 @@ namespace Xray.Droid.UI.Adapters.RecyclerV.Native
 
 		void OnLongClick(object sender, View.LongClickEventArgs e)
 		{
-			// AdapterPosition is -1 (NO_POSITION) while a layout is pending, and OnItemLongClick
-			// indexes Indicators with it.
-			onLongClicked?.Invoke(this, AdapterPosition);
+			// AdapterPosition is -1 (NO_POSITION) while a layout is pending, so the press is
+			// ignored then.
+			int position = AdapterPosition;
+			if (position == RecyclerView.NoPosition) return;
+			onLongClicked?.Invoke(this, position);
 		}
 
 		void OnClick(object sender, EventArgs e)
 		{
-			onClicked?.Invoke(this, AdapterPosition);
+			int position = AdapterPosition;
+			if (position == RecyclerView.NoPosition) return;
+			onClicked?.Invoke(this, position);
 		}
 	}
 
