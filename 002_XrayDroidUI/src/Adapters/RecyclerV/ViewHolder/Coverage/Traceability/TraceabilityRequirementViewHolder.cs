@@ -71,7 +71,7 @@ namespace Xray.Droid.UI.Adapters.RecyclerV.ViewHolder.Coverage.Traceability
             ContentListView.SetAdapter(TraceabilityTestAdapter);
             ContentListView.SetItemViewCacheSize(20);
 
-            // Refreshing only on expand lets the nested list draw the tests filled in during the
+            // Refreshing on expand lets the nested list draw the tests filled in during the
             // latest bind, which the collapsed list skipped.
             ExpandableView.AfterExpansionChange += (sender, isExpanded) =>
             {
@@ -175,6 +175,7 @@ namespace Xray.Droid.UI.Adapters.RecyclerV.ViewHolder.Coverage.Traceability
             // Cleared first so a recycled row never keeps the previous requirement's tests.
             TraceabilityTests.Clear();
             TraceabilityTests.AddRange(viewModel.Tests);
+            TraceabilityTestAdapter.NotifyDataSetChanged();
             // Invisible keeps the arrow's space so the text lines up across rows with and without
             // tests.
             ExpandIndicatorView.Visibility = viewModel.Tests.IsEmpty() ? ViewStates.Invisible : ViewStates.Visible;
