@@ -158,6 +158,8 @@ namespace Xray.Droid.UI.Adapters.RecyclerV.ViewHolder.Coverage.Traceability
             TraceabilityRuns.AddRange(ViewModel.TestRuns);
             TraceabilityTestDefects.Clear();
             TraceabilityTestDefects.AddRange(ViewModel.TestDefects);
+            TraceabilityRunsAdapter.NotifyDataSetChanged();
+            TraceabilityDefectAdapter.NotifyDataSetChanged();
             // The arrow is hidden only when there are neither runs nor defects, matching the guard
             // in ToggleExpanded.
             ExpandIndicatorView.Visibility = viewModel.TestRuns.IsEmpty() && viewModel.TestDefects.IsEmpty() ? ViewStates.Invisible : ViewStates.Visible;
