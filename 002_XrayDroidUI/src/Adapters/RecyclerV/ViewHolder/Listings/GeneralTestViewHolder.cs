@@ -83,7 +83,7 @@ namespace Xray.Droid.UI.Adapters.RecyclerV.ViewHolder.Listings
                 resourceID = Resource.Drawable.icons8_golf_100;
             }
 
-            var imageDrawable = Android.Support.V4.Content.ContextCompat.GetDrawable(RootView.Context, resourceID);
+            var imageDrawable = resourceID != 0 ? Android.Support.V4.Content.ContextCompat.GetDrawable(RootView.Context, resourceID) : null;
 
 
             IconView.SetImageDrawable(imageDrawable);
