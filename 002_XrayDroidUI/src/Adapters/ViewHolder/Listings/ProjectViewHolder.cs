@@ -90,6 +90,8 @@ namespace Xray.Droid.UI.Adapters.ViewHolder.Listings
                 return;
             }
 
+            FavoriteIcon.Visibility = ViewStates.Visible;
+
             UpdateFavoriteIcon();
         }
 
