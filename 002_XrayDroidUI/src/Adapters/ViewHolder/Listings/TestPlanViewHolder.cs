@@ -57,7 +57,7 @@ namespace Xray.Droid.UI.Adapters.ViewHolder.Listings
                 drawableId = 2131165393;
             }
 
-            var drawable = ContextCompat.GetDrawable(RootView.Context, drawableId);
+            var drawable = drawableId != 0 ? ContextCompat.GetDrawable(RootView.Context, drawableId) : null;
 
             IconView.SetImageDrawable(drawable);
 
