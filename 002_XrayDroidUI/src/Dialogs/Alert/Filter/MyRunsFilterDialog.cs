@@ -254,8 +254,8 @@ namespace Xray.Droid.UI.Dialogs.Alert.Filter
 
         /// <summary>
         /// Runs on the UI thread as an async void handler, so an exception thrown by
-        /// SyncProjectVersions is not observed by any caller. If the sync throws, IsBusy is never
-        /// set back to false. The index check keeps the SetSelection call in BindFilterSettings
+        /// SyncProjectVersions is caught here, since no caller observes it. IsBusy is set back to
+        /// false whether or not the sync succeeds. The index check keeps the SetSelection call in BindFilterSettings
         /// from re-triggering a fetch for the same project.
         /// </summary>
         private async void OnProjectSelectedAsync(object sender, AdapterView.ItemSelectedEventArgs selectionArgs)
@@ -273,8 +273,19 @@ namespace Xray.Droid.UI.Dialogs.Alert.Filter
                 {
                     //If a project with values is selected, fetch these
                     ViewModel.IsBusy = true;
-                    await CurrentSettings.SyncProjectVersions();
-                    ViewModel.IsBusy = false;
+                    try
+                    {
+                        await CurrentSettings.SyncProjectVersions();
+                    }
+                    catch (Exception)
+                    {
+                        //Versions could not be loaded, so leave them empty
+                        CurrentSettings.FixVersionSetting.Reset();
+                    }
+                    finally
+                    {
+                        ViewModel.IsBusy = false;
+                    }
                 }
                 else
                 {
