@@ -52,7 +52,7 @@ namespace Xray.Droid.UI.Dialogs.BottomSheet
         }
 
         /// <summary>
-        /// base.OnDestroy is not called here; OnDestroyView is called directly instead.
+        /// base.OnDestroy is called after the view model event; OnDestroyView is left to the fragment manager.
         /// </summary>
         public override void OnDestroy()
         {
@@ -60,7 +60,7 @@ namespace Xray.Droid.UI.Dialogs.BottomSheet
             {
                 ViewModel.Destroing();
             }
-            this.OnDestroyView();
+            base.OnDestroy();
         }
 
         /// <summary>
