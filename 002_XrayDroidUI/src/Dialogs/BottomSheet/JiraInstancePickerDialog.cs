@@ -194,7 +194,8 @@ namespace Xray.Droid.UI.Dialogs.BottomSheet
         private void onItemLongClick(object sender, int position)
         {
             // position comes from AdapterPosition; a click during a layout change where it is -1
-            // would throw here.
+            // is ignored.
+            if (position < 0) return;
             JiraEnvironment env = Environments[position];
             // The placeholder is recognised by identifier, giving NewJira; every other entry gives
             // OtherJira.
@@ -206,6 +207,7 @@ namespace Xray.Droid.UI.Dialogs.BottomSheet
 
         private void onItemClick(object sender, int position)
         {
+            if (position < 0) return;
             JiraEnvironment env = Environments[position];
             bool isNewJira = env.Identifier.Equals(DummyJiraInstance.DUMMY_INSTANCE_ID);
             var eventArgs = new InstanceClickEvent(env, isNewJira ? InstanceClickEvent.EnvironmentType.NewJira :
@@ -279,6 +281,7 @@ namespace Xray.Droid.UI.Dialogs.BottomSheet
         public override void OnResume()
         {
             base.OnResume();
+            Adapter.InstancePick += OnInstancePick;
             // Adds the placeholder if missing and refreshes the list each time the dialog resumes.
             NotifyDateSetChange();
         }
@@ -286,8 +289,8 @@ namespace Xray.Droid.UI.Dialogs.BottomSheet
         public override void OnStart()
         {
             base.OnStart();
-            // Subscribed in OnStart but removed in OnPause; after a pause followed by a resume
-            // without a new start no picks are forwarded.
+            // Subscribed in OnStart and OnResume and removed in OnPause; the duplicate check keeps
+            // a single subscription.
             Adapter.InstancePick += OnInstancePick;
         }
 
