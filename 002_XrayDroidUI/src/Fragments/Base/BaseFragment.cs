@@ -87,13 +87,12 @@ namespace Xray.Droid.UI.Fragments.Base
         }
 
         /// <summary>
-        /// This does not call base.OnDestroy. It calls OnDestroyView directly after telling the
-        /// view model.
+        /// This tells the view model before calling base.OnDestroy.
         /// </summary>
         public override void OnDestroy()
         {
             ViewModel.Destroing();
-            OnDestroyView();
+            base.OnDestroy();
         }
 
         public override void OnResume()
