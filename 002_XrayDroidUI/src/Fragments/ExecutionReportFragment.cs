@@ -261,7 +261,8 @@ namespace Xray.Droid.UI.Fragments
             }
             else
             {
-                ScrollView.Visibility = ViewStates.Visible;
+                ScrollView.Visibility
+                    = ContentList.Visibility = ViewStates.Visible;
                 EmptyView.Visibility = ViewStates.Gone;
             }
 
@@ -274,12 +275,9 @@ namespace Xray.Droid.UI.Fragments
                 // This is the start of the last two previously shown rows, clamped below to zero.
                 int range = oldCount - 2;
 
-                // Worked example: 20 rows shown and 40 loaded give range 18, previousLastIndex 19
-                // and newStartAmount 21. With nothing shown, range and previousLastIndex are 0 and
-                // newStartAmount is the full count.
-                int previousLastIndex = oldCount - ((oldCount == 0) ? 0 : 1);
-                int newStartAmount = ViewModel.ContentList.Count - previousLastIndex;
-
+                // Worked example: 20 rows shown and 40 loaded give range 18, so rows 18 and 19 are
+                // refreshed and 20 rows are inserted at 20. With nothing shown, range is 0, nothing
+                // is refreshed and the full count is inserted.
                 range = range < 0 ? 0 : range;
                 
                 // The shared list is refilled before any notify, so the adapter reads the new
@@ -287,8 +285,8 @@ namespace Xray.Droid.UI.Fragments
                 coverageList.Clear();
                 coverageList.AddRange(ViewModel.ContentList);
                 
-                coverageAdapter.NotifyItemRangeChanged(oldCount - 2, 2);
-                coverageAdapter.NotifyItemRangeInserted(range, newStartAmount);
+                coverageAdapter.NotifyItemRangeChanged(range, oldCount - range);
+                coverageAdapter.NotifyItemRangeInserted(oldCount, coverageList.Count - oldCount);
             }
             else
             {
