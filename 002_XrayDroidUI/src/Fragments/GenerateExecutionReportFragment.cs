@@ -234,6 +234,10 @@ namespace Xray.Droid.UI.Fragments
         {
             base.SetBindings();
 
+            //Refresh
+            RefreshView.RefrehsingChange += OnRefreshChange;
+            RefreshView.Refresh += OnRefresh;
+
             //Resetting
             Toolbar.OnCreateClick += OnResetConstraints;
 
@@ -256,6 +260,10 @@ namespace Xray.Droid.UI.Fragments
         protected override void CleanupBindings()
         {
             base.CleanupBindings();
+
+            //Refresh
+            RefreshView.RefrehsingChange -= OnRefreshChange;
+            RefreshView.Refresh -= OnRefresh;
 
             //Resetting
             Toolbar.OnCreateClick -= OnResetConstraints;
