@@ -149,6 +149,26 @@ namespace Xray.Droid.UI.Fragments
             // through OnPropertyChanged, so anything not set now would stay stale until the
             // view-model raises that property again.
             GenerateBtn.Enabled = ViewModel.CanCreate;
+            // The lists are all filled by the first sync, so none is there before it.
+            if (ViewModel.ReportScopes != null)
+            {
+            ReportScopes.Clear();
+            ReportScopes.AddRange(ViewModel.ReportScopes);
+            ReportScopeAdapter.NotifyDataSetChanged();
+            ScopeVersions.Clear();
+            ScopeVersions.AddRange(ViewModel.ScopeVersions);
+            ScopeVersionAdapter.NotifyDataSetChanged();
+            FixVersions.Clear();
+            FixVersions.AddRange(ViewModel.FixVersions);
+            FixVersionAdapter.NotifyDataSetChanged();
+            Environments.Clear();
+            Environments.AddRange(ViewModel.Environments);
+            EnvironmentAdapter.NotifyDataSetChanged();
+            ScopeSpinner.SetSelection(ViewModel.SelectedReportScopeIndex);
+            VersionSpinner.SetSelection(ViewModel.SelectedScopeVersionIndex);
+            FixVersionSpinner.SetSelection(ViewModel.SelectedFixVersionIndex);
+            EnvironemntSpinner.SetSelection(ViewModel.SelectedEnvironmentIndex);
+            }
             // This runs after the containers are found, so the initial mode shows exactly one of
             // the version and test-plan containers.
             UpdateSelectionType();
