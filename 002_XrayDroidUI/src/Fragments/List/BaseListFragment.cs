@@ -87,6 +87,7 @@ namespace Xray.Droid.UI.Fragments.List
 
             // Content loaded before the view existed is shown at once. The adapter is set after
             // this fill.
+            this.container.Clear();
             if (ViewModel.ContentList != null)
                 this.container.AddRange(ViewModel.ContentList);
 
@@ -121,10 +122,8 @@ namespace Xray.Droid.UI.Fragments.List
                         {
                             container.Clear();
                             container.AddRange(ViewModel.ContentList);
-                            // An empty refill does not notify the adapter, so the old rows can
-                            // stay bound behind the empty view.
-                            if (container.Count > 0)
-                                adapter.NotifyDataSetChanged();
+                            // Every refill notifies the adapter, including an empty one.
+                            adapter.NotifyDataSetChanged();
                         }
 
                         if (container.Count > 0)
