@@ -175,10 +175,11 @@ namespace Xray.Droid.UI.Fragments.List.Selection
                     }
                     break;
                 case nameof(ViewModel.SelectedElements):
-                    // SelectedElements is copied before the null check below, so the copy assumes
-                    // a non-null collection.
+                    // SelectedElements is copied before the check below; a null collection leaves
+                    // the local copy empty.
                     SelectedList.Clear();
-                    SelectedList.AddRange(ViewModel.SelectedElements);
+                    if (ViewModel.SelectedElements != null)
+                        SelectedList.AddRange(ViewModel.SelectedElements);
                     SelectedListAdapter.NotifyDataSetChanged();
 
                     if (ViewModel.SelectedElements == null || ViewModel.SelectedElements.Count == 0)
