@@ -111,6 +111,7 @@ namespace Xray.Droid.UI.Fragments.List.Tab
             // view is recreated before the sync finishes.
             if (ViewModel.ContentList != null)
             {
+                ContentList.Clear();
                 ContentList.AddRange(ViewModel.ContentList);
             }
             ContentHolder.SetAdapter(Adapter);
