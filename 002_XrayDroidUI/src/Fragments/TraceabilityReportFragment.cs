@@ -217,13 +217,12 @@ namespace Xray.Droid.UI.Fragments
             // other change, including a shorter or equal-length list, takes the full rebind below.
             if (Requirements.Count < ViewModel.ContentList.Count)
             {
-                // Worked example with 10 shown rows and 20 loaded: start is 8, end is 9, diff is
-                // 20 - 9 = 11. With no rows shown, start is clamped to 0, end is 0 and diff is the
-                // whole list.
+                // Worked example with 10 shown rows and 20 loaded: start is 8, so rows 8 and 9 are
+                // refreshed, and diff is 20 - 10 = 10 rows inserted at 10. With no rows shown, start
+                // is clamped to 0, nothing is refreshed and diff is the whole list.
                 var previousCount = Requirements.Count;
                 var start = previousCount - 2;
-                var end = previousCount - (previousCount == 0? 0 : 1);
-                var diff = ViewModel.ContentList.Count - end;
+                var diff = ViewModel.ContentList.Count - previousCount;
                 
                 start = start < 0 ? 0 : start;
 
@@ -231,8 +230,8 @@ namespace Xray.Droid.UI.Fragments
                 // built over this same instance and reads it directly.
                 Requirements.Clear();
                 Requirements.AddRange(ViewModel.ContentList);
-                RequirementAdapter.NotifyItemRangeChanged(previousCount - 2, 2);
-                RequirementAdapter.NotifyItemRangeInserted(start, diff);
+                RequirementAdapter.NotifyItemRangeChanged(start, previousCount - start);
+                RequirementAdapter.NotifyItemRangeInserted(previousCount, diff);
             }
             else
             {
