@@ -312,8 +312,8 @@ namespace Xray.Droid.UI.Views
             }
             // The offsets are mirrored for reversed paths so the padding still pushes the text
             // inward.
-            start_x *= direction == ORIENTATION_START_TO_END ? 1 : -1;
-            start_y *= direction == ORIENTATION_UP_TO_DOWN ? 1 : -1;
+            start_x *= direction == ORIENTATION_START_TO_END || direction == ORIENTATION_UP_TO_DOWN ? 1 : -1;
+            start_y *= direction == ORIENTATION_START_TO_END || direction == ORIENTATION_DOWN_TO_UP ? 1 : -1;
 
             drawingPath.MoveTo(x0, y0);
             drawingPath.LineTo(x1, y1);
