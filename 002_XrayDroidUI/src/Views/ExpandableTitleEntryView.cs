@@ -370,7 +370,7 @@ namespace Xray.Droid.UI.Views
         public override void RemoveViews(int start, int count)
         {
             // Don't allow removal of the header views
-            base.RemoveViews(start == 0 ? 1 : start, count);
+            base.RemoveViews(start == 0 ? 1 : start, start == 0 ? Math.Max(0, count - 1) : count);
         }
         #endregion
 
