@@ -264,7 +264,10 @@ namespace Xray.Droid.UI.Views
                 // built only in Setup, so if the adapter count grows later, this index may have no
                 // dot.
                 selectedIndicator = IndicatorHolder.GetChildAt(SelectedIndex) as IndicatorView;
-                selectedIndicator.IsSelectedIcon = true;
+                if (selectedIndicator != null)
+                {
+                    selectedIndicator.IsSelectedIcon = true;
+                }
             }
         }
         #endregion
