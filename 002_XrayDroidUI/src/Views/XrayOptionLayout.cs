@@ -43,8 +43,11 @@ namespace Xray.Droid.UI.Views
             get => iconColor;
             set
             {
-                // Only stored; nothing here applies it to the icon.
                 this.iconColor = value;
+                if (this.IconView != null)
+                {
+                    this.IconView.SetColorFilter(this.iconColor);
+                }
             }
         }
         public Color MessageColor
@@ -144,6 +147,7 @@ namespace Xray.Droid.UI.Views
             MessageView.Text = message;
             MessageView.SetTextColor(messageColor);
             IconView.SetImageResource(iconResId);
+            IconView.SetColorFilter(iconColor);
         }
 
         #endregion
