@@ -67,7 +67,7 @@ namespace Xray.Droid.UI.Views
         {
             View view = null;
             if (ChildCount == 0) return base.CanChildScrollUp();
-            // An id reference wins over an index; with neither set, the first child is used.
+            // An id reference wins over an index; with neither set, the first child after the spinner is used.
             if(scrollControllerReference != 0) view = FindViewById(scrollControllerReference);
             else if (scrollControllerIndex >= 0)
             {
@@ -75,7 +75,7 @@ namespace Xray.Droid.UI.Views
             }
             else
             {
-                view = GetChildAt(0);
+                view = GetChildAt(1);
                 // A view group with at least one visible child is checked itself; otherwise the
                 // first child stays as it was.
                 if(view is ViewGroup parent)
