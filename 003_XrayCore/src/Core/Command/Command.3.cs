@@ -101,10 +101,15 @@ namespace XrayCore.Core.Command
 
                             // The result is raised before the semaphore is released, so a queued
                             // run cannot start before listeners hear of this one.
-                            TriggerOnCommandExecuted(new CommandResult(parameter1, CommandTag, commandStatus,
-                                commandException));
-
-                            ExecutionSemaphore.Release();
+                            try
+                            {
+                                TriggerOnCommandExecuted(new CommandResult(parameter1, CommandTag, commandStatus,
+                                    commandException));
+                            }
+                            finally
+                            {
+                                ExecutionSemaphore.Release();
+                            }
                         }
                     }, TaskCreationOptions.PreferFairness);
                 }
