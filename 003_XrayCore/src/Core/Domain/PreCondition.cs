@@ -30,13 +30,13 @@ namespace XrayCore.Core.Domain
 
         /// <summary>
         /// Returns null unless the issue type name equals "Pre-Condition" exactly, case-sensitive.
-        /// A null IssueTypeName throws. Description is passed in the resolution position too.
+        /// A null IssueTypeName throws. Resolution is passed through from the issue.
         /// </summary>
         public static PreCondition FromJiraIssue(JiraIssue issue)
         {
             if (issue.IssueTypeName.Equals(ISSUE_TYPE_NAME))
                 return new PreCondition(issue.Id, issue.Key, issue.IconUrl, issue.AssigneeKey, issue.ReporterKey,
-                    issue.PriorityName, issue.Summary, issue.Description, issue.Description, issue.CreationTime, issue.UpdateTime,
+                    issue.PriorityName, issue.Summary, issue.Description, issue.Resolution, issue.CreationTime, issue.UpdateTime,
                     issue.Status, issue.ProjectId, issue.FixVersions, issue.Attachments);
             else
                 return null;
