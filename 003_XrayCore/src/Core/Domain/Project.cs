@@ -86,11 +86,17 @@ namespace XrayCore.Core.Domain
         }
 
         /// <summary>
-        /// Uses the base hash while Equals compares fields.
+        /// Hashes fields that Equals compares.
         /// </summary>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            unchecked
+            {
+                var hash = Id;
+                hash = hash * 31 + (Key?.GetHashCode() ?? 0);
+                hash = hash * 31 + (Name?.GetHashCode() ?? 0);
+                return hash;
+            }
         }
     }
 }
