@@ -109,11 +109,11 @@ namespace XrayCore.Core.Domain
         }
 
         /// <summary>
-        /// Uses the base hash while Equals compares fields.
+        /// Hashes Id, which Equals also compares, so equal versions share a hash.
         /// </summary>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return Id.GetHashCode();
         }
     }
 }
