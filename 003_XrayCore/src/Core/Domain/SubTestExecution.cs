@@ -80,8 +80,8 @@ namespace XrayCore.Core.Domain
         }
 
         /// <summary>
-        /// Only project.Id is read, so project must not be null. This overload passes null for the
-        /// fix versions and never reads the versions argument.
+        /// Only project.Id is read, so project must not be null. The versions argument is passed on
+        /// as the fix versions.
         /// </summary>
         internal SubTestExecution(int id, string key, string iconURL, string description, string summary,
             string resolution, DateTimeOffset creationTime, DateTimeOffset updateTime, IssueStatus status,
@@ -99,7 +99,7 @@ namespace XrayCore.Core.Domain
                 reporterKey,
                 priorityName,
                 project.Id,
-                null,
+                versions,
                 attachments,
                 runIds)
         {
