@@ -69,10 +69,10 @@ namespace XrayCore.Core.Domain
             DateTimeOffset? finishedOn = null;
             
             if (DateTimeOffset.TryParseExact(dto.StartedOnIso, isoDateFormat,
-                CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal, out var startOn))
+                CultureInfo.InvariantCulture, DateTimeStyles.AssumeUniversal | DateTimeStyles.AdjustToUniversal, out var startOn))
                 startedOn = startOn;
             if (DateTimeOffset.TryParseExact(dto.FinishedOnIso, isoDateFormat,
-                CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal, out var finishOn))
+                CultureInfo.InvariantCulture, DateTimeStyles.AssumeUniversal | DateTimeStyles.AdjustToUniversal, out var finishOn))
                 finishedOn = finishOn;
 
             string projectKey = null;
