@@ -46,7 +46,7 @@ namespace XrayCore.Core.Oauth
 
             // All signed parameters, oauth_ ones included, travel in the query string rather than
             // in a header.
-            var reqUri = uri.AbsoluteUri + "?" + WebUtilities.FormEncode(allParameters);
+            var reqUri = uri.AbsoluteUri + (string.IsNullOrEmpty(uri.Query) ? "?" : "&") + WebUtilities.FormEncode(allParameters);
 
             var oauthReq = WebRequest.CreateHttp(reqUri);
             oauthReq.Method = method;
