@@ -34,7 +34,7 @@ namespace XrayCore.Core.Services.Implementations.Business.Authentication
                 return new List<(JiraEnvironment jiraEnvironment, Account account)>();
             }
 
-            var environments = Newtonsoft.Json.JsonConvert.DeserializeObject<List<string>>(jsonSavedEnvironments);
+            var environments = Newtonsoft.Json.JsonConvert.DeserializeObject<List<string>>(jsonSavedEnvironments) ?? new List<string>();
             var res = new List<(JiraEnvironment jiraEnvironment, Account account)>();
 
             // Every entry comes back as a ServerJiraEnvironment. URIs with no account are skipped
