@@ -397,7 +397,7 @@ namespace XrayCore.Core.Services.Implementations.Localization
         /// </summary>
         public static readonly string TestRun_Element_Test_Type_Header = "TestRun_Element_Test_Type_Header";
         public static readonly string TestRun_Element_Test_Version_Header = "TestRun_Element_Test_Version_Header";
-        public static readonly string TestRun_Element_Test_Type_Unknown = "TestRun_Element_Test_Type_Cucumber";
+        public static readonly string TestRun_Element_Test_Type_Unknown = "TestRun_Element_Test_Type_Unknown";
         public static readonly string TestRun_Element_Test_Type_Manual = "TestRun_Element_Test_Type_Manual";
         public static readonly string TestRun_Element_Test_Type_Generic = "TestRun_Element_Test_Type_Generic";
         public static readonly string TestRun_Element_Test_Type_Cucumber = "TestRun_Element_Test_Type_Cucumber";
