@@ -104,10 +104,9 @@ namespace XrayCore.Core.Services.Implementations.Localization
 
                         for (var i = 0; i < dicAsJson.Count; i++)
                         {
-                            // Indexing a JObject by an int is not a property lookup by position in
-                            // Json.NET, so this branch works differently from the JArray branch
-                            // below.
-                            txtArr[i] = dicAsJson[i].Value<string>();
+                            // Property values are read by position in the object's order, like
+                            // the JArray branch below.
+                            txtArr[i] = dicAsJson.Properties().ElementAt(i).Value.Value<string>();
                         }
 
                         return txtArr;
