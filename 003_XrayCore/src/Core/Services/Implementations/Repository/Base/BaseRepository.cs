@@ -51,7 +51,7 @@ namespace XrayCore.Core.Services.Implementations.Repository.Base
 		/// </summary>
 		public IQueryable<TContent> LocalQuery
 		{
-			get { return contentMap.Select(data => data.Value.Content).ToList().ToArray().AsQueryable(); }
+			get { lock (repoLock) { return contentMap.Select(data => data.Value.Content).ToList().ToArray().AsQueryable(); } }
 		}
 
 		public bool IsDataSetValid => IsDataValid();
@@ -176,9 +176,12 @@ namespace XrayCore.Core.Services.Implementations.Repository.Base
 			}
 			else
 			{
-				answer = contentMap.Values.Select(data => data.Content)
-					.Where(content => queryContext?.AcceptContent(content) ?? true)
-					.ToArray();
+				lock (repoLock)
+				{
+					answer = contentMap.Values.Select(data => data.Content)
+						.Where(content => queryContext?.AcceptContent(content) ?? true)
+						.ToArray();
+				}
 				return new RepoResponse<TContent[]>(answer, error);
 			}
 
@@ -239,7 +242,7 @@ namespace XrayCore.Core.Services.Implementations.Repository.Base
 				error = answerFromRemote.Error;
 
 				// Don't merge and overwrite the existent local dataset if the call was canceled.
-				if (!ct.IsCancellationRequested)
+				if (response != null && !ct.IsCancellationRequested)
 				{
 					AddRange(response);
 					answer = response;
@@ -262,9 +265,13 @@ namespace XrayCore.Core.Services.Implementations.Repository.Base
 
 		public async Task<RepoResponse<TContent>> Get(TIdType id, bool forceRemote = true, CancellationToken ct = default)
 		{
-			// The map is read here, and in the other Get, Invalidate and IsDataValid members,
-			// without repoLock, so these reads are not serialized against Add or Remove.
-			contentMap.TryGetValue(id, out Data<TContent> localData);
+			// The InvalidateData members and IsDataValid(TIdType) read the map without repoLock,
+			// so those reads are not serialized against Add or Remove.
+			Data<TContent> localData;
+			lock (repoLock)
+			{
+				contentMap.TryGetValue(id, out localData);
+			}
 
 			TContent answer = localData == null ? default : localData.Content;
 			TContent response = default;
@@ -312,7 +319,11 @@ namespace XrayCore.Core.Services.Implementations.Repository.Base
 				var failList = new List<TIdType>();
 				foreach (var id in ids)
 				{
-					contentMap.TryGetValue(id, out Data<TContent> data);
+					Data<TContent> data;
+					lock (repoLock)
+					{
+						contentMap.TryGetValue(id, out data);
+					}
 					if (data == null || !data.IsValid)
 					{
 						failList.Add(id);
@@ -338,10 +349,9 @@ namespace XrayCore.Core.Services.Implementations.Repository.Base
 				var answerFromRemote = await RemoteAcquireBulkData(ids, ct);
 				response = answerFromRemote.Response;
 				error = answerFromRemote.Error;
-				if (!ct.IsCancellationRequested)
+				if (response != null && !ct.IsCancellationRequested)
 				{
-					// Unlike the branch above, this adds the response without a null check, so a
-					// null response with no cancellation throws here.
+					// Like the branch above, a null response is not added.
 					answer.AddRange(response);
 				}
 			}
@@ -395,19 +405,25 @@ namespace XrayCore.Core.Services.Implementations.Repository.Base
 					var id = IdFromContent(content);
 					// Existing entries win here, so a search never replaces cached content or
 					// clears a stale flag; Get and GetRange overwrite instead.
-					if (!contentMap.ContainsKey(id))
+					lock (repoLock)
 					{
-						Add(id, content);
+						if (!contentMap.ContainsKey(id))
+						{
+							Add(id, content);
+						}
 					}
 				}
 			}
 			else
 			{
 				// Conducts a search loop on the local dataset if the fetch mode is for local only ->
-				answer = contentMap
-					.Values.Select(data => data.Content)
-					.Where(content => this.AcceptContentByConstraint(content, searchConstraint))
-					.ToArray();
+				lock (repoLock)
+				{
+					answer = contentMap
+						.Values.Select(data => data.Content)
+						.Where(content => this.AcceptContentByConstraint(content, searchConstraint))
+						.ToArray();
+				}
 			}
 
 			return new RepoResponse<TContent[]>(answer ?? new TContent[0], error);
@@ -442,14 +458,17 @@ namespace XrayCore.Core.Services.Implementations.Repository.Base
 		public bool IsDataValid()
 		{
 			bool valid = false;
-			foreach (Data<TContent> data in contentMap.Values)
+			lock (repoLock)
 			{
-				// The assignment inside the condition keeps the last flag it read: the result is
-				// true only if every entry is valid, and an empty map yields false. This makes
-				// GetAll go remote when nothing is cached even if forceRemote is false.
-				if (!(valid = data.IsValid))
+				foreach (Data<TContent> data in contentMap.Values)
 				{
-					break;
+					// The assignment inside the condition keeps the last flag it read: the result is
+					// true only if every entry is valid, and an empty map yields false. This makes
+					// GetAll go remote when nothing is cached even if forceRemote is false.
+					if (!(valid = data.IsValid))
+					{
+						break;
+					}
 				}
 			}
 			return valid;
