@@ -164,7 +164,7 @@ namespace XrayCore.Core.Services.Implementations.Repository
                 var contextPlans = new IssueQueryContext.Builder();
                 allPlansKeys.ForEach(contextPlans.AddKey);
                 var cfg = await issueRepository.GetAll(contextPlans.Build());
-                plans = cfg.Response.Select(TestPlan.FromJiraIssue).ToArray();
+                plans = cfg.Response?.Select(TestPlan.FromJiraIssue).ToArray();
             }
 
             var projects = await projectsRepository.GetAll(true, ct);
@@ -172,9 +172,9 @@ namespace XrayCore.Core.Services.Implementations.Repository
             var ids = allSavedData.Select(arg => arg[projectItemKey]);
             // Only projects named by a saved setup are kept, so versions are fetched only for
             // those projects.
-            var usedProjects = projects.Response.Where(arg =>  ids.Contains( arg.Id.ToString())).ToList();
+            var usedProjects = projects.Response?.Where(arg =>  ids.Contains( arg.Id.ToString())).ToList();
             ProjectVersion[] versions = null;
-            if (usedProjects.Any())
+            if (usedProjects != null && usedProjects.Any())
             {
                 var itens = new List<ProjectVersion>();
                 foreach (var proj in usedProjects)
@@ -204,9 +204,9 @@ namespace XrayCore.Core.Services.Implementations.Repository
 
                         // A missing or unknown report type becomes ByVersion.
                         var type = Enum.TryParse<ReportType>(reportType ?? "", out var outType) ? outType :  ReportType.ByVersion;
-                        // First throws when the saved project id is no longer among the loaded
-                        // projects.
-                        var project = projects.Response?.First(p => p.Id.ToString() == arg[projectItemKey]);
+                        // The project stays null when the saved project id is no longer among the
+                        // loaded projects.
+                        var project = projects.Response?.FirstOrDefault(p => p.Id.ToString() == arg[projectItemKey]);
                         // A plan or version that cannot be found stays null rather than failing
                         // the whole list.
                         var plan = string.IsNullOrEmpty(planKey) ? null : plans?.FirstOrDefault(p => p.Id.ToString() == planKey);
