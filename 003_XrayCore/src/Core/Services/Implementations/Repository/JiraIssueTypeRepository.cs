@@ -76,11 +76,11 @@ namespace XrayCore.Core.Services.Implementations.Repository
                 var project = new ProjectRequest(context.Project);
                 var projectResp = await WebClient.Execute(project, 30000, ct);
 
-                // Assumes the project response has a body: Content is parsed without a null check,
-                // so an empty or failed response makes JObject.Parse throw. A missing or non-array
+                // A failed or empty project response yields no issue types. A missing or non-array
                 // "issueTypes" property just leaves the list empty.
-                var json = JObject.Parse(projectResp.Content);
-                var jsonIssueTypes = json["issueTypes"] as JArray;
+                var content = projectResp?.Content;
+                var json = string.IsNullOrWhiteSpace(content) ? null : JObject.Parse(content);
+                var jsonIssueTypes = json?["issueTypes"] as JArray;
                 var issueTypesDto = jsonIssueTypes?.ToObject<List<JiraIssueTypeDTO>>();
 
                 if (issueTypesDto != null)
