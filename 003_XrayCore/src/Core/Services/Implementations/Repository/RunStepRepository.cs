@@ -170,6 +170,7 @@ namespace XrayCore.Core.Services.Implementations.Repository
             var request = new RunStepEvidencesRequest(run, step);
             var resp = await WebClient.Execute<List<RunEvidenceDTO>>(request);
             var evidsDTO = resp.Data;
+            if (evidsDTO is null) return Array.Empty<RunFileAttachment>();
 
             // Each evidence DTO maps one-to-one to an attachment, in server order.
             return evidsDTO.Select(RunFileAttachment.FromDTO)
