@@ -74,10 +74,9 @@ namespace XrayCore.Core.Services.Implementations.Repository
                         ct.ThrowIfCancellationRequested();
                         dto = request.Data;
                         allIssues.AddRange(dto.Issues);
-                        // Paging stops once the collected count reaches the server's total. An
-                        // empty page does not raise the count, so the loop relies on the total
-                        // being reachable.
-                        if (allIssues.Count >= dto.TotalAnswers)
+                        // Paging stops once the collected count reaches the server's total, or
+                        // when a page comes back empty.
+                        if (allIssues.Count >= dto.TotalAnswers || dto.Issues.Count == 0)
                         {
                             requestMore = false;
                         }
@@ -105,9 +104,8 @@ namespace XrayCore.Core.Services.Implementations.Repository
             var requestBuilder = new TestExecutionsRequest.Builder().AddTargetKey(id).ClearProjectVersion().ClearAssignee().Build();
             var requestData = await WebClient.Execute<JiraDTO>(requestBuilder, ct: ct);
             var dto = requestData?.Data; 
-            // Only the first returned issue is used. An empty Issues list here throws rather than
-            // yielding null.
-            var testExecution = dto != null ? TestExecution.FromDTO(dto.Issues[0]) : null;
+            // Only the first returned issue is used. An empty Issues list yields null.
+            var testExecution = dto != null && dto.Issues.Count > 0 ? TestExecution.FromDTO(dto.Issues[0]) : null;
             
             return new RepoResponse<TestExecution>(testExecution);
         }
@@ -311,7 +309,7 @@ namespace XrayCore.Core.Services.Implementations.Repository
                         ct.ThrowIfCancellationRequested();
                         dto = webResponse.Data;
                         allIssues.AddRange(dto.Issues);
-                        if (allIssues.Count >= dto.TotalAnswers)
+                        if (allIssues.Count >= dto.TotalAnswers || dto.Issues.Count == 0)
                         {
                             requestMore = false;
                         }
