@@ -35,8 +35,8 @@ namespace XrayCore.Core.Services.Implementations.Repository
             var jiraDto = response?.Data;
             if (ct.IsCancellationRequested) return new RepoResponse<TestPlan[]>(new TestPlan[0]);
 
-            // A null response makes this line throw, because jiraDto is not null-checked on the
-            // first request, unlike the later pages.
+            // A missing response or data on the first request yields an empty result.
+            if (jiraDto?.Issues == null) return new RepoResponse<TestPlan[]>(new TestPlan[0]);
             allIssues.AddRange(jiraDto.Issues);
             //We request for new data if we still haven't received every planDTO yet
             if (jiraDto.Issues.Count < jiraDto.TotalAnswers)
@@ -251,7 +251,8 @@ namespace XrayCore.Core.Services.Implementations.Repository
             var response = await WebClient.Execute<JiraDTO>(request, 30000, ct);
             if (ct.IsCancellationRequested) return new RepoResponse<TestPlan[]>(new TestPlan[0]);
 
-            var issues = response.Data.Issues;
+            var issues = response?.Data?.Issues;
+            if (issues == null) return new RepoResponse<TestPlan[]>(new TestPlan[0]);
             var plans = issues.Select(TestPlan.FromDTO)
                               .ToArray();
 
