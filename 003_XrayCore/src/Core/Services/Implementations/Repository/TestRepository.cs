@@ -56,7 +56,7 @@ namespace XrayCore.Core.Services.Implementations.Repository
                 return jiraResponseDictionary[key];
             });
 
-            return new RepoResponse<Test>(response: tests[0]);
+            return new RepoResponse<Test>(response: tests.FirstOrDefault());
             
         }
 
