@@ -84,7 +84,10 @@ namespace XrayCore.Core.Services.Implementations.Repository
             if (ct.IsCancellationRequested)
                 return new RepoResponse<TestRun[]>(new TestRun[] { });
 
-            var dtos = response.Data;
+            var dtos = response?.Data;
+
+            if (dtos == null)
+                return new RepoResponse<TestRun[]>();
 
             var allDtos = new List<TestRunDTO>(dtos);
 
@@ -244,23 +247,28 @@ namespace XrayCore.Core.Services.Implementations.Repository
                             return;
                         }
 
-                        var request = new TestRunRequest(int.Parse(id));
-
-                        // If this call throws, the release below is skipped and the exception
-                        // surfaces from Task.WaitAll.
-                        var response = await WebClient.Execute<TestRunDTO>(request, ct: ct);
-                        var dto = response?.Data;
-
-                        if (dto != null)
+                        try
                         {
-                            // Tasks add results concurrently, so the shared list is locked.
-                            // Results arrive in completion order, not in the order of ids, and
-                            // runs that are not found are simply left out.
-                            lock (runsdtos)
-                                runsdtos.Add(dto);
-                        }
+                            var request = new TestRunRequest(int.Parse(id));
 
-                        concurrencySemaphore.Release();
+                            // If this call throws, the slot is still released below and the
+                            // exception surfaces from Task.WaitAll.
+                            var response = await WebClient.Execute<TestRunDTO>(request, ct: ct);
+                            var dto = response?.Data;
+
+                            if (dto != null)
+                            {
+                                // Tasks add results concurrently, so the shared list is locked.
+                                // Results arrive in completion order, not in the order of ids, and
+                                // runs that are not found are simply left out.
+                                lock (runsdtos)
+                                    runsdtos.Add(dto);
+                            }
+                        }
+                        finally
+                        {
+                            concurrencySemaphore.Release();
+                        }
                     }, ct)
                     );
                 }
@@ -360,7 +368,7 @@ namespace XrayCore.Core.Services.Implementations.Repository
 
             var answer = (await WebClient.Execute<List<TestRunDTO>>(request, ct: ct))?.Data;
 
-            if (ct.IsCancellationRequested)
+            if (ct.IsCancellationRequested || answer == null)
                 return new TestRun[] { };
 
             var ids = answer.Select(dto => (dto.Id));
@@ -390,7 +398,7 @@ namespace XrayCore.Core.Services.Implementations.Repository
 
             // An empty comment from the service is reported as null rather than an empty
             // RunComment.
-            var comment = answer.IsEmpty ? null : new RunComment(answer.Text, answer.HtmlText);
+            var comment = answer == null || answer.IsEmpty ? null : new RunComment(answer.Text, answer.HtmlText);
             return comment;
         }
 
@@ -399,6 +407,9 @@ namespace XrayCore.Core.Services.Implementations.Repository
         {
             var req = new RunStepsRequest(run);
             var answer = (await WebClient.Execute<List<RunStepDTO>>(req))?.Data;
+
+            if (answer == null)
+                return new RunStep[] { };
 
             return answer.Select(RunStep.FromDTO)
                          .ToArray();
