@@ -151,7 +151,7 @@ namespace XrayCore.Core.Services.Implementations.Web.Request.Data
                     // with the text search: (text~"req-12*" or key=REQ-12).
                     if (match.Success)
                     {
-                        query += $"{and()}(text~\"{this.TextConstraint}*\" or key={cleanOldTextConstraint})";
+                        query += $"{and()}(text~\"{this.TextConstraint}*\" or key={match.Value})";
                     }
                     else
                     {
