@@ -46,8 +46,8 @@ namespace XrayCore.Core.Services.Implementations.Web.Request.Data.Reports
             }
             if (FixVersion != null)
             {
-                // FixVersion is not sent directly but as a jql filter, inserted unquoted.
-                jql += "fixVersion=" + FixVersion;
+                // FixVersion is not sent directly but as a jql filter, inserted as a quoted string.
+                jql += "fixVersion=\"" + FixVersion.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
             }
             // A test plan key switches execScope to "testPlan"; without one the scope falls back
             // to "version".
