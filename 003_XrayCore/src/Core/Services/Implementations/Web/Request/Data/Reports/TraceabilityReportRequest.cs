@@ -63,7 +63,7 @@ namespace XrayCore.Core.Services.Implementations.Web.Request.Data.Reports
             }
             if (FixVersion != null)
             {
-                jql += "fixVersion=" + FixVersion;
+                jql += "fixVersion=\"" + FixVersion.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
             }
             // Same plan-or-version scope switch as the coverage report.
             if (TestPlanKey != null)
