@@ -20,10 +20,10 @@ namespace XrayCore.Core.Services.Implementations.Web.Request.Data.TestRun.Commen
         public override IDictionary<string, string> Parameters => null;
 
         /// <summary>
-        /// The header key here is "ContentType", which differs from the "Content-Type" key used by
+        /// The header key here is "Content-Type", matching the "Content-Type" key used by
         /// the defect and evidence requests.
         /// </summary>
-        public override IDictionary<string, string> Header => new Dictionary<string, string>() { { "ContentType", "application/json" }};
+        public override IDictionary<string, string> Header => new Dictionary<string, string>() { { "Content-Type", "application/json" }};
 
         /// <summary>
         /// The body is the raw comment string and may be null.
@@ -56,7 +56,7 @@ namespace XrayCore.Core.Services.Implementations.Web.Request.Data.TestRun.Commen
 
         public override IDictionary<string, string> Parameters => null;
 
-        public override IDictionary<string, string> Header => new Dictionary<string, string>() { { "ContentType", "application/json" } };
+        public override IDictionary<string, string> Header => new Dictionary<string, string>() { { "Content-Type", "application/json" } };
 
         public override object Body => this.Comment;
 
