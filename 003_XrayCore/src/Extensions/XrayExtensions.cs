@@ -39,7 +39,7 @@ namespace XrayCore.Extensions
         /// </summary>
         public static bool KeepString(this string toCompare, string filter)
         {
-            return toCompare?.RemoveDiacritics()?.Contains(filter?.RemoveDiacritics()) == true;
+            return filter != null && toCompare?.RemoveDiacritics()?.Contains(filter.RemoveDiacritics()) == true;
         }
 
         /// <summary>
@@ -51,7 +51,7 @@ namespace XrayCore.Extensions
             var escapeChars = new[] { '\\', '+', '-', '&', '|', '!', '(', ')', '{', '}', '[', ']', '^', '~', '*', '?', ':', ' ', '.', ',', ';', '?', '$', '#', '@' };
             var processed = me.Trim();
 
-            escapeChars.ToList().ForEach(escape => { processed = processed.Replace($"{escape}", $@"\\{escape}"); });
+            escapeChars.Distinct().ToList().ForEach(escape => { processed = processed.Replace($"{escape}", $@"\\{escape}"); });
 
             return processed;
         }
