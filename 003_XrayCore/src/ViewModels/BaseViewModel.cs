@@ -150,16 +150,14 @@ namespace XrayCore.ViewModels
         }
 
         /// <summary>
-        /// An unknown tag is ignored. The handler is unbound only when the screen has appeared,
-        /// then always dropped from the list.
+        /// An unknown tag is ignored. The handler is unbound, then dropped from the list.
         /// </summary>
         public void UnregisterCommand( string commandTag )
         {
             if( !CommandHandlers.TryGetValue( commandTag, out CommandHandler handler ) )
                 return;
 
-            if( HasAppeared )
-                handler?.Unbind();
+            handler?.Unbind();
 
             CommandHandlers.Remove( commandTag );
         }
@@ -194,6 +192,12 @@ namespace XrayCore.ViewModels
             /// </summary>
             internal void Bind()
             {
+                if ( schedulledUnbind )
+                {
+                    schedulledUnbind = false;
+                    return;
+                }
+
                 Command.OnCommandExecuted += OnCommandExecutedWrapper;
                 schedulledUnbind = false;
             }
