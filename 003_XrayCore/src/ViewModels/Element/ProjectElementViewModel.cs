@@ -72,11 +72,18 @@ namespace XrayCore.ViewModels.Element
         #region GetHashCode auto-generated - Don't MODIFY
 
         /// <summary>
-        /// Defers to the base hash, which is not derived from the fields that Equals compares.
+        /// Derived from the same fields that Equals compares: Title, Description and IconURL.
         /// </summary>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            unchecked
+            {
+                int hash = 17;
+                hash = hash * 23 + (Title?.GetHashCode() ?? 0);
+                hash = hash * 23 + (Description?.GetHashCode() ?? 0);
+                hash = hash * 23 + (IconURL?.GetHashCode() ?? 0);
+                return hash;
+            }
         }
 
         #endregion
