@@ -22,6 +22,7 @@ namespace XrayCore.ViewModels.Element
 
 		private readonly ITestExecutionRepository executionRepo = App.Container.Resolve<ITestExecutionRepository>();
 		private readonly IFavoritesRepository favoritesRepo = App.Container.Resolve<IFavoritesRepository>();
+		private EventHandler _favoritesHandler;
 
         private bool isFavorite;
         public bool IsFavorite
@@ -41,7 +42,20 @@ namespace XrayCore.ViewModels.Element
         public TestExecutionElementViewModel(TestExecution content) : base(content)
         {
             IsFavorite = favoritesRepo.IsFavorite(content);
-            favoritesRepo.FavoriteExecutionsChanged += FavoritesRepoExecutionsChanged;
+            // The subscription holds only a weak reference to this element, and the handler removes
+            // itself once the element has been collected.
+            var weakSelf = new WeakReference<TestExecutionElementViewModel>(this);
+            var repo = favoritesRepo;
+            EventHandler handler = null;
+            handler = (s, e) =>
+            {
+                if (weakSelf.TryGetTarget(out var self))
+                    self.FavoritesRepoExecutionsChanged(s, e);
+                else
+                    repo.FavoriteExecutionsChanged -= handler;
+            };
+            _favoritesHandler = handler;
+            favoritesRepo.FavoriteExecutionsChanged += handler;
         }
 
         /// <summary>
@@ -60,7 +74,8 @@ namespace XrayCore.ViewModels.Element
 
 		~TestExecutionElementViewModel()
         {
-            favoritesRepo.FavoritePlansChanged -= FavoritesRepoExecutionsChanged;
+            if (_favoritesHandler != null)
+                favoritesRepo.FavoriteExecutionsChanged -= _favoritesHandler;
         }
 
         #endregion
