@@ -32,14 +32,26 @@ namespace XrayCore.ViewModels.Element
 		/// </summary>
 		private readonly ITestPlanRepository planRepo = App.Container.Resolve<ITestPlanRepository>();
 		private readonly IFavoritesRepository favoritesRepo = App.Container.Resolve<IFavoritesRepository>();
+		private EventHandler _favoritesHandler;
 
         public TestPlanElementViewModel(TestPlan content) : base(content)
         {
 			//get data for IsFavorite
 			IsFavorite = favoritesRepo.IsFavorite(content);
-			// The handler stays subscribed until the finalizer runs, and the repository holds a
-			// reference to this element through the subscription.
-			favoritesRepo.FavoritePlansChanged += FavoritesRepoPlansChanged;
+			// The subscription holds only a weak reference to this element, and the handler removes
+			// itself once the element has been collected.
+			var weakSelf = new WeakReference<TestPlanElementViewModel>(this);
+			var repo = favoritesRepo;
+			EventHandler handler = null;
+			handler = (s, e) =>
+			{
+				if (weakSelf.TryGetTarget(out var self))
+					self.FavoritesRepoPlansChanged(s, e);
+				else
+					repo.FavoritePlansChanged -= handler;
+			};
+			_favoritesHandler = handler;
+			favoritesRepo.FavoritePlansChanged += handler;
         }
 
 		/// <summary>
@@ -53,7 +65,8 @@ namespace XrayCore.ViewModels.Element
 
 		~TestPlanElementViewModel()
 		{
-			favoritesRepo.FavoritePlansChanged -= FavoritesRepoPlansChanged;
+			if (_favoritesHandler != null)
+				favoritesRepo.FavoritePlansChanged -= _favoritesHandler;
 		}
 
 		public TestPlanElementViewModel(string title, string description) : base(title, description)
