@@ -60,7 +60,7 @@ namespace XrayCore.ViewModels.Element.TestRunDetails.Section
                 // Outside selection mode the setter changes nothing but still raises the change
                 // notification.
                 if (IsSelectionEnabled)
-                    foreach (var element in DisplayList)
+                    foreach (var element in DisplayList.Where(element => element.Content != null))
                         element.IsSelected = value;
 
                 RaisePropertyChanged(nameof(AreAllSelected));
