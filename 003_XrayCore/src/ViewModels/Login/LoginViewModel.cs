@@ -302,11 +302,11 @@ namespace XrayCore.ViewModels.Login
 			{
 				if(jiraEnv.Endpoint.Scheme == Uri.UriSchemeHttps)
 				{
-					jiraEnv.Endpoint = new UriBuilder { Host = jiraEnv.Endpoint.Host, Scheme = Uri.UriSchemeHttp }.Uri;
+					throw;
 				}
 				else if (jiraEnv.Endpoint.Scheme == Uri.UriSchemeHttp)
 				{
-					jiraEnv.Endpoint = new UriBuilder { Host = jiraEnv.Endpoint.Host, Scheme = Uri.UriSchemeHttps }.Uri;
+					jiraEnv.Endpoint = new UriBuilder(jiraEnv.Endpoint) { Scheme = Uri.UriSchemeHttps, Port = jiraEnv.Endpoint.IsDefaultPort ? -1 : jiraEnv.Endpoint.Port }.Uri;
 				}
 
 				account = await authenticationService.LoginAsync(jiraEnv);
