@@ -409,10 +409,8 @@ namespace XrayCore.ViewModels.Tabs.ListViewModel
 				var hashCode = 130273588;
 				hashCode = hashCode * -1521134295 + selectedIndex.GetHashCode ();
 				hashCode = hashCode * -1521134295 + EqualityComparer<HeldType>.Default.GetHashCode (selectedValue);
-				hashCode = hashCode * -1521134295 + EqualityComparer<List<HeldType>>.Default.GetHashCode (possibleSelections);
 				hashCode = hashCode * -1521134295 + SelectedIndex.GetHashCode ();
 				hashCode = hashCode * -1521134295 + EqualityComparer<HeldType>.Default.GetHashCode (SelectedValue);
-				hashCode = hashCode * -1521134295 + EqualityComparer<IReadOnlyList<HeldType>>.Default.GetHashCode (PossibleSelections);
 				hashCode = hashCode * -1521134295 + IsToggled.GetHashCode ();
 				hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode (Title);
 				hashCode = hashCode * -1521134295 + DefaultIsToggled.GetHashCode ();
