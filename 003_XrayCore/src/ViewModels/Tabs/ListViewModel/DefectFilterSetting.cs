@@ -54,9 +54,9 @@ namespace XrayCore.ViewModels.Tabs.ListViewModel
       IssueStatusSetting.Reset();
     }
     /// <summary>
-    /// The returned task is never started, so awaiting it would never complete.
+    /// The returned task is already completed with false.
     /// </summary>
-    protected override Task<bool> OnSyncFilters(CancellationToken ct = default) { return new Task<bool>(() => false); }
+    protected override Task<bool> OnSyncFilters(CancellationToken ct = default) { return Task.FromResult(false); }
 
     protected override void SaveToStorage() { }
 
