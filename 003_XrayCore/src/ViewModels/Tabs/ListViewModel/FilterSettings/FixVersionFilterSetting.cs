@@ -65,7 +65,8 @@ namespace XrayCore.ViewModels.Tabs.ListViewModel.FilterSettings
             ProjectVersionElementViewModel anyContext = new ProjectVersionElementViewModel(ProjectVersionElementViewModel.GroupType.Any);
       
             List<ProjectVersionElementViewModel> possibleSelections = 
-                versions?.OrderByDescending(i => i.Name).Select(version => new ProjectVersionElementViewModel(version)).ToList();
+                versions?.OrderByDescending(i => i.Name).Select(version => new ProjectVersionElementViewModel(version)).ToList()
+                ?? new List<ProjectVersionElementViewModel>();
 
             if (AddEmptyOption)
             {
