@@ -43,13 +43,13 @@ namespace XrayCore.ViewModels.Tabs.ListViewModel.FilterSettings
             }
 
             // A null response leaves possibleSelections null; the null-conditional insert passes,
-            // but AddRange after it would throw.
+            // and the sync stops before the current list is touched.
             var possibleSelections = statusResponse?.Select(
                                         status => new IssueStatusElementViewModel(status)).ToList();
 
             possibleSelections?.Insert(0, new IssueStatusElementViewModel(IssueStatusElementViewModel.ElementType.Any));
 
-            if (ct.IsCancellationRequested)
+            if (ct.IsCancellationRequested || possibleSelections == null)
             {
                 return;
             }
