@@ -112,8 +112,8 @@ namespace XrayCore.ViewModels.Tabs.ListViewModel
             {
                 results = (await repo.GetRange(details, builder.Build(), true, ct)).Response;
             }
-            // results.Length is read before the null check below, so a null Response throws here.
-            PagingStatus.UpdatePagination(results, PagingStatus.NextPageToRequest + results.Length, details.MaxResults);
+            // A null Response counts as zero items when moving the next offset.
+            PagingStatus.UpdatePagination(results, PagingStatus.NextPageToRequest + (results?.Length ?? 0), details.MaxResults);
 
             return results?.ToList() ?? new List<JiraIssue>(0);
         }
