@@ -347,6 +347,10 @@ namespace XrayCore.ViewModels.Tabs.ListViewModel.SelectionList.Base
         public void Unselect(TContainedViewModel element)
         {
             int index = selection.IndexOf(element);
+            if (index >= 0)
+            {
+                element.IsSelected = null;
+            }
             Unselect(index);
         }
 
