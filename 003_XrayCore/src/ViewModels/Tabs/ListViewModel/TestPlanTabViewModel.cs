@@ -74,7 +74,7 @@ namespace XrayCore.ViewModels.Tabs.ListViewModel
             Project contextProject = Context?.Project;
             ProjectVersion contextVersion = Context?.Version;
 
-            if(filterSettings.IsSynced)
+            if(!filterSettings.IsSynced)
             {
                 if (await filterSettings.SyncFilters(ct)) RaisePropertyChanged(nameof(FilterSettings));
             }
