@@ -44,14 +44,15 @@ namespace XrayCore.ViewModels.Tabs.ListViewModel
     /// </summary>
     public void UpdatePagination<T>(T[] remoteAnswer, int nextPage, int currentPageSize)
     {
-      if (LastPageCount == 0 && currentPageSize > 0)
+      bool isFirstPage = LastPageCount == 0 && currentPageSize > 0;
+      if (isFirstPage)
         LastPageCount = currentPageSize;
-      else
-        LastPageCount = remoteAnswer.Length;
 
       // More data is assumed only when the page was non-empty and no shorter than the last one;
       // e.g. with a page size of 50, a reply of 50 keeps paging and a reply of 30 stops it.
       HasMoreData = remoteAnswer.Length != 0 && !(remoteAnswer.Length < LastPageCount);
+      if (!isFirstPage)
+        LastPageCount = remoteAnswer.Length;
 
       // The caller passes the item offset to ask for next, not a page index; e.g. offset 0 plus 50
       // results gives 50.
