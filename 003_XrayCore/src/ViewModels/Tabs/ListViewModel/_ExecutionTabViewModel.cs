@@ -95,9 +95,8 @@ namespace XrayCore.ViewModels.Tabs.ListViewModel
       #endregion Track Search Context
 
       #region Filters
-      // Filters are synced only when they were synced before; a first load has to set IsSynced
-      // elsewhere.
-      if (filterSettings.IsSynced)
+      // Filters are synced only when they have not been synced yet.
+      if (!filterSettings.IsSynced)
       {
         bool filtersChanged = await filterSettings.SyncFilters(ct);
         if (filtersChanged) RaisePropertyChanged("FilterSettings");
