@@ -180,14 +180,15 @@ namespace XrayCore.ViewModels.Tabs.TabEntry
             RegisterCommand(ToogleFavorite, null);
             RegisterCommand(SyncDataCommand, OnSyncComplete, true);
             RegisterCommand(ShowIssueSetCommand, null);
-            // Subscribed here and again in Appearing while Destroing removes only one
-            // subscription, so the handler may run more than once per change.
+            // Subscribed here; Appearing re-subscribes without duplicating and Destroing removes
+            // the subscription.
             favoritesRepo.FavoriteReportsChanged += FavoritesRepoReportsChanged;
         }
 
         public override void Appearing()
         {
             base.Appearing();
+            favoritesRepo.FavoriteReportsChanged -= FavoritesRepoReportsChanged;
             favoritesRepo.FavoriteReportsChanged += FavoritesRepoReportsChanged;
         }
 
@@ -241,7 +242,7 @@ namespace XrayCore.ViewModels.Tabs.TabEntry
 
         #region Can Methods
 
-        bool CanToogleFavorite() => true;
+        bool CanToogleFavorite() => Context != null;
         private bool CanSyncData()
         {
             return !IsBusy;
@@ -260,7 +261,8 @@ namespace XrayCore.ViewModels.Tabs.TabEntry
 
         Task<CompletionStatus> ExecuteToogleFavorite(System.Threading.CancellationToken ct)
         {
-            // Context is dereferenced without a null check, unlike everywhere else in this class.
+            // Without a context there is no report to mark as favourite.
+            if (Context == null) return Task.FromResult(CompletionStatus.Cancelled);
             favoritesRepo.SetFavorite(Context.ConvertToReportData(), !IsFavorite);
             return Task.FromResult(CompletionStatus.Completed);
         }
