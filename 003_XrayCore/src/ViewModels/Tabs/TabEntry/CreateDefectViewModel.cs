@@ -718,7 +718,7 @@ namespace XrayCore.ViewModels.Tabs.TabEntry
 		{
 			IsBusy = false;
 
-			if (!IssueTypes.Any())
+			if (IssueTypes != null && !IssueTypes.Any())
 			{
 				var error = new Error(_localizationService.GetTextFor(LC.Error_Invalid_Project_Title), _localizationService.GetTextFor(LC.Error_Invalid_Project_Message));
 				this.RunUI(ErrorEvent, error);
