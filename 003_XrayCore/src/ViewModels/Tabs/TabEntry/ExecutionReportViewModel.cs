@@ -138,14 +138,15 @@ namespace XrayCore.ViewModels.Tabs.TabEntry
             ToogleFavorite = new Core.Command.Command(TOOGLE_FAVORITE_COMMAND_TAG, CanToogleFavorite, ExecuteToogleFavorite);
             RegisterCommand(ToogleFavorite);
 
-            // The handler is also added in Appearing, so the same handler can be subscribed more
-            // than once. Destroing removes only one subscription.
+            // The handler is also added in Appearing, which first removes any earlier
+            // subscription, so Destroing removes the only one.
             favoritesRepo.FavoriteReportsChanged += FavoritesRepoReportsChanged;
         }
 
         public override void Appearing()
         {
             base.Appearing();
+            favoritesRepo.FavoriteReportsChanged -= FavoritesRepoReportsChanged;
             favoritesRepo.FavoriteReportsChanged += FavoritesRepoReportsChanged;
         }
 
@@ -211,8 +212,9 @@ namespace XrayCore.ViewModels.Tabs.TabEntry
 
         private Task<Core.Command.BaseCommand.CompletionStatus> ExecuteToogleFavorite(CancellationToken ct)
         {
-            // Context is dereferenced without a null check here, unlike the other uses of Context.
-            favoritesRepo.SetFavorite(Context.ConvertToReportData(), !IsFavorite);
+            // Without a Context there is no report to mark, so nothing is changed.
+            if (Context != null)
+                favoritesRepo.SetFavorite(Context.ConvertToReportData(), !IsFavorite);
             return Task.FromResult(Core.Command.BaseCommand.CompletionStatus.Completed);
         }
 
