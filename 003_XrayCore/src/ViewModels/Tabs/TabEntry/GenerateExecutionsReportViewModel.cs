@@ -233,8 +233,8 @@ namespace XrayCore.ViewModels.Tabs.TabEntry
 
         }
         /// <summary>
-        /// A null bundle clears Context and still forces a refresh, but the refresh reads
-        /// Context.Report, so a null bundle will throw there. A bundle equal to the current Context
+        /// A null bundle clears Context and still forces a refresh, which then keeps the previous
+        /// title. A bundle equal to the current Context
         /// leaves the loaded data as it is.
         /// </summary>
         public override void AttachBundle<TNavigationBundle>(TNavigationBundle bundle)
@@ -258,7 +258,7 @@ namespace XrayCore.ViewModels.Tabs.TabEntry
             {
                 // Only the Test report type changes the title; any other type keeps the previous
                 // title.
-                switch (Context.Report.Type)
+                switch (Context?.Report.Type)
                 {
                     case ReportType.Test:
                         Title = "Executions Report";
