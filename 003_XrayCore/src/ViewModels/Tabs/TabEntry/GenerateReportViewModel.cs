@@ -244,10 +244,9 @@ namespace XrayCore.ViewModels.Tabs.TabEntry {
 
             if (shouldSync) {
 
-                // Context is null when the bundle was null, so this dereference needs a
-                // GenerateReportNavigation to have been attached already. A null bundle on a fresh
-                // model reaches here with Context still null.
-                switch (Context.Report.Type) {
+                // Context is null when the bundle was null, so the report type is read null-safely
+                // and the title is left as it was in that case.
+                switch (Context?.Report.Type) {
                     case ReportType.Coverage:
                         Title = "Coverage Report";
                         break;
@@ -277,7 +276,7 @@ namespace XrayCore.ViewModels.Tabs.TabEntry {
        
         private bool CanPickTestPlan() => !IsBusy;
 
-        private bool CanResetReportParameters() => !IsBusy;
+        private bool CanResetReportParameters() => !IsBusy && CanReset;
 
         /// <summary>
         /// The index check is what stops a command from running with an item that is not in the
