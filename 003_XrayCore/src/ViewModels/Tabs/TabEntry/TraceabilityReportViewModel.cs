@@ -173,14 +173,15 @@ namespace XrayCore.ViewModels.Tabs.TabEntry
         {
             ToogleFavorite = new Command(TOOGLE_FAVORITE_COMMAND_TAG, CanToogleFavorite, ExecuteToogleFavorite);
             RegisterCommand(ToogleFavorite);
-            // The handler is attached here and attached again on every Appearing, while Destroing
-            // removes it only once, so one event can run it more than once.
+            // The handler is attached here; Appearing detaches it before attaching it again, so it
+            // is held only once and Destroing removes it.
             favoritesRepo.FavoriteReportsChanged += FavoritesRepoReportsChanged;
         }
 
         public override void Appearing()
         {
             base.Appearing();
+            favoritesRepo.FavoriteReportsChanged -= FavoritesRepoReportsChanged;
             favoritesRepo.FavoriteReportsChanged += FavoritesRepoReportsChanged;
         }
 
@@ -200,7 +201,7 @@ namespace XrayCore.ViewModels.Tabs.TabEntry
 
         private bool CanToogleFavorite()
         {
-            return true;
+            return Context != null;
         }
         private Task<BaseCommand.CompletionStatus> ExecuteToogleFavorite(CancellationToken ct)
         {
