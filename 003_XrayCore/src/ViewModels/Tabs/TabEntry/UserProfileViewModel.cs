@@ -452,14 +452,20 @@ namespace XrayCore.ViewModels.Tabs.TabEntry
         /// </summary>
         private async Task<Core.Command.BaseCommand.CompletionStatus> UpdateUserData(CancellationToken ct)
         {
-            // IsBusy is reset only after SyncUserInfo returns, so the other commands stay disabled
+            // IsBusy is reset only after SyncUserInfo finishes, so the other commands stay disabled
             // during the network refresh.
             IsBusy = true;
-            await userService.SyncUserInfo();
-            Username = userService.Name;
-            UserEmail = userService.Email;
-            UserPicURL = userService.PhotoUrl;
-            IsBusy = false;
+            try
+            {
+                await userService.SyncUserInfo();
+                Username = userService.Name;
+                UserEmail = userService.Email;
+                UserPicURL = userService.PhotoUrl;
+            }
+            finally
+            {
+                IsBusy = false;
+            }
             return Core.Command.BaseCommand.CompletionStatus.Completed;
         }
 
