@@ -46,8 +46,7 @@ namespace Xray.Droid.UI.Dialogs.Alert
             {
                 ViewModel.Destroing();
             }
-            // base.OnDestroy is not called here; OnDestroyView is invoked directly instead.
-            this.OnDestroyView();
+            base.OnDestroy();
         }
 
         public override void OnResume()
