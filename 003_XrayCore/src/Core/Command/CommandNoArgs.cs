@@ -77,8 +77,14 @@ namespace XrayCore.Core.Command
                         IsExecuting = false;
                         tokenSource.Dispose();
                         tokenSource = null;
-                        TriggerOnCommandExecuted(new CommandResult(CommandTag, commandStatus, commandException));
-                        ExecutionSemaphore.Release();
+                        try
+                        {
+                            TriggerOnCommandExecuted(new CommandResult(CommandTag, commandStatus, commandException));
+                        }
+                        finally
+                        {
+                            ExecutionSemaphore.Release();
+                        }
                     }
                 }, TaskCreationOptions.PreferFairness);
             }
