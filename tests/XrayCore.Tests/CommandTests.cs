@@ -76,5 +76,25 @@ namespace XrayCore.Tests
             Assert.Equal(BaseCommandResult.ResultStatus.Cancelled, (await result).Status);
             Assert.False(command.IsExecuting);
         }
+
+        [Fact]
+        public async Task AThrowingListenerDoesNotBlockTheNextRun()
+        {
+            var single = new Command<int>("int", null, (i, ct) => Task.FromResult(CompletionStatus.Completed));
+            var plain = new Command("tag", null, ct => Task.FromResult(CompletionStatus.Completed));
+            foreach (var command in new BaseCommand[] { single, plain })
+            {
+                EventHandler<BaseCommandResult> throwing = (s, r) => throw new InvalidOperationException();
+                var first = NextResult(command);
+                command.OnCommandExecuted += throwing;
+                if (command == single) single.Execute(1); else plain.Execute();
+                await first;
+                command.OnCommandExecuted -= throwing;
+
+                var second = NextResult(command);
+                if (command == single) single.Execute(2); else plain.Execute();
+                Assert.Same(second, await Task.WhenAny(second, Task.Delay(5000)));
+            }
+        }
     }
 }
