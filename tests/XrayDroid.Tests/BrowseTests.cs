@@ -39,13 +39,18 @@ namespace XrayDroid.Tests
             app.Shown("element_test_execution_text_view_title", "CALC-13");
             Assert.Equal(2, app.Count("element_test_execution_text_view_title"));
 
-            app.Do("tap " + app.Shown("element_test_execution_text_view_title", "CALC-12"));
             string[] tests;
             lock (app.Server.Data)
+            {
                 tests = app.Server.Data.Runs.Where(r => r.Exec == "CALC-12").Select(r => r.Test).ToArray();
+                // A test type the app does not know is shown as unknown.
+                app.Server.Data.Issue(tests.First(t => t != "CALC-8")).TestType = "Exploratory";
+            }
+            app.Do("tap " + app.Shown("element_test_execution_text_view_title", "CALC-12"));
             Assert.Equal(4, tests.Length);
             foreach (var test in tests)
                 app.Shown("element_test_run_text_view_title", "Test " + test + " | TE CALC-12");
+            app.AssertShows("\"Type Unknown");
 
             // A generic test's run shows its definition.
             app.Do("tap " + app.Shown("element_test_run_text_view_title", "Test CALC-8 | TE CALC-12"));
