@@ -94,13 +94,13 @@ namespace Xray.Droid.UI.Views
                 // Missing attributes fall back to an empty message and the existing default icon.
                 message = styled.GetString(Resource.Styleable.XrayOptionLayout_menu_option_message) ?? string.Empty;
                 iconResId = styled.GetResourceId(Resource.Styleable.XrayOptionLayout_menu_option_drawable, iconResId);
-                var iconColorString = styled.GetString(Resource.Styleable.XrayOptionLayout_menu_option_color) ?? "#000000";
-                var messageColorString = styled.GetString(Resource.Styleable.XrayOptionLayout_menu_option_icon_color) ?? "#1FB447";
+                var messageColorString = styled.GetString(Resource.Styleable.XrayOptionLayout_menu_option_color) ?? "#000000";
+                var iconColorString = styled.GetString(Resource.Styleable.XrayOptionLayout_menu_option_icon_color) ?? "#1FB447";
                 // The menu_option_color attribute feeds the message colour and
                 // menu_option_icon_color feeds the icon colour, with the defaults swapped to
                 // match.
-                messageColor = Color.ParseColor(iconColorString);
-                iconColor = Color.ParseColor(messageColorString);
+                messageColor = Color.ParseColor(messageColorString);
+                iconColor = Color.ParseColor(iconColorString);
                 styled.Recycle();
             }
 
@@ -118,10 +118,10 @@ namespace Xray.Droid.UI.Views
             {
                 message = styled.GetString(Resource.Styleable.XrayOptionLayout_menu_option_message) ?? string.Empty;
                 iconResId = styled.GetResourceId(Resource.Styleable.XrayOptionLayout_menu_option_drawable, iconResId);
-                var iconColorString = styled.GetString(Resource.Styleable.XrayOptionLayout_menu_option_color) ?? "#000000";
-                var messageColorString = styled.GetString(Resource.Styleable.XrayOptionLayout_menu_option_icon_color) ?? "#1FB447";
-                messageColor = Color.ParseColor(iconColorString);
-                iconColor = Color.ParseColor(messageColorString);
+                var messageColorString = styled.GetString(Resource.Styleable.XrayOptionLayout_menu_option_color) ?? "#000000";
+                var iconColorString = styled.GetString(Resource.Styleable.XrayOptionLayout_menu_option_icon_color) ?? "#1FB447";
+                messageColor = Color.ParseColor(messageColorString);
+                iconColor = Color.ParseColor(iconColorString);
                 styled.Recycle();
             }
 
