@@ -67,17 +67,17 @@ namespace XrayCore.Core.Oauth
         public static string GetAuthorizationHeader(string method, Uri uri, IDictionary<string, string> parameters, string consumerKey, string consumerSecret, string token, string tokenSecret)
         {
             // Copies the caller's dictionary so that adding oauth_token does not change it.
-            var p0 = (parameters == null)
+            var tokenParameters = (parameters == null)
                                  ? new Dictionary<string, string>()
                                  : new Dictionary<string, string>(parameters);
 
-            p0["oauth_token"] = token;
+            tokenParameters["oauth_token"] = token;
 
-            var p1 = MixInOAuthParameters(method, uri, p0, consumerKey, consumerSecret, tokenSecret);
+            var signedParameters = MixInOAuthParameters(method, uri, tokenParameters, consumerKey, consumerSecret, tokenSecret);
 
             var s = new StringBuilder("OAuth ");
             var c = "";
-            foreach (var kvp in p1)
+            foreach (var kvp in signedParameters)
             {
                 // Non-oauth parameters are signed but left out of the header, so the request must
                 // still carry them itself.
@@ -158,7 +158,7 @@ namespace XrayCore.Core.Oauth
 
                 X509Certificate2 certIn = new X509Certificate2(bytes, password);
 
-                RSA c2 = certIn.GetRSAPrivateKey();
+                RSA privateKey = certIn.GetRSAPrivateKey();
 
                 sha1 = new SHA1Managed();
                 // ASCII is sufficient because every part of the base string is already
@@ -166,9 +166,8 @@ namespace XrayCore.Core.Oauth
                 var _data_bytes = Encoding.ASCII.GetBytes(baseString);
                 var _hash_bytes = sha1.ComputeHash(_data_bytes);
                 // Signs the SHA-1 digest with PKCS#1 v1.5 padding.
-                var s2 = c2.SignHash(_hash_bytes, HashAlgorithmName.SHA1, RSASignaturePadding.Pkcs1);
-                var s3 = Convert.ToBase64String(s2);
-                return s3;
+                var signatureBytes = privateKey.SignHash(_hash_bytes, HashAlgorithmName.SHA1, RSASignaturePadding.Pkcs1);
+                return Convert.ToBase64String(signatureBytes);
 
             }
             catch (CryptographicException e)
@@ -200,12 +199,12 @@ namespace XrayCore.Core.Oauth
             var url = uri.GetLeftPart(UriPartial.Path);
             var query = uri.Query;
 
-            var query2 = HttpUtility.ParseQueryString(query);
+            var queryPairs = HttpUtility.ParseQueryString(query);
 
             var result = new Dictionary<string, string>();
-            foreach(var item in query2)
+            foreach(var item in queryPairs)
             {
-                result.Add((string)item, query2[(string)item]);
+                result.Add((string)item, queryPairs[(string)item]);
             }
 
             foreach (var item in parameters)
