@@ -149,26 +149,12 @@ namespace Xray.Droid.UI.Fragments
             // through OnPropertyChanged, so anything not set now would stay stale until the
             // view-model raises that property again.
             GenerateBtn.Enabled = ViewModel.CanCreate;
-            // The lists are all filled by the first sync, so none is there before it.
+            // The lists are all filled by the first sync, so none is there before it. Once they
+            // are, each list and selection is copied as its change notification would.
             if (ViewModel.ReportScopes != null)
-            {
-            ReportScopes.Clear();
-            ReportScopes.AddRange(ViewModel.ReportScopes);
-            ReportScopeAdapter.NotifyDataSetChanged();
-            ScopeVersions.Clear();
-            ScopeVersions.AddRange(ViewModel.ScopeVersions);
-            ScopeVersionAdapter.NotifyDataSetChanged();
-            FixVersions.Clear();
-            FixVersions.AddRange(ViewModel.FixVersions);
-            FixVersionAdapter.NotifyDataSetChanged();
-            Environments.Clear();
-            Environments.AddRange(ViewModel.Environments);
-            EnvironmentAdapter.NotifyDataSetChanged();
-            ScopeSpinner.SetSelection(ViewModel.SelectedReportScopeIndex);
-            VersionSpinner.SetSelection(ViewModel.SelectedScopeVersionIndex);
-            FixVersionSpinner.SetSelection(ViewModel.SelectedFixVersionIndex);
-            EnvironemntSpinner.SetSelection(ViewModel.SelectedEnvironmentIndex);
-            }
+                foreach (var property in new[] { "ReportScopes", "ScopeVersions", "FixVersions", "Environments",
+                    "SelectedReportScopeIndex", "SelectedScopeVersionIndex", "SelectedFixVersionIndex", "SelectedEnvironmentIndex" })
+                    OnPropertyChanged(ViewModel, new System.ComponentModel.PropertyChangedEventArgs(property));
             // This runs after the containers are found, so the initial mode shows exactly one of
             // the version and test-plan containers.
             UpdateSelectionType();
