@@ -201,6 +201,26 @@ namespace XrayCore.ViewModels.Element
             }
         }
 
+        /// <summary>
+        /// A handler that reaches the element only through a weak reference, so a long-lived
+        /// event source does not keep it alive; once the element is collected, the handler removes
+        /// itself with unsubscribe. Neither callback may capture the element.
+        /// </summary>
+        protected static EventHandler WeakHandler<TElement>(TElement element, Action<TElement> onEvent,
+            Action<EventHandler> unsubscribe) where TElement : class
+        {
+            var weakElement = new WeakReference<TElement>(element);
+            EventHandler handler = null;
+            handler = (sender, args) =>
+            {
+                if (weakElement.TryGetTarget(out var alive))
+                    onEvent(alive);
+                else
+                    unsubscribe(handler);
+            };
+            return handler;
+        }
+
         #endregion
 
         #region Local Properties

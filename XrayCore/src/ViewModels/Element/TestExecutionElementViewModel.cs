@@ -42,20 +42,11 @@ namespace XrayCore.ViewModels.Element
         public TestExecutionElementViewModel(TestExecution content) : base(content)
         {
             IsFavorite = favoritesRepo.IsFavorite(content);
-            // The subscription holds only a weak reference to this element, and the handler removes
-            // itself once the element has been collected.
-            var weakSelf = new WeakReference<TestExecutionElementViewModel>(this);
+            // The repository holds only a weak handler, so it does not keep this element alive.
             var repo = favoritesRepo;
-            EventHandler handler = null;
-            handler = (s, e) =>
-            {
-                if (weakSelf.TryGetTarget(out var self))
-                    self.FavoritesRepoExecutionsChanged(s, e);
-                else
-                    repo.FavoriteExecutionsChanged -= handler;
-            };
-            _favoritesHandler = handler;
-            favoritesRepo.FavoriteExecutionsChanged += handler;
+            _favoritesHandler = WeakHandler(this, self => self.FavoritesRepoExecutionsChanged(repo, EventArgs.Empty),
+                handler => repo.FavoriteExecutionsChanged -= handler);
+            favoritesRepo.FavoriteExecutionsChanged += _favoritesHandler;
         }
 
         /// <summary>

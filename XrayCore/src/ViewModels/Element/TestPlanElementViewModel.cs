@@ -38,20 +38,11 @@ namespace XrayCore.ViewModels.Element
         {
 			//get data for IsFavorite
 			IsFavorite = favoritesRepo.IsFavorite(content);
-			// The subscription holds only a weak reference to this element, and the handler removes
-			// itself once the element has been collected.
-			var weakSelf = new WeakReference<TestPlanElementViewModel>(this);
+			// The repository holds only a weak handler, so it does not keep this element alive.
 			var repo = favoritesRepo;
-			EventHandler handler = null;
-			handler = (s, e) =>
-			{
-				if (weakSelf.TryGetTarget(out var self))
-					self.FavoritesRepoPlansChanged(s, e);
-				else
-					repo.FavoritePlansChanged -= handler;
-			};
-			_favoritesHandler = handler;
-			favoritesRepo.FavoritePlansChanged += handler;
+			_favoritesHandler = WeakHandler(this, self => self.FavoritesRepoPlansChanged(repo, EventArgs.Empty),
+				handler => repo.FavoritePlansChanged -= handler);
+			favoritesRepo.FavoritePlansChanged += _favoritesHandler;
         }
 
 		/// <summary>
