@@ -176,12 +176,9 @@ namespace XrayCore.Core.Services.Implementations.Repository.Base
 			}
 			else
 			{
-				lock (repoLock)
-				{
-					answer = contentMap.Values.Select(data => data.Content)
-						.Where(content => queryContext?.AcceptContent(content) ?? true)
-						.ToArray();
-				}
+				answer = LocalQuery.AsEnumerable()
+					.Where(content => queryContext?.AcceptContent(content) ?? true)
+					.ToArray();
 				return new RepoResponse<TContent[]>(answer, error);
 			}
 
@@ -267,11 +264,7 @@ namespace XrayCore.Core.Services.Implementations.Repository.Base
 		{
 			// The InvalidateData members and IsDataValid(TIdType) read the map without repoLock,
 			// so those reads are not serialized against Add or Remove.
-			Data<TContent> localData;
-			lock (repoLock)
-			{
-				contentMap.TryGetValue(id, out localData);
-			}
+			Data<TContent> localData = Lookup(id);
 
 			TContent answer = localData == null ? default : localData.Content;
 			TContent response = default;
@@ -319,11 +312,7 @@ namespace XrayCore.Core.Services.Implementations.Repository.Base
 				var failList = new List<TIdType>();
 				foreach (var id in ids)
 				{
-					Data<TContent> data;
-					lock (repoLock)
-					{
-						contentMap.TryGetValue(id, out data);
-					}
+					Data<TContent> data = Lookup(id);
 					if (data == null || !data.IsValid)
 					{
 						failList.Add(id);
@@ -417,13 +406,9 @@ namespace XrayCore.Core.Services.Implementations.Repository.Base
 			else
 			{
 				// Conducts a search loop on the local dataset if the fetch mode is for local only ->
-				lock (repoLock)
-				{
-					answer = contentMap
-						.Values.Select(data => data.Content)
-						.Where(content => this.AcceptContentByConstraint(content, searchConstraint))
-						.ToArray();
-				}
+				answer = LocalQuery.AsEnumerable()
+					.Where(content => this.AcceptContentByConstraint(content, searchConstraint))
+					.ToArray();
 			}
 
 			return new RepoResponse<TContent[]>(answer ?? new TContent[0], error);
@@ -472,6 +457,18 @@ namespace XrayCore.Core.Services.Implementations.Repository.Base
 				}
 			}
 			return valid;
+		}
+
+		/// <summary>
+		/// The cached entry for id, or null, read under repoLock.
+		/// </summary>
+		Data<TContent> Lookup(TIdType id)
+		{
+			lock (repoLock)
+			{
+				contentMap.TryGetValue(id, out Data<TContent> data);
+				return data;
+			}
 		}
 
 		public bool IsDataValid(TIdType id)
