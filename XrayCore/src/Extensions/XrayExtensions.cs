@@ -57,6 +57,15 @@ namespace XrayCore.Extensions
         }
 
         /// <summary>
+        /// The value as a quoted JQL string, backslashes first and then quotes escaped, e.g.
+        /// Release "A" becomes "Release \"A\"".
+        /// </summary>
+        public static string JQLQuote(this string me)
+        {
+            return "\"" + me.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
+        }
+
+        /// <summary>
         /// With keepBreaks, closing headline and paragraph tags become blank lines and &lt;/br&gt;
         /// a newline before all remaining tags are removed.
         /// </summary>

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using XrayCore.Core.Services.Interface.Web.Request;
+using XrayCore.Extensions;
 
 namespace XrayCore.Core.Services.Implementations.Web.Request.Data.Reports
 {
@@ -47,7 +48,7 @@ namespace XrayCore.Core.Services.Implementations.Web.Request.Data.Reports
             if (FixVersion != null)
             {
                 // FixVersion is not sent directly but as a jql filter, inserted as a quoted string.
-                jql += "fixVersion=\"" + FixVersion.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
+                jql += "fixVersion=" + FixVersion.JQLQuote();
             }
             // A test plan key switches execScope to "testPlan"; without one the scope falls back
             // to "version".

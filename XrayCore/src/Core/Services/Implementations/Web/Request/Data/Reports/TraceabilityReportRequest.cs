@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using XrayCore.Core.Services.Interface.Web.Request;
+using XrayCore.Extensions;
 
 namespace XrayCore.Core.Services.Implementations.Web.Request.Data.Reports
 {
@@ -63,7 +64,7 @@ namespace XrayCore.Core.Services.Implementations.Web.Request.Data.Reports
             }
             if (FixVersion != null)
             {
-                jql += "fixVersion=\"" + FixVersion.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
+                jql += "fixVersion=" + FixVersion.JQLQuote();
             }
             // Same plan-or-version scope switch as the coverage report.
             if (TestPlanKey != null)
