@@ -80,9 +80,7 @@ namespace Xray.Droid.UI.Adapters.RecyclerV.Base
             {
                 target.OnClick -= OnItemClick;
                 target.OnLongClick -= OnItemLongClick;
-                target.BindToModel(content[target.AdapterPosition]);
-                target.OnClick += OnItemClick;
-                target.OnLongClick += OnItemLongClick;
+                OnBindViewHolder(target, target.AdapterPosition);
             }
         }
 
