@@ -45,6 +45,7 @@ namespace XrayDroid.Tests
                 tests = app.Server.Data.Runs.Where(r => r.Exec == "CALC-12").Select(r => r.Test).ToArray();
                 // A test type the app does not know is shown as unknown.
                 app.Server.Data.Issue(tests.First(t => t != "CALC-8")).TestType = "Exploratory";
+                app.Server.Data.Runs.Single(r => r.Exec == "CALC-12" && r.Test == "CALC-8").Assignee = "developer";
             }
             app.Do("tap " + app.Shown("element_test_execution_text_view_title", "CALC-12"));
             Assert.Equal(4, tests.Length);
@@ -56,6 +57,9 @@ namespace XrayDroid.Tests
             app.Do("tap " + app.Shown("element_test_run_text_view_title", "Test CALC-8 | TE CALC-12"));
             app.AssertShows("test_title_detail (TextView) \"CALC-8: Scientific functions unit suite\"", "\"Definition\"",
                 "(TextView) \"calc/tests/scientific_test.py\"");
+            // Another user's run takes no comment: its comment field is disabled, not the screen.
+            app.AssertShows("view_detail_editable (ConfirmationEditText) [disabled]");
+            Assert.DoesNotContain("content (FrameLayout) [disabled]", app.Screen);
         }
 
         [Fact]

@@ -21,6 +21,12 @@ namespace XrayDroid.Tests
                 Assert.Equal(("Bug", "SHOP", "2024.1"), (issue.Type, issue.Project, issue.FixVersions.Single()));
                 Assert.Contains(issue.Key, app.SeededRun().Defects);
             }
+            // Opened for another run, the form takes that run's project, not the one picked before.
+            app.Do("back", "tap element_test_run_text_view_title", "tap recycle_views_footer 1", "tap dialog_title_createDefect");
+            app.AssertShows("nameView 1 (TextView) \"CALC\"");
+            app.Do("type summaryEditText Plus sign is lost", "tap create_toolbar_btn");
+            lock (app.Server.Data)
+                Assert.Equal("CALC", app.Server.Data.Issues.Single(i => i.Summary == "Plus sign is lost").Project);
         }
 
         [Fact]

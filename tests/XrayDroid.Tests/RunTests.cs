@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using Xunit;
 
 namespace XrayDroid.Tests
@@ -35,6 +36,10 @@ namespace XrayDroid.Tests
             app.AssertShows("et_input (EditText) \"Checked again\"");
             lock (app.Server.Data)
                 Assert.Equal("Checked again", app.SeededRun().Comment);
+            // A comment that does not reach the server gives the field back its saved text.
+            Task.Run(() => app.Server.StopAsync()).GetAwaiter().GetResult();
+            app.Do("type et_input Checked twice", "tap btn_confirm", "tap button1");
+            app.AssertShows("et_input (EditText) \"Checked again\"");
         }
 
         [Fact]

@@ -235,22 +235,22 @@ namespace Xray.Droid.UI.Fragments
 				case nameof(ViewModel.FixVersions):
 					FixVersionList.Clear();
 					FixVersionList.AddRange(ViewModel.FixVersions);
-					FixVersionSpinner.SetSelection(ViewModel.SelectedFixVersionIndex, true);
 					FixVersionAdapter.NotifyDataSetChanged();
+					FixVersionSpinner.SetSelection(ViewModel.SelectedFixVersionIndex, true);
 					break;
 
 				case nameof(ViewModel.IssuePriorities):
 					PriorityList.Clear();
 					PriorityList.AddRange(ViewModel.IssuePriorities);
-					PrioritySpinner.SetSelection(ViewModel.SelectedIssuePriorityIndex, true);
 					IssuePriorityAdapter.NotifyDataSetChanged();
+					PrioritySpinner.SetSelection(ViewModel.SelectedIssuePriorityIndex, true);
 					break;
 
 				case nameof(ViewModel.IssueTypes):
 					TypeList.Clear();
 					TypeList.AddRange(ViewModel.IssueTypes);
-					IssueTypeSpinner.SetSelection(ViewModel.SelectedIssueTypeIndex, true);
 					IssueTypeAdapter.NotifyDataSetChanged();
+					IssueTypeSpinner.SetSelection(ViewModel.SelectedIssueTypeIndex, true);
 					// With one issue type or none there is nothing to choose, so the spinner is
 					// locked.
 					IssueTypeSpinner.Enabled = IssueTypeSpinner.Clickable = TypeList.Count > 1;
@@ -259,8 +259,8 @@ namespace Xray.Droid.UI.Fragments
 				case nameof(ViewModel.Projects):
 					ProjectList.Clear();
 					ProjectList.AddRange(ViewModel.Projects);
-					ProjectSpinner.SetSelection(ViewModel.SelectedProjectIndex, true);
 					ProjectAdapter.NotifyDataSetChanged();
+					ProjectSpinner.SetSelection(ViewModel.SelectedProjectIndex, true);
 					// Same rule as issue types: a single project cannot be changed.
 					ProjectSpinner.Enabled = ProjectSpinner.Clickable = ProjectList.Count > 1;
 					break;

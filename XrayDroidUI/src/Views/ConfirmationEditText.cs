@@ -59,7 +59,7 @@ namespace Xray.Droid.UI.Views
 
         public string Text
         {
-            get { return text; }
+            get { return Input?.Text ?? text; }
             set
             {
                 // A null value becomes empty. This changes the displayed text but not
@@ -143,12 +143,12 @@ namespace Xray.Droid.UI.Views
             set
             {
                 enabled = value;
+                base.Enabled = enabled;
 
-                // The children are touched only when RootView is non-null. Otherwise only the flag
-                // is stored and is not applied later.
-                if (RootView != null)
+                // The children are touched only once SetUpView has inflated them.
+                if (InnerRootView != null)
                 {
-                    RootView.Enabled = enabled;
+                    InnerRootView.Enabled = enabled;
                     SetInputEnabled(enabled);
                     ButtonContainer.Enabled = enabled;
                     ConfirmButton.Enabled = enabled;
@@ -207,9 +207,8 @@ namespace Xray.Droid.UI.Views
             set
             {
                 textSize = value;
-                // The setter divides by the density, while SetUpView passes the stored value
-                // unchanged. A size of 30 at density 2 becomes 15 sp here but 30 sp at
-                // construction.
+                // The stored size is in pixels, applied as sp as in SetUpView: 30 at density 2 is
+                // 15 sp.
                 Input?.SetTextSize(ComplexUnitType.Sp, textSize / density);
             }
         }
@@ -242,6 +241,7 @@ namespace Xray.Droid.UI.Views
 
         public ConfirmationEditText(Context context) : base(context)
         {
+            HandleAttrs(context, null, 0, 0);
             SetUpView();
         }
 
@@ -283,17 +283,14 @@ namespace Xray.Droid.UI.Views
             // This is a raw InputTypes bit value used when the attribute is absent or there is no
             // styled array.
             inputType = (InputTypes)(array?.GetInt(Resource.Styleable.ConfirmationEditText_inputType, 131072) ?? 131072);
-            // The density must be read before any size is derived. The one-argument constructor
-            // skips this method, so density stays 0 there and later size setters divide by zero.
+            // The density must be read before any size is derived.
             density = context.Resources.DisplayMetrics.Density;
-            // The fallback is the platform's default TextView size converted from pixels to sp;
-            // for example, 42 px at density 3 gives 14.
-            float sp = new TextView(context).TextSize / density;
-            // GetDimension returns pixels when the attribute is set but returns the sp fallback
-            // unchanged when it is absent, so the stored value's unit depends on which happened.
-            textSize = GetDimensionFromTypedArray(array, Resource.Styleable.ConfirmationEditText_textSize, sp);
-            confirmTextSize = GetDimensionFromTypedArray(array, Resource.Styleable.ConfirmationEditText_confirmTextSize, sp);
-            cancelTextSize = GetDimensionFromTypedArray(array, Resource.Styleable.ConfirmationEditText_cancelTextSize, sp);
+            // The fallback is the platform's default TextView size in pixels, the unit GetDimension
+            // returns when the attribute is set.
+            float px = new TextView(context).TextSize;
+            textSize = GetDimensionFromTypedArray(array, Resource.Styleable.ConfirmationEditText_textSize, px);
+            confirmTextSize = GetDimensionFromTypedArray(array, Resource.Styleable.ConfirmationEditText_confirmTextSize, px);
+            cancelTextSize = GetDimensionFromTypedArray(array, Resource.Styleable.ConfirmationEditText_cancelTextSize, px);
             // The styled array must be recycled once all values have been read.
             array?.Recycle();
         }
@@ -350,15 +347,15 @@ namespace Xray.Droid.UI.Views
             Input.SetHintTextColor(hintColor);
             Input.SetMinLines(minLines);
             Input.SetMaxLines(maxLines);
-            Input.SetTextSize(ComplexUnitType.Sp, textSize);
+            Input.SetTextSize(ComplexUnitType.Sp, textSize / density);
 
             ConfirmButton.Text = confirmText;
             ConfirmButton.SetTextColor(confirmTextColor);
-            ConfirmButton.SetTextSize(ComplexUnitType.Sp, confirmTextSize);
+            ConfirmButton.SetTextSize(ComplexUnitType.Sp, confirmTextSize / density);
 
             CancelButton.Text = cancelText;
             CancelButton.SetTextColor(cancelTextColor);
-            CancelButton.SetTextSize(ComplexUnitType.Sp, cancelTextSize);
+            CancelButton.SetTextSize(ComplexUnitType.Sp, cancelTextSize / density);
 
             AddView(InnerRootView);
             ConfirmButton.Click += OnConfirmClick;

@@ -21,7 +21,7 @@ namespace Xray.Droid.UI.Adapters.Spinner
         internal IssuePriorityViewHolder(View rootView, SpinnerAdapterViewHolderType type) : base(rootView, type)
         {
             IconView = rootView.FindViewById<ImageView>(Resource.Id.iconView);
-            NameView = rootView.FindViewById<TextView>(2131230960);
+            NameView = rootView.FindViewById<TextView>(Resource.Id.element_spinner_issue_detail_text_view_name);
         }
 
         /// <summary>

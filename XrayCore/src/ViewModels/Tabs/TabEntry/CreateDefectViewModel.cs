@@ -149,6 +149,9 @@ namespace XrayCore.ViewModels.Tabs.TabEntry
 				if (requiresReload)
 				{
 					Context = navi;
+					// The sync preselects the new context's project again, or the first one.
+					SelectedProject = null;
+					SelectedProjectIndex = 0;
 
 					switch (Context.TypeOfDefect)
 					{

@@ -15,11 +15,7 @@ namespace Xray.Droid.UI.Adapters.RecyclerV.Listings
     /// </summary>
     public class DefectIssueAdapter : BaseLoadMoreAdapter<JiraIssue, DefectIssueViewHolder, DefectIssueElementViewModel>
     {
-        /// <summary>
-        /// Layout id given as a literal number instead of a Resource.Layout constant, so it must
-        /// match the generated resource table of this build.
-        /// </summary>
-        private const int DefectIssueLayoutId = 2131427385;
+        private const int DefectIssueLayoutId = Resource.Layout.listing_design_defect;
 
         public DefectIssueAdapter() : base(visibleThreshold: 0.7f) { }
 

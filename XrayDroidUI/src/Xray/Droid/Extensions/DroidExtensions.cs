@@ -486,9 +486,9 @@ namespace Xray.Droid.Extensions
 		}
 
 		/// <summary>
-		/// Reconfigures the shared ImageService on every call, so that all loads use the auth
-		/// handler built for this URL. When a bitmap decode fails with BadImageFormatException, the
-		/// URL is retried as SVG. The outer error handler then still sets fallback or error
+		/// Reconfigures the shared ImageService on every call; its auth handler signs each request
+		/// for the URL that request fetches. When a bitmap decode fails with
+		/// BadImageFormatException, the URL is retried as SVG. The outer error handler then still sets fallback or error
 		/// straight away; a successful SVG load replaces it later.
 		/// </summary>
 		public static void LoadFromURL(this ImageView me,
@@ -675,7 +675,7 @@ namespace Xray.Droid.Extensions
 			protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
 			{
 				var authenticationService = App.Container.Resolve<IAuthenticationService>();
-				var header = authenticationService.RequestAuthHeader(authenticationService.CurrentEnvironment, "GET", TargetEndpoint, null);
+				var header = authenticationService.RequestAuthHeader(authenticationService.CurrentEnvironment, "GET", request.RequestUri.AbsoluteUri, null);
 
 				request.Headers.Clear();
 				request.Headers.Add(header.Item1, header.Item2);

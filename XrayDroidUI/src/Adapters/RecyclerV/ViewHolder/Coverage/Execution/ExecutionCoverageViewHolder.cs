@@ -90,8 +90,8 @@ namespace Xray.Droid.UI.Adapters.RecyclerV.ViewHolder.Coverage.Execution
 
 			TitleView.Text = $"{viewModel.Title} | {viewModel.Description}";
 
-			// The value of TotalRunCount is read and discarded here.
-			_ = viewModel.TotalRunCount;
+			// The bar's shares are of the execution's run count, not only of the statuses listed.
+			OverviewBar.TotalCount = (int)viewModel.TotalRunCount;
 
 			// Holders are reused across rows, so the bar is emptied before the statuses of the new
 			// row are added.

@@ -78,7 +78,7 @@ namespace Xray.Droid.UI.Adapters.RecyclerV.ViewHolder.Coverage.Issues
             base.BindToModel(viewModel);
 
             TitleView.Text = viewModel.Title;
-            var total = viewModel.TotalIssues;
+            OverviewBar.TotalCount = viewModel.TotalIssues;
             // Clears the old segments before adding new ones, so a recycled holder does not pile
             // up the previous model's statuses.
             OverviewBar.RemoveAll();
